@@ -1,0 +1,48 @@
+using Belnolio.Figurator.Libs.Sdk.Features.Api.Helpers;
+using Belnolio.Figurator.Libs.Sdk.Features.Application.Context;
+using Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Interface;
+using Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Models;
+using Flurl;
+using Flurl.Http;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Providers
+{
+    /// <summary>
+    /// Calls the contact person endpoints under services/ContactPerson, using the base URL held in
+    /// CustomContext.
+    /// </summary>
+    public class ContactPersonProvider : IContactPersonProvider
+    {
+        static readonly string ContactPersonUrlSuffix = Url.Combine("services", "ContactPerson");
+
+        public async Task<List<ContactPersonListItem>> GetAsync(string businessRelationId)
+        {
+            // AllowAnyHttpStatus keeps Flurl from throwing on error codes, so the status is
+            // checked by hand below.
+            IFlurlResponse flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(ContactPersonUrlSuffix, "contactPersons", businessRelationId).GetAsync();
+
+            // A 404 means "no list" and returns null rather than an empty list; callers must
+            // handle null.
+            if (flurlResponse.StatusCode == 404)
+            {
+                return null;
+            }
+
+            // Other error statuses are not checked, so their body goes straight to
+            // deserialization.
+            return await flurlResponse.GetJsonAsync<List<ContactPersonListItem>>();
+        }
+
+        public async Task<ContactPersonResponse> CreateAsync(string businessRelationId, ContactPerson contactPerson)
+        {
+            var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(ContactPersonUrlSuffix, "contactPersons", businessRelationId).WithHeader("Content-Type", "application/json; charset=utf-8").PostStringAsync(contactPerson.ToJson());
+            // Failure statuses are turned into exceptions here, before the body is read as a
+            // response.
+            flurlResponse = await flurlResponse.HandleFlurlResponseExceptions();
+            return await flurlResponse.GetJsonAsync<ContactPersonResponse>();
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using Belnolio.Figurator.Libs.Sdk.Features.Application.Context;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Interfaces;
+using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Models;
+using Flurl;
+using Flurl.Http;
+namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
+{
+    /// <summary>
+    /// Lists product causes from the "belnolio/product-causes" endpoint with server-side paging.
+    /// </summary>
+    public class ProductCauseProvider : IProductCauseProvider
+    {
+
+        static string ProductCauseSuffix = Url.Combine("belnolio", "product-causes");
+        /// <summary>
+        /// The query argument is never sent; only PageNumber and PageSize reach the server.
+        /// </summary>
+        public async Task<PaginatedResponse<BelnolioProductCause>> GetProductCauses(ProductCauseQuery query,
+            int pageNumber = 1, int pageSize = 50)
+        {
+            var queryParams = new Dictionary<string, object>
+            {
+                { "PageNumber", pageNumber },
+                { "PageSize", pageSize }
+            };
+            return await CustomContext.Get<string>("BaseUrl")
+                .AppendPathSegments(ProductCauseSuffix)
+                .SetQueryParams(queryParams)
+                .GetJsonAsync<PaginatedResponse<BelnolioProductCause>>();
+        }
+
+    }
+}

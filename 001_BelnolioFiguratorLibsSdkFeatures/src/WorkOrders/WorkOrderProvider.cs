@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Sdk.Features.Application.Context;
+using Belnolio.Figurator.Libs.Shared.Features.WorkOrders.Interface;
+using Belnolio.Figurator.Libs.Shared.Features.WorkOrders.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Flurl;
+using Flurl.Http;
+
+namespace Belnolio.Figurator.Libs.Sdk.Features.WorkOrders;
+
+public class WorkOrderProvider: IWorkOrderProvider
+{
+    /// <summary>
+    /// The path ends in pickableworkorders and is appended to the configured base URL.
+    /// </summary>
+    private static readonly string UnitsSuffix = Url.Combine("services", "workorder", "pickableworkorders");
+    
+    /// <summary>
+    /// The body is read as a plain list, so paging data is not returned, and pageNumber and
+    /// pageSize only reach the service as query parameters.
+    /// </summary>
+    public async Task<List<BelnolioPickableWorkOrders>> GetPickableWorkOrdersAsync(BelnolioPickableWorkOrdersQuery query, int pageNumber = 1, int pageSize = 50)
+    {
+        var params1 = new Dictionary<string, object>
+        {
+            { "PageNumber", pageNumber },
+            { "PageSize", pageSize },
+            { "query", query.Query },
+        };
+        
+        // The base URL is read from CustomContext on every call, so it must be set before any
+        // request is made.
+        var pickableWorkOrders = await CustomContext.Get<string>("BaseUrl")
+            .AppendPathSegments(UnitsSuffix)
+            .SetQueryParams(params1)
+            .GetJsonAsync<List<BelnolioPickableWorkOrders>>();
+
+        return pickableWorkOrders;
+    }
+}

@@ -1,0 +1,25 @@
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.ContactPerson.Models;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.ContactPerson.Interfaces
+{
+    public interface IContactPersonProvider
+    {
+        /// <summary>
+        /// Page numbers start at 1 by default; skip is passed alongside page size.
+        /// </summary>
+        Task<PaginatedResponse<BelnolioContactPerson>> GetListAsync
+        (
+            BelnolioContactPersonListQuery query,
+            int pageNumber = 1,
+            int pageSize = 50,
+            int skip = 0
+        );
+
+        /// <summary>
+        /// Fetches one contact person by identifier.
+        /// </summary>
+        Task<BelnolioContactPerson> GetAsync(string id);
+    }
+}

@@ -1,0 +1,28 @@
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Employee.Models;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.Employee.Interfaces
+{
+    public interface IEmployeeProvider
+    {
+        /// <summary>
+        /// Paging defaults of 1 and 50, with an extra skip offset.
+        /// </summary>
+        Task<PaginatedResponse<BelnolioEmployee>> GetListAsync
+        (
+            BelnolioEmployeeListQuery query,
+            int pageNumber = 1,
+            int pageSize = 50,
+            int skip = 0
+        );
+
+        /// <summary>
+        /// Fetches one employee by identifier.
+        /// </summary>
+        Task<BelnolioEmployee> GetAsync
+        (
+            string id
+        );
+    }
+}

@@ -1,0 +1,13 @@
+namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Common.OrderLine
+{
+    /// <summary>
+    /// Values are fixed explicitly at 0 and 1.
+    /// </summary>
+    public enum DpabeDeleteMethod
+    {
+        PhysicalDelete = 0,
+
+        DeleteMark = 1,
+
+    }
+}

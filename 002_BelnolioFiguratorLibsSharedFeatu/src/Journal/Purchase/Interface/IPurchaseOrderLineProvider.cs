@@ -1,0 +1,52 @@
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Models;
+namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Interface
+{
+    /// <summary>
+    /// Lines are addressed under their purchase order, so every call takes the order identifier.
+    /// </summary>
+    public interface IPurchaseOrderLineProvider
+    {
+        /// <summary>
+        /// No skip parameter here, unlike the customer and contact providers.
+        /// </summary>
+        Task<PaginatedResponse<BelnolioPurchaseOrderLine>> GetListAsync
+        (
+            string purchaseOrderId,
+            int pageNumber = 1,
+            int pageSize = 50
+        );
+
+        Task<BelnolioPurchaseOrderLine> GetAsync
+        (
+            string purchaseOrderId,
+            string lineId
+        );
+
+        Task<BelnolioPurchaseOrderLine> PostAsync
+        (
+            string purchaseOrderId,
+            BelnolioPurchaseOrderLine belnolioPurchaseOrderLine
+        );
+
+        /// <summary>
+        /// The body parameter name does not match the line type; rely on the type.
+        /// </summary>
+        Task<BelnolioPurchaseOrderLine> PutAsync
+        (
+            string purchaseOrderId,
+            string lineId,
+            BelnolioPurchaseOrderLine productStockTakeJournalLine
+        );
+
+        /// <summary>
+        /// The first parameter is the purchase order identifier, despite its name.
+        /// </summary>
+        Task DeleteAsync
+        (
+            string salesOrderId,
+            string lineId
+        );
+    }
+}

@@ -1,0 +1,34 @@
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Models;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfaces
+{
+    /// <summary>
+    /// Batches are listed by product identifier with paging defaults of 1 and 50.
+    /// </summary>
+    public interface IProductBatchProvider
+    {
+        Task<PaginatedResponse<ProductBatch>> GetProductBatchAsync
+        (
+            string id,
+            int pageNumber = 1,
+            int pageSize = 50
+        );
+
+        Task<ProductBatch> PostProductBatchAsync
+        (
+            string id,
+            CreateProductBatch createProductbatch
+        );
+
+        /// <summary>
+        /// Looks up a single batch by product identifier and serial identifier.
+        /// </summary>
+        Task<ProductBatch> GetProductBatchByIdAsync
+        (
+            string productId,
+            string serialId
+        );
+    }
+}

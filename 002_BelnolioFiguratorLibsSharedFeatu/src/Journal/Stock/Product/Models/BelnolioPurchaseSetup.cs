@@ -1,0 +1,23 @@
+using Newtonsoft.Json;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Models
+{
+    /// <summary>
+    /// Has the same shape and keys as BelnolioSalesSetup and BelnolioStockSetup. A change to one is
+    /// not carried over to the others.
+    /// </summary>
+    public class BelnolioPurchaseSetup
+    {
+        [JsonProperty("FK_TaxItemId")]
+        public string FK_TaxItemId { get; set; }
+
+        [JsonProperty("FK_TaxRateId")]
+        public string FK_TaxRateId { get; set; }
+
+        [JsonProperty("FK_UnitId")]
+        public string FK_UnitId { get; set; }
+
+        [JsonProperty("StandardQuantity")]
+        public decimal StandardQuantity { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+namespace BELNOLIO.Helpers.FTP
+{
+    public class FtpGetSettings : FtpBaseSettings
+    {
+        public FtpGetSettings()
+        {
+            DeleteFile = false;
+            Filter = "*.xml";
+            Path = "/";
+        }
+
+        public bool DeleteFile { get; set; }
+
+        public string Filter { get; set; }
+
+        public override object Clone()
+        {
+            FtpGetSettings cloned = new FtpGetSettings();
+
+            CloneCopyData(cloned);
+
+            cloned.DeleteFile = DeleteFile;
+            cloned.Filter = Filter;
+            cloned.Path = Path;
+
+            return cloned;
+        }
+    }
+
+}

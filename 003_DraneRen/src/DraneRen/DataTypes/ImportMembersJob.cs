@@ -1,0 +1,9 @@
+namespace DraneRen.DataTypes
+{
+    /// <summary>
+    /// Marker type; import behaviour comes from the controller that receives it.
+    /// </summary>
+    public class ImportMembersJob : Job
+    {
+    }
+}
