@@ -88,9 +88,8 @@ public class BusinessRelationAddress
             staggeredValues.Add("vZipCodeData:AddressZipCodeDataFK_CountryID", CountryID);
         if (!string.IsNullOrEmpty(ZipName))
             staggeredValues.Add("vZipCodeData:AddressZipCodeDataZipname", ZipName);
-        // A Guid is never null, so this always adds the ID, and an unset one goes out as all
-        // zeros.
-        if (Id != null)
+        // Compared with default because a Guid cannot be null; Guid.Empty counts as unset.
+        if (Id != default)
             staggeredValues.Add("BusinessRelationAddress:ID", Id);
         if (!string.IsNullOrEmpty(AddressPhone))
             staggeredValues.Add("Address:AddressPhone", AddressPhone);

@@ -1,3 +1,4 @@
+using System;
 using Newtonsoft.Json;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models;

@@ -10,7 +10,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Interface
     /// </summary>
     public interface IContactPersonProvider
     {
-        Task<ContactPersonResponse> CreateAsync(string businessRelationId, ContactPerson contactPerson);
+        Task<ContactPersonResponse> CreateAsync(string businessRelationId, Models.ContactPerson contactPerson);
         /// <summary>
         /// Returns list items for the relation rather than full ContactPerson records.
         /// </summary>

@@ -36,7 +36,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Providers
             return await flurlResponse.GetJsonAsync<List<ContactPersonListItem>>();
         }
 
-        public async Task<ContactPersonResponse> CreateAsync(string businessRelationId, ContactPerson contactPerson)
+        public async Task<ContactPersonResponse> CreateAsync(string businessRelationId, Models.ContactPerson contactPerson)
         {
             var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(ContactPersonUrlSuffix, "contactPersons", businessRelationId).WithHeader("Content-Type", "application/json; charset=utf-8").PostStringAsync(contactPerson.ToJson());
             // Failure statuses are turned into exceptions here, before the body is read as a

@@ -1,0 +1,23 @@
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Cache.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.JournalCommons.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Models;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Interfaces
+{
+    /// <summary>
+    /// List, read, write, lock and commit operations for journal headers.
+    /// </summary>
+    public interface IProductAdjustmentJournalProvider
+    {
+        Task<PaginatedResponse<ProductAdjustmentJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = 50);
+        Task<ProductAdjustmentJournal> GetAsync(string id);
+        Task<ProductAdjustmentJournal> PostAsync(ProductAdjustmentJournal journal);
+        Task<ProductAdjustmentJournal> PutAsync(string id, ProductAdjustmentJournal journal);
+        Task DeleteAsync(string id);
+        Task<EntityLockStatus> LockAsync(string id);
+        Task UnlockAsync(string id);
+        Task<ProductAdjustmentJournal> CommitJournalAsync(string id);
+    }
+}

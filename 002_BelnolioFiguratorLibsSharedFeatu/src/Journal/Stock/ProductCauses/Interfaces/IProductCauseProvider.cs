@@ -1,0 +1,14 @@
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Models;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Interfaces
+{
+    /// <summary>
+    /// Product causes, one page at a time.
+    /// </summary>
+    public interface IProductCauseProvider
+    {
+        Task<PaginatedResponse<BelnolioProductCause>> GetProductCauses(ProductCauseQuery query, int pageNumber = 1, int pageSize = 50);
+    }
+}

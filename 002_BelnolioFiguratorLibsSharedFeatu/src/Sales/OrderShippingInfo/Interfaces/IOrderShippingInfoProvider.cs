@@ -1,0 +1,20 @@
+using System.Threading.Tasks;
+using System;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Sales.OrderShippingInfo.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.Sales.OrderShippingInfo.Interfaces
+{
+    /// <summary>
+    /// Shipping information, addressed under its sales order.
+    /// </summary>
+    public interface IOrderShippingInfoProvider
+    {
+        Task<PaginatedResponse<BelnolioOrderShippingInfo>> GetListAsync(BelnolioSalesOrder salesOrder, int pageNumber = 1, int pageSize = 50);
+        Task<BelnolioOrderShippingInfo> GetAsync(BelnolioSalesOrder salesOrder, Guid id);
+        Task<BelnolioOrderShippingInfo> PostAsync(BelnolioSalesOrder salesOrder, BelnolioOrderShippingInfo journal);
+        Task<BelnolioOrderShippingInfo> PutAsync(BelnolioSalesOrder salesOrder, Guid id, BelnolioOrderShippingInfo journal);
+        Task DeleteAsync(BelnolioSalesOrder salesOrder, Guid id);
+    }
+}

@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Supplier.Models;
+
+namespace Belnolio.Figurator.Libs.Shared.Features.Supplier.Interface
+{
+    /// <summary>
+    /// Suppliers; skip is accepted alongside page size.
+    /// </summary>
+    public interface ISupplierProvider
+    {
+        Task<BelnolioSupplier?> GetAsync(string id);
+        Task<PaginatedResponse<BelnolioSupplier>> GetListAsync(BelnolioSupplierListQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0);
+    }
+}
