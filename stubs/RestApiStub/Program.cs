@@ -1,4 +1,4 @@
-// Starts the stand-in of the Belnolio/Figurator REST API from the command line:
+// Starts the stand-in of the REST API from the command line:
 //   mono RestApiStub.exe <port> [seed.json] [settings.json]
 // It listens on http://127.0.0.1:<port>/ until Ctrl+C.
 using System;

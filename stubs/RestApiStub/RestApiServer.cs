@@ -1,4 +1,4 @@
-// Stands in for the Belnolio/Figurator REST API server the SDK providers call: sign-in, the
+// Stands in for the REST API server the SDK providers call: sign-in, the
 // belnolio/* REST API and the services/* "Entity:Field" API. An HttpListener on 127.0.0.1 that keeps
 // what it is sent in memory and answers from it; reference lists come from seed.json or are posted.
 using System;

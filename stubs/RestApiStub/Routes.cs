@@ -1,4 +1,4 @@
-// Stands in for the routes of the Belnolio/Figurator REST API: belnolio/* (paged REST collections,
+// Stands in for the routes of the REST API: belnolio/* (paged REST collections,
 // child collections, lock, commit, posting ...) and services/* (the "Entity:Field" API in its
 // EntityObjectContainer envelope). All answers are made from the records the stand-in holds.
 using System;

@@ -1,14 +1,6 @@
 using BELNOLIO.Helpers;
-using BELNOLIO.VismaBusiness.BusinessLogic;
-using BELNOLIO.VismaBusiness.Controllers;
-using BELNOLIO.VismaBusiness.DataTypes.Common;
-using LimOrders.DataAccessLayer.Entities;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
-using Visma.BusinessModel.NET;
-using Visma.BusinessServices.Invoices;
-using Visma.BusinessServices.Orders;
-using Visma.BusinessServices.Products;
 using SqlConnection = System.Data.SqlClient.SqlConnection;
 using SqlParameter = System.Data.SqlClient.SqlParameter;
 

@@ -2,7 +2,6 @@ using BELNOLIO.Helpers;
 using BELNOLIO.VismaBusiness.Settings;
 using DraneRen.Controllers;
 using DraneRen.DataTypes;
-using LimOrders.DataAccessLayer.Entities;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

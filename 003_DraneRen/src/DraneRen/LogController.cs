@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using log4net;
 
-namespace DraneRen
+namespace DraneRen.Controllers
 {
 
     /// <summary>

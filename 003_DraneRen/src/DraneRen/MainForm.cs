@@ -169,6 +169,7 @@ namespace DraneRen
             CustomContext.Set("CompanyId", auth.CompanyId);
 
             LogController.Instance.ProgressStatusEvent("Försöker ansluta till Visma Business ...");
+            GetCompanyName();
             // Called directly so a queued start command runs right after sign-in, without waiting
             // for the first 200 ms timer interval.
             timer1_Tick(sender, e);
@@ -868,6 +869,7 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             this.dockPanel.Name = "dockPanel";
             this.dockPanel.Size = new System.Drawing.Size(1984, 1320);
             this.dockPanel.TabIndex = 49;
+            this.dockPanel.Theme = new DockPanelTheme.PlainTheme();
             this.dockPanel.ActiveContentChanged += new System.EventHandler(this.dockPanel_ActiveContentChanged);
             // 
             // MainForm

@@ -10,7 +10,6 @@ using DraneRen.Models;
 using System;
 using System.IO;
 using BELNOLIO.Utils;
-using BELNOLIO.VismaBusiness.SOAP.Utils;
 using DraneRen.Features.Invoice.InvoiceStatusReport;
 using static DraneRen.Models.VBSModel;
 

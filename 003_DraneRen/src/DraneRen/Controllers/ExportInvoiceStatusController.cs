@@ -1,4 +1,3 @@
-using BELNOLIO.VismaBusiness.SOAP.Utils;
 using DraneRen.DataTypes;
 using DraneRen.Features.Invoice.InvoiceStatusReport;
 using DraneRen.Helpers;

@@ -1,5 +1,3 @@
-using BELNOLIO.VismaBusiness.SOAP.Members;
-using BELNOLIO.VismaBusiness.SOAP.Utils;
 using DraneRen.Helpers;
 using System;
 using System.ComponentModel;

@@ -315,7 +315,7 @@ namespace DraneRen.Helpers
                             System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) 
                         }
                     ), "ObveMex"
-                ), DraneRen.Helpers.Defs.AppName
+                ), Defs.AppName
             );
         }
     }

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
-using fwa = Visma.BusinessServices.Client.Fwa;
 
 namespace DraneRen.Models
 {

@@ -1,9 +1,7 @@
 using System;
-using Visma.BusinessModel;
 using BELNOLIO.VismaBusiness.Helpers;
 using DraneRen.Controllers;
 using DraneRen.Properties;
-using fwa = Visma.BusinessServices.Client.Fwa;
 
 namespace DraneRen.Models
 {

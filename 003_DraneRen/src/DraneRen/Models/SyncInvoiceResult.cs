@@ -1,4 +1,3 @@
-using DraneRen.Features.Invoice.Models;
 using System;
 
 namespace DraneRen.Models

@@ -1,10 +1,8 @@
-using BELNOLIO.Integration.VismaBusiness.Wrapper;
 using BELNOLIO.VismaBusiness.Settings;
 using DraneRen.Controllers;
 using DraneRen.Features.Member;
 using DraneRen.Helpers;
 using DraneRen.Properties;
-using Helpers.Net.Extentions;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DraneRen.Helpers;
 using DraneRen.Models;
-using DraneRen.Models.VBSModel;
-using DraneRen.BusinessProceses.VismaBusinessAPI;
+using static DraneRen.Models.VBSModel;
 
 namespace DraneRen.Features.Invoice
 {

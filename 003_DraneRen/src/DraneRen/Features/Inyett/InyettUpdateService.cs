@@ -4,12 +4,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Belnolio.Figurator.Libs.Sdk.Features.Crm.Contacts.Interface;
-using Belnolio.Figurator.Libs.Sdk.Features.Crm.Contacts.Models;
-using Belnolio.Figurator.Libs.Sdk.Disposition.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Features.Customer.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Features.Customer.Models;
-using Belnolio.Figurator.Libs.Sdk.Features.Invoice.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Helpers;
 using DraneRen.Controllers;
 using DraneRen.Features.Member.Service;
@@ -17,7 +13,6 @@ using DraneRen.Utils;
 using Newtonsoft.Json;
 using OfficeOpenXml;
 using BELNOLIO.VismaBusiness.Helpers;
-using Belnolio.Figurator.Libs.Sdk.Features.Products.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Interface;
 
 namespace DraneRen.Features.Inyett

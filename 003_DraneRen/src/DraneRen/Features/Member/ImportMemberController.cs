@@ -147,7 +147,7 @@ namespace DraneRen.Features.Member
                 // CreateFrom fills with the same value as BusinessRelationID. Only an exact single
                 // hit counts as an existing customer. Zero hits or several hits both take the
                 // create path.
-                var customers = Task.Run(async () => { return await customerProvider.ListAsync(new List<FilterParameter>() { new FilterParameter { Field = "Customer:FK_BusinessRelationId", Operator = Operator.Equal, Value = customerDto.CustomerID } }); }).GetAwaiter().GetResult();
+                var customers = Task.Run(async () => { return await customerProvider.ListAsync(new List<FilterParameter>() { new FilterParameter { Field = "Customer:FK_BusinessRelationId", Operator = Operator.Equals, Value = customerDto.CustomerID } }); }).GetAwaiter().GetResult();
                 Belnolio.Figurator.Libs.Sdk.Features.Customer.Models.Customer customer = null;
                 if(customers.Count == 1)
                 {
@@ -265,13 +265,13 @@ namespace DraneRen.Features.Member
             new FilterParameter()
             {
                 Field = "BusinessRelationDocumentReceiver:DocumentType",
-                Operator = Operator.Equal,
+                Operator = Operator.Equals,
                 Value = "1"
             },
             new FilterParameter()
             {
                 Field = "BusinessRelationDocumentReceiver:DocumentDeliveryMethod",
-                Operator = Operator.Equal,
+                Operator = Operator.Equals,
                 Value = "1"
             }
         }); }).GetAwaiter().GetResult();
@@ -357,7 +357,7 @@ namespace DraneRen.Features.Member
 
             if (defaultDeliveryAddress != null)
             {
-                CreateOrUpdateBusinessRelationAddress(defaultDeliveryAddress, customer, settings);
+                CreateOrUpdateBusinessRelationAddress(defaultDeliveryAddress, customer, settings, false);
             }
             else
             {
@@ -390,7 +390,7 @@ namespace DraneRen.Features.Member
             // assignments below apply only to existing addresses.
             if (shouldCreate)
             {
-                var unused = businessRelationAddress.ToJson();
+                var unusedCreated = businessRelationAddress.ToJson();
                 Task.Run(async () => { await businessRelationAddressProvider.CreateAsync(businessRelationAddress.BusinessRelationID, businessRelationAddress); });
                 return;
             }

@@ -17,7 +17,6 @@ using Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models;
 using Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models.Line;
 using Belnolio.Figurator.Libs.Sdk.Features.SMSServiceObjects.Interfaces;
-using Belnolio.Figurator.Libs.Sdk.Features.SMSServiceObjects.Models;
 using Belnolio.Figurator.Libs.Sdk.Features.ServiceObjects.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Features.ServiceObjects.Models;
 using Belnolio.Figurator.Libs.Sdk.Helpers;

@@ -73,14 +73,14 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                         var journals = new List<SalesOrderJournal>();
                         foreach (var itemInGroup in grouping)
                         {
-                            var journal = Task.Run(async () => await _salesOrderJournalProvider.GetAsync(itemInGroup.SalesOrderJournalID.ToString()))
+                            var itemJournal = Task.Run(async () => await _salesOrderJournalProvider.GetAsync(itemInGroup.SalesOrderJournalID.ToString()))
                                 .GetAwaiter().GetResult();
 
-                            journals.Add(journal);
+                            journals.Add(itemJournal);
 
                             // The journal's posting date overwrites the transaction's own. Later
                             // selection compares this value with the report date.
-                            itemInGroup.CustomerTransactionPostingDate = journal.PostingDate;
+                            itemInGroup.CustomerTransactionPostingDate = itemJournal.PostingDate;
                         }
 
                         CustomerTransaction customerTransaction = null;
@@ -177,7 +177,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                     new FilterParameter
                     {
                         Field = "OrderHeader:OrderHeaderFK_BusinessRelationId",
-                        Operator = Operator.eq,
+                        Operator = Operator.Equals,
                         Value = selectedItem.CustomerID
                     }
                         })).GetAwaiter();
@@ -257,7 +257,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                     new FilterParameter
                     {
                         Field = "SMSRentalAgreement:RentalAgreementId",
-                        Operator = Operator.eq,
+                        Operator = Operator.Equals,
                         Value = journal.RentalAgreementID
                     }
                     })).GetAwaiter();

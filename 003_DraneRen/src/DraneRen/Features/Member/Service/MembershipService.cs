@@ -1,9 +1,5 @@
-using Belnolio.Figurator.Libs.Sdk.Features.Crm.Contacts.Interface;
-using Belnolio.Figurator.Libs.Sdk.Features.Crm.Contacts.Models;
-using Belnolio.Figurator.Libs.Sdk.Disposition.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Features.Customer.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Features.Customer.Models;
-using Belnolio.Figurator.Libs.Sdk.Features.Invoice.Interfaces;
 using Belnolio.Figurator.Libs.Sdk.Helpers;
 using System;
 using System.Collections.Generic;
@@ -29,7 +25,7 @@ namespace DraneRen.Features.Member.Service
             // Task.Run plus GetResult blocks the caller; provider exceptions propagate to it.
             var customer = Task.Run(async () => await customerProvider.ListAsync(new List<FilterParameter>
                 {
-                    new FilterParameter {Value = membershipNumber.ToString(), Field = "Company:CompanyShortName", Operator = Operator.Equal}
+                    new FilterParameter {Value = membershipNumber.ToString(), Field = "Company:CompanyShortName", Operator = Operator.Equals}
                 }))
                 .GetAwaiter()
                 .GetResult();
@@ -58,7 +54,7 @@ namespace DraneRen.Features.Member.Service
 
             var customer = Task.Run(async () => await customerProvider.ListAsync(new List<FilterParameter>
                 {
-                    new FilterParameter {Value = membershipNumber.ToString(), Field = "Customer:CustomerID", Operator = Operator.Equal}
+                    new FilterParameter {Value = membershipNumber.ToString(), Field = "Customer:CustomerID", Operator = Operator.Equals}
                 }))
                 .GetAwaiter()
                 .GetResult();
