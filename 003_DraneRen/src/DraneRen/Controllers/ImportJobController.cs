@@ -55,6 +55,7 @@ namespace DraneRen.Controllers
             // The folder structure is created before any folder is listed, so GetFiles below has a
             // folder to read.
             FilesystemHelper.CreateProfileFileStructure();
+            GetExternalFiles();
 
             String[] hamtadefiler = Directory.GetFiles(FilesystemHelper.GetImportFolder(FilesystemHelper.ImportWorkFolders.Hamtas));
             // With a transformer, files go through Omvandlade first. Without one, fetched files

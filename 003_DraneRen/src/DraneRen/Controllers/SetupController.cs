@@ -99,7 +99,7 @@ namespace DraneRen.Controllers
 
                 SetLogFile(doc);
                 SetVBSServiceEntries(doc, prefs);
-                configFile = @"C:\temp\test.xml";
+                configFile = Path.Combine(path, configFile);
                 //Backup file if already exists
                 if (File.Exists(configFile))
                 {

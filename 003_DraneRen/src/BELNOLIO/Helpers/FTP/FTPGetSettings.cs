@@ -5,7 +5,8 @@ namespace BELNOLIO.Helpers.FTP
         public FtpGetSettings()
         {
             DeleteFile = false;
-            Filter = "*.xml";
+            // GetFileList reads the filter as a regular expression.
+            Filter = @"\.xml$";
             Path = "/";
         }
 

@@ -68,7 +68,7 @@ namespace BELNOLIO.Helpers.FTP
                                           Password = Settings.Password
                                       };
 
-            request.Method = WebRequestMethods.Ftp.PrintWorkingDirectory;
+            request.Method = WebRequestMethods.Ftp.ListDirectory;
 
             try
             {
@@ -157,7 +157,7 @@ namespace BELNOLIO.Helpers.FTP
                 // Systemets proxy ska inte användas, den orsakar fel vid postning av filer.
                 serverRequest.Proxy = null;
 
-                using (FtpWebResponse response = (FtpWebResponse)serverRequest.GetResponse())
+                FtpWebResponse response = null;
                 {
                     try
                     {
@@ -190,10 +190,12 @@ namespace BELNOLIO.Helpers.FTP
                                 reader.Close();
                             }
                         }
+                        // The response is read after the file is written; asked for first, the STOR goes out empty.
+                        response = (FtpWebResponse)serverRequest.GetResponse();
                     }
                     finally
                     {
-                        response.Close();
+                        response?.Close();
                     }
                 }
                 return true;

@@ -101,11 +101,10 @@ namespace DraneRen.Features.Member
                 {
                     List<CustomerValidationError> errors = new List<CustomerValidationError>();
                     errors.AddRange(Validator.CustomerValidator.Validate(member));
-                    // In this branch Member is not set on the result, unlike in validation-only
-                    // mode.
                     if (errors.ToArray().Count() > 0)
                     {
                         syncCustomerResult.Message = "Valideringsfel";
+                        syncCustomerResult.Member = member;
                         syncCustomerResult.Result = SyncResults.ValidationFailure;
                         syncCustomerResult.ValidationErrors = errors.ToArray();
                         foreach (var error in errors)
@@ -284,7 +283,7 @@ namespace DraneRen.Features.Member
                 {
                     foreach (var businessRelationDocumentReceiver in businessrelationDocumentReceivers)
                     {
-                        Task.Run(async () => { await businessRelationDocumentReceiverProvider.DeleteAsync(customer.BusinessRelationID, businessRelationDocumentReceiver.Id.ToString()); });
+                        Task.Run(async () => { await businessRelationDocumentReceiverProvider.DeleteAsync(customer.BusinessRelationID, businessRelationDocumentReceiver.Id.ToString()); }).GetAwaiter().GetResult();
                     }
                 }
                 return;

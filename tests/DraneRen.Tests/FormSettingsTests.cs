@@ -1,0 +1,68 @@
+using DraneRen.Dialogs;
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DraneRen.Tests
+{
+    /// <summary>
+    /// Drives the main window's Arkiv › Inställningar handler (needs a display: run under xvfb-run).
+    /// </summary>
+    public class FormSettingsTests
+    {
+        private static void RunSettingsMenu(string hostname, string button)
+        {
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<FormSettings>().FirstOrDefault();
+                if (dialog == null || !dialog.Visible)
+                {
+                    return;
+                }
+                Application.Idle -= idle;
+                Globals.Instance.Settings.FtpPutSettings.Hostname = hostname;
+                ((Button)dialog.Controls.Find(button, true).Single()).PerformClick();
+            };
+            Application.Idle += idle;
+            typeof(MainForm).GetMethod("settingsToolStripMenuItem1_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(MainForm.Instance, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void OkSavesTheSettingsFileAndCancelReloadsIt()
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    string file = Path.Combine(Globals.Instance.GetCommonDataDir(), Defs.SettingsFilename);
+                    if (File.Exists(file))
+                    {
+                        File.Delete(file);
+                    }
+                    Globals.Instance.Load();
+
+                    RunSettingsMenu("ftp.saved.test", "buttonOK");
+                    Assert.Contains("<Hostname>ftp.saved.test</Hostname>", File.ReadAllText(file));
+
+                    RunSettingsMenu("ftp.cancelled.test", "buttonCancel");
+                    Assert.Equal("ftp.saved.test", Globals.Instance.Settings.FtpPutSettings.Hostname);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(60000), "the settings dialog did not close");
+            Assert.True(failure == null, failure?.ToString());
+        }
+    }
+}
