@@ -126,6 +126,7 @@ namespace DraneRen.Tests
         public void Dispose()
         {
             Api.Dispose();
+            Properties.Settings.Default.Reload();
             if (!ftp.HasExited) ftp.Kill();
             ftp.WaitForExit(5000);
             try { Directory.Delete(root, true); } catch (IOException) { }

@@ -471,6 +471,8 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                         {
                             Close();
                             Application.Exit();
+                            // Under Mono the message loop does not end on Exit; end the process.
+                            Environment.Exit(0);
                         }
                         return;
                     }
@@ -610,6 +612,8 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                         {
                             Close();
                             Application.Exit();
+                            // Under Mono the message loop does not end on Exit; end the process.
+                            Environment.Exit(0);
                         }
                         return;
                     }

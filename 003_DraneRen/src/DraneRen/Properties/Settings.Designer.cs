@@ -24,7 +24,7 @@ namespace DraneRen.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data")]
+        [global::System.Configuration.DefaultSettingValueAttribute("/tmp/DraneRen")]
         public string DataPath {
             get {
                 return ((string)(this["DataPath"]));
