@@ -41,6 +41,8 @@ namespace DraneRen.Tests
             {
                 try
                 {
+                    // A folder of the test's own, so the program's settings file is left alone.
+                    Properties.Settings.Default["DataPath"] = Path.Combine(Path.GetTempPath(), "DraneRen.FormSettingsTests");
                     string file = Path.Combine(Globals.Instance.GetCommonDataDir(), Defs.SettingsFilename);
                     if (File.Exists(file))
                     {
@@ -57,6 +59,10 @@ namespace DraneRen.Tests
                 catch (Exception ex)
                 {
                     failure = ex;
+                }
+                finally
+                {
+                    Properties.Settings.Default.Reload();
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
