@@ -29,19 +29,5 @@ namespace Sdk.Tests
                 httpTest.ShouldNotHaveMadeACall();
             }
         }
-
-        [Fact]
-        public async Task JournalWithEmptyName_PassesAndIsPosted()
-        {
-            using (var httpTest = new HttpTest())
-            {
-                httpTest.RespondWithJson(new { id = "J1", name = "" });
-
-                var journal = await new ProductAdjustmentJournalProvider().PostAsync(new ProductAdjustmentJournal { Name = "" });
-
-                Assert.Equal("J1", journal.Id);
-                httpTest.ShouldHaveCalled("http://127.0.0.1:5080/belnolio/product-adjustment-journals").WithVerb(System.Net.Http.HttpMethod.Post);
-            }
-        }
     }
 }

@@ -13,8 +13,8 @@ namespace DraneRen
     static class Program
     {
         /// <summary>
-        /// Programmets startpunkt. En andra start med argument lämnar över dem till den körande
-        /// instansen och avslutas.
+        /// The program's entry point. A second start with arguments hands them to the running
+        /// instance and ends.
         /// </summary>
         [STAThread]
         static void Main(string[] args)

@@ -7,7 +7,7 @@ using DraneRen.Helpers;
 namespace DraneRen.Dialogs
 {
     /// <summary>
-    /// Om-rutan: visar programmets assembly-uppgifter.
+    /// The About box: shows the program's assembly information.
     /// </summary>
     public class AboutBox1 : Form
     {

@@ -8,8 +8,8 @@ using WeifenLuo.WinFormsUI.Docking;
 namespace DraneRen.Dialogs
 {
     /// <summary>
-    /// Dockat loggfönster som listar det LogController rapporterar: kategorier, filer, artiklar,
-    /// meddelanden och fel.
+    /// Docked log window listing what LogController reports: categories, files, items, messages
+    /// and errors.
     /// </summary>
     public class FormLogMessages : DockContent
     {

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace DraneRen.Dialogs
 {
     /// <summary>
-    /// Redigerar Globals.Instance.Settings direkt. Anroparen sparar vid OK och läser in filen
-    /// igen vid Avbryt.
+    /// Edits Globals.Instance.Settings directly. The caller saves on OK and reads the file again
+    /// on Cancel.
     /// </summary>
     public class FormSettings : Form
     {

@@ -7,7 +7,7 @@ using DraneRen.Helpers;
 namespace DraneRen.Dialogs
 {
     /// <summary>
-    /// Visar kommandoradsväxlarna som programmet förstår.
+    /// Shows the command-line switches the program understands.
     /// </summary>
     public class HelpCommandLines : Form
     {

@@ -4,7 +4,7 @@ using System;
 namespace DraneRen.Utils
 {
     /// <summary>
-    /// Ger åtkomst till tjänsterna som registreras vid programstart.
+    /// Gives access to the services registered at program start.
     /// </summary>
     public static class ServiceLocator
     {

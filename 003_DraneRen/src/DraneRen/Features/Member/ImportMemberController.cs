@@ -390,7 +390,7 @@ namespace DraneRen.Features.Member
             if (shouldCreate)
             {
                 var unusedCreated = businessRelationAddress.ToJson();
-                Task.Run(async () => { await businessRelationAddressProvider.CreateAsync(businessRelationAddress.BusinessRelationID, businessRelationAddress); });
+                Task.Run(async () => { await businessRelationAddressProvider.CreateAsync(businessRelationAddress.BusinessRelationID, businessRelationAddress); }).GetAwaiter().GetResult();
                 return;
             }
             // On update, an invoice address gets the invoice e-mail (Title), while a delivery

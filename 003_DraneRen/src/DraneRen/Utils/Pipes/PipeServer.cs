@@ -9,8 +9,8 @@ using System.Threading;
 namespace DraneRen.Utils.Pipes
 {
     /// <summary>
-    /// Tar emot kommandoraden från en andra start av programmet via en namngiven pipe och lägger
-    /// den i kommandokön.
+    /// Receives the command line of a second start of the program through a named pipe and puts
+    /// it in the command queue.
     /// </summary>
     public static class PipeServer
     {
@@ -71,7 +71,7 @@ namespace DraneRen.Utils.Pipes
         }
 
         /// <summary>
-        /// Skickar kommandoraden till en körande instans. Returnerar false om ingen lyssnar.
+        /// Sends the command line to a running instance. Returns false when none is listening.
         /// </summary>
         public static bool SendToRunningInstance(string[] args)
         {

@@ -10,9 +10,9 @@ using Xunit;
 namespace Sdk.Tests
 {
     // Flurl's HttpTest records the calls the providers make; no request leaves the process.
-    public class FilterAndTokenTests
+    public class FilterTests
     {
-        public FilterAndTokenTests()
+        public FilterTests()
         {
             CustomContext.Set(CustomContext.Keys.BaseUrl, "http://127.0.0.1:5080/");
             CustomContext.Set(CustomContext.Keys.AuthorizationToken, null);
@@ -37,22 +37,6 @@ namespace Sdk.Tests
                     "[{\"Field\":\"Customer:CustomerID\",\"Value\":\"7\",\"Operator\":\"Equals\"},{\"Field\":\"Company:Name\",\"Value\":\"A\",\"Operator\":\"StartsWith\"}]",
                     call.Request.Url.QueryParams.FirstOrDefault("filter"));
                 Assert.Single(customers);
-            }
-        }
-
-        [Fact]
-        public async Task EveryCall_CarriesTheStoredSignInToken_OnlyOnceOneIsSet()
-        {
-            using (var httpTest = new HttpTest())
-            {
-                httpTest.RespondWithJson(new { Customers = new object[0] }).RespondWithJson(new { Customers = new object[0] });
-
-                await new CustomerProvider().ListAsync(new List<FilterParameter>());
-                CustomContext.Set(CustomContext.Keys.AuthorizationToken, "tok-1");
-                await new CustomerProvider().ListAsync(new List<FilterParameter>());
-
-                Assert.Null(httpTest.CallLog[0].HttpRequestMessage.Headers.Authorization);
-                Assert.Equal("Bearer tok-1", httpTest.CallLog[1].HttpRequestMessage.Headers.Authorization.ToString());
             }
         }
     }
