@@ -227,6 +227,8 @@ namespace RestApiStub
                 // contactPersons/{businessRelationId} and POST customers/{businessRelationId}: records of one business relation.
                 if (Find(BusinessRelations, s[3], ServiceCollections["businessrelations"][0]) == null) throw NotFound(s);
                 var config = ServiceCollections[s[2]];
+                // A new customer is numbered by its business relation: the program reads CustomerID as the organisation number.
+                if (method == "POST" && Is(s[2], "customers") && body is JObject customer && Empty(customer.GetValue(config[0], Oic))) Set(customer, config[0], s[3]);
                 if (method == "POST") return CreateService(Key(s, 3), config, body, s[3]);
                 if (!get) throw new HttpError(405, method + " not allowed on " + string.Join("/", s));
                 return new JArray(Coll(Key(s, 3)).OfType<JObject>().Where(r => Is(Str(r.GetValue(config[4], Oic)), s[3])).Select(r => new JObject

@@ -80,6 +80,7 @@ namespace DraneRen.Tests
             var relation = s.Api.Records(Br).Cast<JObject>().Single(r => (string)r["BusinessRelation:BusinessRelationID"] == "556016-0680");
             Assert.Equal("Nya Företaget AB", (string)relation["BusinessRelation:Name"]);
             Assert.Equal("1001", (string)Customer("556016-0680")["Company:CompanyShortName"]);
+            Assert.Equal("556016-0680", (string)Customer("556016-0680")["Customer:CustomerID"]);
             var addresses = s.Api.Records($"{Br}/556016-0680/addresses");
             Assert.Equal(new long[] { 0, 40 }, addresses.Select(a => (long)a["BusinessRelationAddress:AddressType"]).OrderBy(t => t));
             Assert.Single(s.Api.Records(Contacts).Where(c => (string)c["ContactPerson:BusinessRelationId"] == "556016-0680"));
