@@ -3,6 +3,7 @@ using DraneRen.Utils.Pipes;
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -35,6 +36,23 @@ namespace DraneRen.Tests
                 ApplicationCommandLines.onNewCommand = null;
                 ApplicationCommandLines.CommandQueue.Clear();
             }
+        }
+
+        [Fact]
+        public void CommandQueuedWhileAJobRunsIsRunByTheNextTick()
+        {
+            // The second command arrived during the first one's job, when Updatecount leaves the timer alone.
+            ApplicationCommandLines.CommandQueue.Clear();
+            ApplicationCommandLines.CommandQueue.Enqueue(new ApplicationCommandLines());
+            ApplicationCommandLines.CommandQueue.Enqueue(new ApplicationCommandLines());
+            using (var form = new MainForm())
+            {
+                typeof(MainForm).GetMethod("timer1_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Single(ApplicationCommandLines.CommandQueue);
+                Assert.True(((System.Windows.Forms.Timer)typeof(MainForm).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Enabled);
+            }
+            ApplicationCommandLines.CommandQueue.Clear();
         }
 
         [Fact]

@@ -50,14 +50,14 @@ namespace DraneRen.Tests
                 });
         }
 
-        /// <summary>Puts an invoice file in the job's FTP folder: per invoice a membership (MEDL-AR + a text row) or a course (KURS) order.</summary>
+        /// <summary>Puts an invoice file in the job's FTP folder: per invoice a membership (MEDL-AR + a text row + KURS) or a course (KURS) order.</summary>
         void PutInvoiceFile(params (string memberNo, string orderNo, bool membership)[] invoices)
         {
             var xml = new StringBuilder("<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><Fakturor>");
             foreach (var (memberNo, orderNo, membership) in invoices)
                 xml.Append($"<faktura><huvud><Medlemsnummer>{memberNo}</Medlemsnummer><vendator_ordernr>{orderNo}</vendator_ordernr><orderdatum>20261201</orderdatum>")
                    .Append("<epostfaktura>faktura@kund.se</epostfaktura></huvud><rader>")
-                   .Append(membership ? "<rad typ=\"text\" radnr=\"1\"><text>Medlemskap</text></rad><rad typ=\"art\" radnr=\"2\"><artnr>MEDL-AR</artnr><antal>1</antal><apris>250000</apris><text>Årsavgift</text></rad>"
+                   .Append(membership ? "<rad typ=\"text\" radnr=\"1\"><text>Medlemskap</text></rad><rad typ=\"art\" radnr=\"2\"><artnr>MEDL-AR</artnr><antal>1</antal><apris>250000</apris><text>Årsavgift</text></rad><rad typ=\"art\" radnr=\"3\"><artnr>KURS</artnr><antal>1</antal><apris>10000</apris><text>Kurs</text></rad>"
                                       : "<rad typ=\"art\" radnr=\"1\"><artnr>KURS</artnr><antal>2</antal><apris>75050</apris><text>Kurs</text></rad>")
                    .Append("</rader></faktura>");
             var dir = Directory.CreateDirectory(Path.Combine(s.FtpRoot, "Fakturafil")).FullName;
@@ -99,7 +99,10 @@ namespace DraneRen.Tests
             Assert.Equal(new[] { "År", "Medlem" }, new[] { (string)member["SMSRentalAgreement:FK_RentalInvoiceGroup"], (string)member["SMSRentalAgreement:FK_RentalGroupId"] });
             Assert.Equal(DateTime.Today.AddMonths(1).AddDays(1), ((DateTime)member["DateTimeRange:ExpectedRentalPeriodsFromDate"]).Date);
             Assert.Equal("Storgatan 0", (string)member["Address:OrderHeaderDeliveryAddressStreet"]);
-            var line = (JObject)s.Api.Records($"{Agreements}/{member["SMSRentalAgreement:RentalAgreementId"]}/lines").Single();
+            var lines = s.Api.Records($"{Agreements}/{member["SMSRentalAgreement:RentalAgreementId"]}/lines").Cast<JObject>().ToList();
+            var line = lines.Single(l => (string)l["OrderLine:OrderLineFK_ProductId"] == "MEDL-AR");
+            // Only the membership article needs a service object; the course line on the same invoice has none.
+            Assert.Null(lines.Single(l => (string)l["OrderLine:OrderLineFK_ProductId"] == "KURS")["SMSRentalAgreementLine:FK_ServiceObjectID"]);
             Assert.Equal(new[] { "MEDL-AR", "MEDL-AR", "ST" }, new[] { "OrderLine:OrderLineFK_ProductId", "SMSRentalAgreementLine:FK_ServiceObjectID", "OrderLine:OrderLineFK_UnitId" }.Select(f => (string)line[f]));
             Assert.Equal(2500m, (decimal)line["SMSRentalTerms:RentalTermsPrice"]);
             Assert.Equal(60, (int)line["SMSRentalTerms:RentalTermsInvoiceIntervalType"]);

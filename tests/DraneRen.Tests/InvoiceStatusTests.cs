@@ -66,10 +66,13 @@ namespace DraneRen.Tests
             // An "A" voucher is left out (its journal does not even exist).
             SeedTransaction("556200-0003", "A90001", 300m, Guid.NewGuid(), "70004");
             long counter = s.Settings.Counter;
+            var started = DateTime.Now;
 
             new ApplicationController().ExportInvoiceStatus(new DateTime(2026, 11, 30));
 
             var file = Directory.GetFiles(Path.Combine(s.FtpRoot, "FaktStatus"), "Fakturastatus_*_" + counter + ".csv").Single();
+            // The name's hour is on the 24-hour clock ("Fakturastatus_yyyyMMdd_HHmmss_n.csv").
+            Assert.Contains(Path.GetFileName(file).Substring(23, 2), new[] { started, DateTime.Now }.Select(t => t.ToString("HH")));
             Assert.Equal(counter + 1, s.Settings.Counter);
             var lines = File.ReadAllLines(file).Select(l => l.Split('|')).ToList();
             Assert.Equal(2, lines.Count);

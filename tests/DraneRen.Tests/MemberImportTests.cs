@@ -27,10 +27,10 @@ namespace DraneRen.Tests
             s.Use();
         }
 
-        static string Member(string no, string orgno, string name, string invoiceEmail = "faktura@example.se", string reference = "Per Olsson") =>
+        static string Member(string no, string orgno, string name, string invoiceEmail = "faktura@example.se", string reference = "Per Olsson", bool invoiceAddress = true) =>
             $@"<medlem><Medlemsnummer>{no}</Medlemsnummer><Organisationsnr>{orgno}</Organisationsnr>
 <Postadress><Foretagsnamn>{name}</Foretagsnamn><Postadress>Storgatan 1</Postadress><Postnr>11122</Postnr><Ort>Stockholm</Ort></Postadress>
-<Fakturaadress><Foretagsnamn>{name}</Foretagsnamn><Postadress>Box 5</Postadress><Postnr>11180</Postnr><Ort>Stockholm</Ort></Fakturaadress>
+" + (invoiceAddress ? $@"<Fakturaadress><Foretagsnamn>{name}</Foretagsnamn><Postadress>Box 5</Postadress><Postnr>11180</Postnr><Ort>Stockholm</Ort></Fakturaadress>" : "") + $@"
 <Telefon>08-123 45 67</Telefon><Mobiltelefon>070-123 45 67</Mobiltelefon><E-post>info@example.se</E-post><epostfaktura>{invoiceEmail}</epostfaktura>
 <referensperson>{reference}</referensperson><Status>1</Status></medlem>";
 
@@ -40,8 +40,8 @@ namespace DraneRen.Tests
             var folder = Directory.CreateDirectory(Path.Combine(s.FtpRoot, "Medlemsfil")).FullName;
             File.WriteAllText(Path.Combine(folder, "medlemmar" + Guid.NewGuid().ToString("N") + ".xml"),
                 "<?xml version=\"1.0\" encoding=\"ISO-8859-1\"?><medlemmar>" + string.Concat(members) + "</medlemmar>", Encoding.GetEncoding("ISO-8859-1"));
-            var now = DateTime.Now;
-            return new ApplicationController().ImportMembers(new ImportMembersJob { Date = now }, new ExportMemberFaultsJob { Date = now }, full);
+            // The failed-member file is dated 16:00, so its name shows the hour of the clock it uses.
+            return new ApplicationController().ImportMembers(new ImportMembersJob { Date = DateTime.Now }, new ExportMemberFaultsJob { Date = DateTime.Today.AddHours(16) }, full);
         }
 
         void SeedCustomer(string orgno, string name)
@@ -74,9 +74,10 @@ namespace DraneRen.Tests
             var felMedlem = Path.Combine(s.FtpRoot, "FelMedlem");
             if (Directory.Exists(felMedlem)) Directory.Delete(felMedlem, true);
 
-            var results = Import(true, Member("1001", "556016-0680", "Nya Företaget AB"), Member("1002", "5566778899", "Nytt namn AB"), Member("1003", "5560160681", "Felaktiga AB"));
+            var results = Import(true, Member("1001", "556016-0680", "Nya Företaget AB"), Member("1002", "5566778899", "Nytt namn AB"), Member("1003", "5560160681", "Felaktiga AB"),
+                Member("1004", "5569876542", "Bara Postadress AB", invoiceAddress: false));
 
-            Assert.Equal(new[] { SyncResults.Add, SyncResults.Edit, SyncResults.ValidationFailure }, results.Select(r => r.Result).ToArray());
+            Assert.Equal(new[] { SyncResults.Add, SyncResults.Edit, SyncResults.ValidationFailure, SyncResults.Add }, results.Select(r => r.Result).ToArray());
             var relation = s.Api.Records(Br).Cast<JObject>().Single(r => (string)r["BusinessRelation:BusinessRelationID"] == "556016-0680");
             Assert.Equal("Nya Företaget AB", (string)relation["BusinessRelation:Name"]);
             Assert.Equal("1001", (string)Customer("556016-0680")["Company:CompanyShortName"]);
@@ -89,8 +90,10 @@ namespace DraneRen.Tests
             Assert.Equal("faktura@example.se", (string)s.Api.Records($"{Br}/556016-0680/documentreceivers").Single()["BusinessRelationDocumentReceiver:DocumentReceiverValue"]);
 
             Assert.Equal("Nytt namn AB", (string)Customer("556677-8899")["Company:CompanyName"]);
+            // A member with only its postal address gets that address as both delivery and invoice address.
+            Assert.Equal(new[] { "Storgatan 1", "Storgatan 1" }, s.Api.Records($"{Br}/556987-6542/addresses").Select(a => (string)a["Address:AddressStreet"]));
 
-            var sent = Directory.GetFiles(felMedlem, "FelaktigaMedlemmar_*.xml").Single();
+            var sent = Directory.GetFiles(felMedlem, "FelaktigaMedlemmar_* 16*.xml").Single();
             var failed = System.Xml.Linq.XDocument.Load(sent).Descendants().Where(e => e.Name.LocalName == "Medlemsnummer").Select(e => e.Value);
             Assert.Equal(new[] { "1003" }, failed.ToArray());
         }

@@ -93,8 +93,8 @@ namespace DraneRen
         }
 
         /// <summary>
-        /// The timer is started only when no job is running. A running tick handles the queue
-        /// itself, so a second start here is not needed.
+        /// The timer is started only when no job is running. A running tick starts it again after
+        /// its job when the queue still holds commands.
         /// </summary>
         public void Updatecount()
         {
@@ -443,8 +443,8 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         /// <summary>
         /// Runs one queued command per tick on the UI thread. The running flag stops a re-entrant
         /// tick, since a job can pump messages, and the timer is switched off while a job runs. It
-        /// is switched back on only by Updatecount when a new command arrives, so a command still
-        /// queued after this tick waits for the next arrival.
+        /// is switched back on by Updatecount when a new command arrives, or after the job when a
+        /// command is still queued.
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
@@ -617,6 +617,7 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                         }
                         return;
                     }
+                    this.timer1.Enabled = true;
                 }
                 catch (Exception ex)
                 {

@@ -19,9 +19,9 @@ namespace DraneRen.DataTypes
         {
             long counter=Globals.Instance.Settings.Counter++;
             Globals.Instance.Save();
-            // The time part uses "hh", a 12-hour clock; the trailing counter is what keeps names
-            // unique across runs. Example: "Fakturastatus_20240105_031500_42.csv".
-            return string.Format("Fakturastatus_{0:s}_{1}.csv", DateTime.Now.ToString("yyyyMMdd_hhmmss"), counter);
+            // The time part uses "HH", a 24-hour clock; the trailing counter is what keeps names
+            // unique across runs. Example: "Fakturastatus_20240105_151500_42.csv".
+            return string.Format("Fakturastatus_{0:s}_{1}.csv", DateTime.Now.ToString("yyyyMMdd_HHmmss"), counter);
         }
     }
 }

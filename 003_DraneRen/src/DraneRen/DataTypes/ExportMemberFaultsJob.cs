@@ -8,12 +8,11 @@ namespace DraneRen.DataTypes
         public SyncCustomerResult[] FailedMembers { get; set; }
 
         /// <summary>
-        /// Uses the job Date in the same 12-hour "yyyy-MM-dd hhmmss" form, so two runs twelve hours
-        /// apart on the same day give the same name.
+        /// Uses the job Date in the 24-hour "yyyy-MM-dd HHmmss" form.
         /// </summary>
         internal string GetResultFilename()
         {
-            return string.Format("FelaktigaMedlemmar_{0:s}.xml", Date.ToString("yyyy-MM-dd hhmmss"));
+            return string.Format("FelaktigaMedlemmar_{0:s}.xml", Date.ToString("yyyy-MM-dd HHmmss"));
         }
     }
 }

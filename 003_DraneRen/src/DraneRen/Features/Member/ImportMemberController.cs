@@ -645,8 +645,8 @@ namespace DraneRen.Features.Member
             {
                 customerDto.CompanyName = model.FakturaAdress.Foretagsnamn;
             }
-            // An address that the member lacks stays null on the DTO. The ERP steps later read
-            // City and PostalCode from it and fail for that member.
+            // An address that the member lacks falls back to the other one, so a member sent with
+            // only one address gets it in both places.
             if (model.HasPostAdress())
             {
                 customerDto.DeliveryAddress = customerDto.CreateAddress(model.Postadress);
@@ -655,6 +655,8 @@ namespace DraneRen.Features.Member
             {
                 customerDto.InvoiceAddress = customerDto.CreateAddress(model.FakturaAdress);
             }
+            customerDto.DeliveryAddress = customerDto.DeliveryAddress ?? customerDto.InvoiceAddress;
+            customerDto.InvoiceAddress = customerDto.InvoiceAddress ?? customerDto.DeliveryAddress;
             try
             {
                 // The org no is normalised to its separated form. If parsing fails, the raw value

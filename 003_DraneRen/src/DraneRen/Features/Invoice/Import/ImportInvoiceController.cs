@@ -346,13 +346,13 @@ namespace DraneRen.Features.Invoice.Import
                             return;
                         }
 
-                        // Fetches every service object with an empty filter. Every article number
-                        // on a membership invoice must exist as a service object ID, because
+                        // Fetches every service object with an empty filter. Every membership
+                        // article on the invoice must exist as a service object ID, because
                         // membership lines are created with ServiceObjectID set to the product
-                        // number.
+                        // number; other articles get no service object.
                         var serviceObjects = Task.Run(async () => await ServiceObjectsProvider.ListAsync(new List<FilterParameter>())).GetAwaiter().GetResult();
                         var serviceObjectIds = serviceObjects.Select(x => x.ServiceObjectID).ToList();
-                        var notFound = products.Where(x => !serviceObjectIds.Contains(x)).ToList();
+                        var notFound = products.Where(x => PeriodCalculator.IsMembershipArticle(Products, x) && !serviceObjectIds.Contains(x)).ToList();
 
                         if (notFound.Any())
                         {
