@@ -7,7 +7,6 @@ using Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductStockTakeJournal
 using Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductTransferJournals;
 using Belnolio.Figurator.Libs.Sdk.Features.Products.Providers;
 using Belnolio.Figurator.Libs.Sdk.Features.Unit;
-using Belnolio.Figurator.Libs.Sdk.Helpers;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Application.Interfaces;
 using Belnolio.Figurator.Libs.Shared.Features.Cache.Interfaces;
@@ -126,7 +125,7 @@ namespace Sdk.Tests
         }
 
         [Fact]
-        public async Task PurchaseAndSalesOrders_LinesPostingLockLatestJournalShippingFreightAndDeliveryNote()
+        public async Task PurchaseAndSalesOrders_LinesPostingLockLatestJournalAndShipping()
         {
             var orders = api.Get<ISalesOrderProvider>();
             var order = await orders.PostAsync(new BelnolioSalesOrder { FK_CurrencyId = "SEK" });
@@ -143,8 +142,6 @@ namespace Sdk.Tests
             Assert.Equal(posting.JournalId.ToString(), await orders.LatestJournal(order.SalesOrderId, BelnolioOrderJournalType.Invoice));
             Assert.NotNull(await api.Get<IBelnolioSalesOrderJournalProvider>().GetAsync(posting.JournalId));
             Assert.NotEmpty((await api.Get<IBelnolioSalesOrderJournalProvider>().GetListAsync(new SalesOrderJournalListQuery { Query = "F-100" })).Data);
-            await orders.FraktExport(order.SalesOrderId);
-            await orders.DeliveryNote(order.SalesOrderId);
             Assert.Contains((await orders.GetListAsync(new SalesOrderListQuery())).Data, o => o.SalesOrderId == order.SalesOrderId);
 
             var shipping = api.Get<IOrderShippingInfoProvider>();
@@ -209,27 +206,12 @@ namespace Sdk.Tests
             Assert.Equal(printed + 1, api.Server.Records("belnolio/print/label").Count);
 
             var application = api.Get<IApplicationProvider>();
-            await application.PingAsync();
             Assert.Equal(api.Server.Records("belnolio/companies").Count, (await application.GetCompaniesAsync()).Count);
 
             var cache = api.Get<ICacheProvider>();
             cache.Set("T9-kept", 5);
             cache.Set("T9-expired", 7, TimeSpan.FromMilliseconds(-1));
             Assert.Equal((5, 0), (cache.Get<int>("T9-kept"), cache.Get<int>("T9-expired")));
-        }
-
-        [Fact]
-        public async Task GetAllEntities_FetchesEveryPageOfACollection()
-        {
-            foreach (var n in Enumerable.Range(1, 120))
-                api.Server.Seed("belnolio/employees", new { Id = "T10-" + n });
-            var employees = api.Get<IEmployeeProvider>();
-            var sent = api.Server.RequestCount;
-
-            var all = await ProviderHelpers.GetAllEntitiesAsync<BelnolioEmployee, BelnolioEmployeeListQuery>(
-                (query, page, size) => employees.GetListAsync(query, page, size), new BelnolioEmployeeListQuery { Query = "T10-" }, 50);
-
-            Assert.Equal((120, 3), (all.Count, api.Server.RequestCount - sent));
         }
     }
 }

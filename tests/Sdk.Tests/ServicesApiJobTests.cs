@@ -113,7 +113,8 @@ namespace Sdk.Tests
             api.Server.Seed("services/Customer/customers/transactions", Transaction(customerId, "F-1", closed: new DateTime(2031, 3, 10), posted: new DateTime(2031, 3, 1)));
             api.Server.Seed("services/Customer/customers/transactions", Transaction("other", "F-2", closed: new DateTime(2031, 1, 5), posted: new DateTime(2031, 1, 1)));
             var transactions = api.Get<ICustomerTransactionProvider>();
-            Assert.Equal("F-1", Assert.Single(await transactions.ListAsync(new DateTime(2031, 3, 1))).Invoice);
+            var listed = Assert.Single(await transactions.ListAsync(new DateTime(2031, 3, 1)));
+            Assert.Equal(("F-1", (DateTime?)new DateTime(2031, 2, 20)), (listed.Invoice, listed.CustomerOrderDate));
             Assert.Equal(2, (await transactions.ListAsync(new DateTime(2031, 1, 1), true)).Count);
             Assert.Equal("F-1", Assert.Single(await transactions.ListAsync(customerId, null)).Invoice);
             Assert.Empty(await transactions.ListAsync(customerId, new DateTime(2031, 3, 11)));
@@ -122,17 +123,20 @@ namespace Sdk.Tests
         static Dictionary<string, object> Transaction(string customerId, string invoice, DateTime closed, DateTime posted) => new Dictionary<string, object>
         {
             ["CustomerTransaction:FK_CustomerId"] = customerId, ["Transaction_CustomerSupplier:Transaction_CustomerInvoice"] = invoice,
-            ["Transaction_CustomerSupplier:Transaction_CustomerClosedDate"] = closed, ["Transaction:Transaction_CustomerTransactionPostingDate"] = posted
+            ["Transaction_CustomerSupplier:Transaction_CustomerClosedDate"] = closed, ["Transaction:Transaction_CustomerTransactionPostingDate"] = posted,
+            ["Transaction_CustomerSupplier:Transaction_CustomerOrderdate"] = posted.AddDays(-9)
         };
 
         [Fact]
         public async Task RentalAgreements_WithLinesAndExists_ServiceObjects_ServicesProducts_AndSalesOrderJournal()
         {
             var agreements = api.Get<ISMSRentalAgreementProvider>();
-            var agreementId = (await agreements.CreateAsync(SMSRentalAgreement.SMSRentalAgreementFactory.Create("SV", orderDate: new DateTime(2024, 5, 2), externalOrder: "EXT-77"))).RentalAgreementId;
+            var agreementId = (await agreements.CreateAsync(SMSRentalAgreement.SMSRentalAgreementFactory.Create("SV", orderDate: new DateTime(2024, 5, 2), externalOrder: "EXT-77",
+                orderHeaderDeliveryAddressStreet: "Lagergatan 2", orderHeaderInvoiceAddressStreet: "Box 7"))).RentalAgreementId;
             Assert.Equal("True", (await agreements.ExistsAsync("EXT-77", new DateTime(2024, 5, 2))).RentalAgreementExists);
             Assert.Equal("False", (await agreements.ExistsAsync("EXT-77", new DateTime(2024, 5, 3))).RentalAgreementExists);
-            Assert.Equal("EXT-77", Assert.Single(await agreements.ListAsync(Where("SMSRentalAgreement:RentalAgreementId", agreementId))).ExternalOrder);
+            var agreement = Assert.Single(await agreements.ListAsync(Where("SMSRentalAgreement:RentalAgreementId", agreementId)));
+            Assert.Equal(("EXT-77", "Lagergatan 2", "Box 7"), (agreement.ExternalOrder, agreement.OrderHeaderDeliveryAddressStreet, agreement.OrderHeaderInvoiceAddressStreet));
 
             var lines = api.Get<ISMSRentalAgreementsLineProvider>();
             await lines.CreateAsync(agreementId, SMSRentalAgreementLine.SMSRentalAgreementLineFactory.Create(orderLineQuantity: 1, serviceObjectID: "SO-1", orderLineConversionFactor: 1));

@@ -24,11 +24,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Customer.Models
         [JsonProperty("Transaction_CustomerSupplier:Transaction_CustomerInvoice")] public string Invoice { get; set; }
         [JsonProperty("Transaction:Transaction_CustomerTransactionAmountCompanyCurrency")] public decimal TransactionAmountCompanyCurrency { get; set; }
         [JsonProperty("CustomerTransaction:FK_SalesOrderID")] public string SalesOrderID { get; set; }
-        /// <summary>
-        /// The mapped key starts with a space, so it matches only a response key with that exact
-        /// leading space.
-        /// </summary>
-        [JsonProperty(" Transaction_CustomerSupplier:Transaction_CustomerOrderdate")] public DateTime? CustomerOrderDate { get; set; }
+        [JsonProperty("Transaction_CustomerSupplier:Transaction_CustomerOrderdate")] public DateTime? CustomerOrderDate { get; set; }
         [JsonProperty("Transaction:Transaction_CustomerTransactionPostingDate")] public DateTime? CustomerTransactionPostingDate { get; set; }
         [JsonProperty("Transaction:Transaction_CustomerTransactionVoucher")] public string Voucher { get; set; }
 

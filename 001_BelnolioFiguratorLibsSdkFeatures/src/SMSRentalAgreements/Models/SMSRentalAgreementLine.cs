@@ -220,7 +220,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models
         [JsonProperty("OrderHeader:OrderHeaderFK_TaxContextId")]
         public string OrderHeaderFK_TaxContextId { get; set; }
 
-        [JsonProperty("OrderHeader:OrderHeaderDeliveryAddressStreet")]
+        [JsonProperty("Address:OrderHeaderDeliveryAddressStreet")]
         public string OrderHeaderDeliveryAddressStreet { get; set; }
 
         [JsonProperty("Address:OrderHeaderDeliveryAddressStreetNumber")]
@@ -232,7 +232,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models
         [JsonProperty("Address:OrderHeaderInvoiceAddressAddressName")]
         public string OrderHeaderInvoiceAddressAddressName { get; set; }
 
-        [JsonProperty("Address:OrderHeaderInvoiceAddressCompleteAddress")]
+        [JsonProperty("Address:OrderHeaderInvoiceAddressStreet")]
         public string OrderHeaderInvoiceAddressStreet { get; set; }
 
         [JsonProperty("Address:OrderHeaderInvoiceAddressStreetNumber")]
