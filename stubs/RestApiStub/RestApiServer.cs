@@ -31,13 +31,6 @@ namespace RestApiStub
         public HttpError(int status, string message) : base(message) { Status = status; }
     }
 
-    /// <summary>Compares stored records by reference (a locked record is that object).</summary>
-    class SameRecord : IEqualityComparer<JToken>
-    {
-        public bool Equals(JToken a, JToken b) => ReferenceEquals(a, b);
-        public int GetHashCode(JToken t) => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(t);
-    }
-
     /// <summary>
     /// The REST API stand-in. Collections are stored under their URL path (for example
     /// "belnolio/units", "services/Country/Countries", "belnolio/sales-orders/10001/lines").
@@ -50,7 +43,7 @@ namespace RestApiStub
         readonly object gate = new object();
         readonly Dictionary<string, List<JToken>> store = new Dictionary<string, List<JToken>>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, ApiUser> tokens = new Dictionary<string, ApiUser>();
-        readonly Dictionary<JToken, ApiUser> locks = new Dictionary<JToken, ApiUser>(new SameRecord());
+        readonly Dictionary<JToken, ApiUser> locks = new Dictionary<JToken, ApiUser>();
         int sequence = 10000;
         int requestCount;
 

@@ -8,12 +8,9 @@ namespace Visma.BusinessServices.Client
 	{
 		public Credentials(string siteId, string userName, string password)
 		{
-			SiteId = siteId;
 			UserName = userName;
 			Password = password;
 		}
-
-		public string SiteId { get; }
 
 		public string UserName { get; }
 

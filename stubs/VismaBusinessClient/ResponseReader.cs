@@ -8,8 +8,6 @@ namespace Visma.BusinessServices.Wrapper
 {
 	public enum Severity
 	{
-		Information,
-		Warning,
 		Error
 	}
 

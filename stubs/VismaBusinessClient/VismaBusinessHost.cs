@@ -24,7 +24,7 @@ namespace Visma.BusinessServices.Client
 		/// <summary>
 		/// The company name the host reports, from the appSettings key "VismaBusinessStub.CompanyName".
 		/// </summary>
-		public static string CompanyName { get; set; } = ConfigurationManager.AppSettings["VismaBusinessStub.CompanyName"];
+		public static string CompanyName { get; } = ConfigurationManager.AppSettings["VismaBusinessStub.CompanyName"];
 
 		/// <summary>
 		/// The rows of a table; each row maps column numbers to values (long, decimal or string).

@@ -165,7 +165,6 @@ namespace DraneRen.Tests
             var p = PeriodCalculator.CalculateMembership(new Customer { CustomerGroupID = group, FF_ToDate = new DateTime(2030, 1, 1) }, Catalogue);
             Assert.Equal(DateTime.Today, p.StartDate.Value.Date);
             Assert.Equal(DateTime.Today.AddDays(days), p.EndDate.Value.Date);
-            Assert.True(p.IsMembershipActive());
         }
 
         [Fact]

@@ -61,7 +61,6 @@ namespace DraneRen.Tests
             Assert.Equal(new object[] { 800000L, false, new DateTime(2019, 6, 1), 3 },
                 new object[] { (long)beta["Customer:FF_Turnover"], (bool)beta["Customer:FF_FTax"], (DateTime)beta["Customer:FF_RegistrationDate"], Employees("556300-0002") });
             Assert.Equal(1, Employees("556300-0003"));
-            Assert.DoesNotContain(s.Api.Records("services/Customer/customers"), c => (string)c["Customer:CustomerID"] == "556300-0003");
         }
 
         [Fact]

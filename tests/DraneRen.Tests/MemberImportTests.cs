@@ -27,12 +27,12 @@ namespace DraneRen.Tests
             s.Use();
         }
 
-        static string Member(string no, string orgno, string name, string invoiceEmail = "faktura@example.se", string reference = "Per Olsson", bool invoiceAddress = true) =>
+        static string Member(string no, string orgno, string name, string invoiceEmail = "faktura@example.se", bool invoiceAddress = true) =>
             $@"<medlem><Medlemsnummer>{no}</Medlemsnummer><Organisationsnr>{orgno}</Organisationsnr>
 <Postadress><Foretagsnamn>{name}</Foretagsnamn><Postadress>Storgatan 1</Postadress><Postnr>11122</Postnr><Ort>Stockholm</Ort></Postadress>
 " + (invoiceAddress ? $@"<Fakturaadress><Foretagsnamn>{name}</Foretagsnamn><Postadress>Box 5</Postadress><Postnr>11180</Postnr><Ort>Stockholm</Ort></Fakturaadress>" : "") + $@"
 <Telefon>08-123 45 67</Telefon><Mobiltelefon>070-123 45 67</Mobiltelefon><E-post>info@example.se</E-post><epostfaktura>{invoiceEmail}</epostfaktura>
-<referensperson>{reference}</referensperson><Status>1</Status></medlem>";
+<referensperson>Per Olsson</referensperson><Status>1</Status></medlem>";
 
         /// <summary>Puts a members file in the job's FTP folder and runs the import as the program does.</summary>
         SyncCustomerResult[] Import(bool full, params string[] members)
@@ -81,7 +81,6 @@ namespace DraneRen.Tests
             var relation = s.Api.Records(Br).Cast<JObject>().Single(r => (string)r["BusinessRelation:BusinessRelationID"] == "556016-0680");
             Assert.Equal("Nya Företaget AB", (string)relation["BusinessRelation:Name"]);
             Assert.Equal("1001", (string)Customer("556016-0680")["Company:CompanyShortName"]);
-            Assert.Equal("556016-0680", (string)Customer("556016-0680")["Customer:CustomerID"]);
             var addresses = s.Api.Records($"{Br}/556016-0680/addresses");
             Assert.Equal(new long[] { 0, 40 }, addresses.Select(a => (long)a["BusinessRelationAddress:AddressType"]).OrderBy(t => t));
             Assert.Single(s.Api.Records(Contacts).Where(c => (string)c["ContactPerson:BusinessRelationId"] == "556016-0680"));

@@ -17,7 +17,6 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.CompanyInfo
     {
         private static readonly string CompanyInfoUrlSuffix = Url.Combine(UrlConstants.API_PREFIX, UrlConstants.COMPANY_INFO);
 
-
         /// <summary>
         /// skip is accepted but not sent; paging uses only PageNumber and PageSize.
         /// </summary>

@@ -20,10 +20,10 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Customer
         public BelnolioCustomerProvider()
         {
             // Must be set before any base-class call builds a URL.
-            EntityPath = Url.Combine(CustomContext.Get<string>(CustomContext.Keys.BaseUrl), CustomerUrlSuffix);
+            EntityPath = CustomerUrlSuffix;
         }
 
-        public override async Task<BelnolioCustomer> GetAsync(string id)
+        public async Task<BelnolioCustomer> GetAsync(string id)
         {
             // A non-success status throws from Flurl, since no status is allowed here.
             return await CustomContext.Get<string>(CustomContext.Keys.BaseUrl)

@@ -27,7 +27,7 @@ public class PrintProvider : EntityProvider<PrintLabel>, IPrintProvider
         return await response.GetJsonAsync<List<string>>();
     }
 
-    public override async Task<PrintLabel> PostAsync(PrintLabel label)
+    public async Task<PrintLabel> PostAsync(PrintLabel label)
     {
         // Note the singular "label" segment for posting, against the plural "labels" used for
         // listing.

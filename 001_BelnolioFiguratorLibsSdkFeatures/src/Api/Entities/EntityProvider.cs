@@ -12,9 +12,9 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
     /// </summary>
     public class EntityProvider<TE>
     {
-        public virtual string EntityPath { get; set; }
+        public string EntityPath { get; set; }
 
-        public virtual async Task<TE> GetAsync(string id)
+        public async Task<TE> GetAsync(string id)
         {
             IFlurlResponse response = await EntityPath.AppendPathSegment(id)
                 .AllowAnyHttpStatus()
@@ -25,7 +25,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
             return await validatedResponse.GetJsonAsync<TE>();
         }
 
-        public virtual async Task<TE> PostAsync(TE entity)
+        public async Task<TE> PostAsync(TE entity)
         {
             // Validation runs before the request, so an invalid entity throws locally and nothing
             // is sent.
@@ -40,7 +40,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
             return await validatedResponse.GetJsonAsync<TE>();
         }
 
-        public virtual async Task<TE> PutAsync(string id, TE entity)
+        public async Task<TE> PutAsync(string id, TE entity)
         {
             entity.Validate();
 
@@ -53,7 +53,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
             return await validatedResponse.GetJsonAsync<TE>();
         }
 
-        public virtual async Task DeleteAsync(string id)
+        public async Task DeleteAsync(string id)
         {
             IFlurlResponse response = await EntityPath.AppendPathSegment(id)
                 .AllowAnyHttpStatus()

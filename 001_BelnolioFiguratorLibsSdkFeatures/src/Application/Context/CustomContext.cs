@@ -44,9 +44,6 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Application.Context
         public static class Keys
         {
             public const string BaseUrl = ContextKeyConstants.BASE_URL;
-            public const string Username = ContextKeyConstants.USERNAME;
-            public const string Password = ContextKeyConstants.PASSWORD;
-            public const string CompanyId = ContextKeyConstants.COMPANY_ID;
             public const string AuthorizationToken = ContextKeyConstants.AUTHORIZATION_HEADER;
         }
     }

@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.CompanyInfo.Models
 {
     /// <summary>
-    /// Company information record. The code reads no member of it.
+    /// Company information record.
     /// </summary>
     public class BelnolioCompanyInfo
     {

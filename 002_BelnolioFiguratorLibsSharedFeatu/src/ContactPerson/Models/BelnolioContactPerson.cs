@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.ContactPerson.Models
 {
     /// <summary>
-    /// Contact person of the REST API. The code reads no member of it.
+    /// Contact person of the REST API.
     /// </summary>
     public class BelnolioContactPerson
     {

@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Customer.Models
 {
     /// <summary>
-    /// Customer of the REST API. The code reads no member of it.
+    /// Customer of the REST API.
     /// </summary>
     public class BelnolioCustomer
     {

@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Employee.Models
 {
     /// <summary>
-    /// Employee of the REST API. The code reads no member of it.
+    /// Employee of the REST API.
     /// </summary>
     public class BelnolioEmployee
     {

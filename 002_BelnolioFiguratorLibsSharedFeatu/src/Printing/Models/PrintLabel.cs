@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Printing.Models
 {
     /// <summary>
-    /// A label to print. The code reads no member of it.
+    /// A label to print.
     /// </summary>
     public class PrintLabel
     {

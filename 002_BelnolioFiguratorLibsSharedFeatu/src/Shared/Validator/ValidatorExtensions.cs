@@ -34,8 +34,14 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Shared.Validator
                 .Where(a => !a.IsDynamic)
                 .SelectMany(a =>
                 {
-                    try { return a.GetTypes(); }
-                    catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+                    try
+                    {
+                        return a.GetTypes();
+                    }
+                    catch (System.Reflection.ReflectionTypeLoadException e)
+                    {
+                        return e.Types.Where(t => t != null).ToArray();
+                    }
                 })
                 .Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters
                             && typeof(IValidator<T>).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)

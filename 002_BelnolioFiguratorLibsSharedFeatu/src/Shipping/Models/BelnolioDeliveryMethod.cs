@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Shipping.Models
 {
     /// <summary>
-    /// DeliveryMethod. The code reads no member of it.
+    /// Delivery method.
     /// </summary>
     public class BelnolioDeliveryMethod
     {

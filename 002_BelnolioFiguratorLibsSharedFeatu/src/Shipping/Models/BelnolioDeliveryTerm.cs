@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Shipping.Models
 {
     /// <summary>
-    /// DeliveryTerm. The code reads no member of it.
+    /// Delivery term.
     /// </summary>
     public class BelnolioDeliveryTerm
     {

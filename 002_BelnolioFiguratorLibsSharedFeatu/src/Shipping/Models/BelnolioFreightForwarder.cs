@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Shipping.Models
 {
     /// <summary>
-    /// FreightForwarder. The code reads no member of it.
+    /// Freight forwarder.
     /// </summary>
     public class BelnolioFreightForwarder
     {

@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Supplier.Models
 {
     /// <summary>
-    /// Supplier. The code reads no member of it.
+    /// Supplier.
     /// </summary>
     public class BelnolioSupplier
     {

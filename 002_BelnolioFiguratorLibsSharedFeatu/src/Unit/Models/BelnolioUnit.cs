@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Unit.Models
 {
     /// <summary>
-    /// Unit. The code reads no member of it.
+    /// Unit.
     /// </summary>
     public class BelnolioUnit
     {

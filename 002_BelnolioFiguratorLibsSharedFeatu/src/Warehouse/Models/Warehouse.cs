@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Warehouse.Models
 {
     /// <summary>
-    /// Warehouse. The code reads no member of it.
+    /// Warehouse.
     /// </summary>
     public class Warehouse
     {

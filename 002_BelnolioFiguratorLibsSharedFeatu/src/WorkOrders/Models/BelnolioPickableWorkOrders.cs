@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.WorkOrders.Models
 {
     /// <summary>
-    /// Work order that can be picked. The code reads no member of it.
+    /// Work order that can be picked.
     /// </summary>
     public class BelnolioPickableWorkOrders
     {

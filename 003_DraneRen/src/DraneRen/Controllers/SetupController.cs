@@ -100,13 +100,6 @@ namespace DraneRen.Controllers
                 SetLogFile(doc);
                 SetVBSServiceEntries(doc, prefs);
                 configFile = Path.Combine(path, configFile);
-                //Backup file if already exists
-                if (File.Exists(configFile))
-                {
-                    // A file from an earlier run is renamed with the extension "old" before
-                    // saving.
-                    File.Move(configFile, Path.ChangeExtension(configFile, "old"));    
-                }
                 doc.Save(configFile);
             }
         }

@@ -1,4 +1,3 @@
-using System;
 using Newtonsoft.Json;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models;

@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductLocation
 {
     /// <summary>
-    /// Product location list entry. The code reads no member of it.
+    /// Product location list entry.
     /// </summary>
     public class ProductLocationListResponse
     {

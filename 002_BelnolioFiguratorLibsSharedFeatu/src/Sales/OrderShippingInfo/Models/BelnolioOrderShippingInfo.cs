@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Sales.OrderShippingInfo.Models
 {
     /// <summary>
-    /// Shipping information of a sales order. The code reads no member of it.
+    /// Shipping information of a sales order.
     /// </summary>
     public class BelnolioOrderShippingInfo
     {

@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models
 {
     /// <summary>
-    /// Sales order journal of the REST API. The code reads no member of it.
+    /// Sales order journal of the REST API.
     /// </summary>
     public class BelnolioSalesOrderJournal
     {

@@ -190,7 +190,7 @@ namespace BELNOLIO.Helpers.FTP
                                 reader.Close();
                             }
                         }
-                        // The response is read after the file is written; asked for first, the STOR goes out empty.
+                        // Svaret hämtas efter att filen skrivits; hämtas det först skickas filen tom.
                         response = (FtpWebResponse)serverRequest.GetResponse();
                     }
                     finally

@@ -389,7 +389,7 @@ namespace DraneRen.Features.Member
             // assignments below apply only to existing addresses.
             if (shouldCreate)
             {
-                var unusedCreated = businessRelationAddress.ToJson();
+                var unused2 = businessRelationAddress.ToJson();
                 Task.Run(async () => { await businessRelationAddressProvider.CreateAsync(businessRelationAddress.BusinessRelationID, businessRelationAddress); }).GetAwaiter().GetResult();
                 return;
             }

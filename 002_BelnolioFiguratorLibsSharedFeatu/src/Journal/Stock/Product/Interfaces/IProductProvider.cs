@@ -6,7 +6,8 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductLocation;
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfaces
 {
     /// <summary>
-    /// Products of the REST API. The HttpClient overloads send through the given client instead of Flurl.
+    /// Products of the REST API. The HttpClient overloads send through the given client instead of
+    /// Flurl.
     /// </summary>
     public interface IProductProvider
     {

@@ -1,7 +1,7 @@
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Models
 {
     /// <summary>
-    /// Product cause. The code reads no member of it.
+    /// Product cause.
     /// </summary>
     public class BelnolioProductCause
     {
