@@ -42,6 +42,7 @@ namespace DraneRen.Tests
         public void CommandQueuedWhileAJobRunsIsRunByTheNextTick()
         {
             // The second command arrived during the first one's job, when Updatecount leaves the timer alone.
+            Globals.Instance.Settings = Globals.Instance.Settings ?? new DataTypes.StdAppSettings();
             ApplicationCommandLines.CommandQueue.Clear();
             ApplicationCommandLines.CommandQueue.Enqueue(new ApplicationCommandLines());
             ApplicationCommandLines.CommandQueue.Enqueue(new ApplicationCommandLines());
