@@ -16,7 +16,7 @@ mkdir -p "$run/ftp/in/Medlemsfil" "$run/ftp/in/Fakturafil" "$run/ftp/out" "$data
 # The settings file points the program at the stand-ins below.
 [ -f "$data/DraneRen.config" ] || cp 003_DraneRen/DraneRen.config.sample "$data/DraneRen.config"
 
-(exec 3<>/dev/tcp/127.0.0.1/5080) 2>/dev/null || { (cd stubs/RestApiStub/bin/Release/net48 && exec mono RestApiStub.exe 5080 "$PWD/examples/seed.json") > "$run/restapi.log" 2>&1 & }
+(exec 3<>/dev/tcp/127.0.0.1/5080) 2>/dev/null || { (cd stubs/RestApiStub/bin/Release/net48 && exec mono RestApiStub.exe 5080 "$run/../examples/seed.json") > "$run/restapi.log" 2>&1 & }
 (exec 3<>/dev/tcp/127.0.0.1/2121) 2>/dev/null || { /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -w -d "$run/ftp" -u drane -P drane > "$run/ftp.log" 2>&1 & }
 sleep 2
 
