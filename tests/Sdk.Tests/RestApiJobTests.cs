@@ -176,6 +176,13 @@ namespace Sdk.Tests
             var customers = api.Get<IBelnolioCustomerProvider>();
             Assert.Single((await customers.GetListAsync(new BelnolioCustomerListQuery { CustomerId = "T9-K", OrganizationNumber = "556000-0009" })).Data);
             Assert.NotNull(await customers.GetAsync("T9-customers"));
+            var customerIds = api.Server.Records("belnolio/customers").Select(c => (string)c["Id"]).ToList();
+            await customers.PostAsync(new BelnolioCustomer());
+            var created = Assert.Single(api.Server.Records("belnolio/customers").Select(c => (string)c["Id"]).Except(customerIds));
+            await customers.PutAsync(created, new BelnolioCustomer());
+            Assert.Contains(api.Server.Records("belnolio/customers"), c => (string)c["Id"] == created);
+            await customers.DeleteAsync(created);
+            Assert.Equal(customerIds, api.Server.Records("belnolio/customers").Select(c => (string)c["Id"]));
             var contacts = api.Get<IContactPersonProvider>();
             Assert.Single((await contacts.GetListAsync(new BelnolioContactPersonListQuery { Query = "T9-" })).Data);
             Assert.NotNull(await contacts.GetAsync("T9-contacts"));

@@ -20,7 +20,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Customer
         public BelnolioCustomerProvider()
         {
             // Must be set before any base-class call builds a URL.
-            EntityPath = CustomerUrlSuffix;
+            EntityPath = Url.Combine(CustomContext.Get<string>(CustomContext.Keys.BaseUrl), CustomerUrlSuffix);
         }
 
         public async Task<BelnolioCustomer> GetAsync(string id)
