@@ -34,12 +34,12 @@ namespace DraneRen.Tests
         }
 
         /// <summary>A customer with its business relation and default invoice (40) and delivery (0) addresses.</summary>
-        void SeedCustomer(string id, string memberNo, string group)
+        void SeedCustomer(string id, string memberNo, string group, DateTime? toDate = null)
         {
             s.Api.Seed("services/Customer/customers", new JObject
             {
                 ["Customer:CustomerID"] = id, ["Customer:FK_BusinessRelationId"] = id, ["Company:CompanyShortName"] = memberNo,
-                ["Customer:FK_CustomerGroupId"] = group, ["Customer:FF_ToDate"] = DateTime.Today.AddMonths(1), ["Company:CompanyName"] = "Kund " + memberNo
+                ["Customer:FK_CustomerGroupId"] = group, ["Customer:FF_ToDate"] = toDate ?? DateTime.Today.AddMonths(1), ["Company:CompanyName"] = "Kund " + memberNo
             });
             s.Api.Seed("services/BusinessRelation/businessrelations", new JObject { ["BusinessRelation:BusinessRelationID"] = id });
             foreach (var type in new[] { 40, 0 })
@@ -93,6 +93,7 @@ namespace DraneRen.Tests
 
             Assert.Equal(2, results.Length);
             Assert.All(results, r => Assert.Equal(SyncResults.Add, r.Result));
+            Assert.Equal(new[] { "VO-6003", "VO-6004" }, results.Select(r => r.VbsInvoice.VendatorOrdernr));
             // Renewing member: the period continues the day after FF_ToDate, yearly invoicing.
             var member = Agreement("VO-6003");
             Assert.Equal("556100-0003", (string)member["OrderHeader:OrderHeaderFK_BusinessRelationId"]);
@@ -128,6 +129,22 @@ namespace DraneRen.Tests
             Assert.Equal("Kundnr saknas: M-6999", failure.ValidationErrors.Single().Message);
             Assert.Null(Agreement("VO-6005"));
             Assert.True(File.Exists(Path.Combine(s.DataDir, "default", "Fakturafil", "import", "felaktiga", "VO-6005.xml")));
+        }
+
+        [Fact]
+        public void MembershipWithMoreThanThreeMonthsLeftFailsTheFileInBothModes()
+        {
+            SeedCustomer("556100-0007", "M-6007", "1", DateTime.Today.AddYears(1));
+            SeedCustomer("556100-0008", "M-6008", "2");
+            foreach (var full in new[] { false, true })
+            {
+                PutInvoiceFile(("M-6007", "VO-6007", true), ("M-6008", "VO-6008", false));
+
+                var results = new ApplicationController().ImportInvoices(new ImportInvoiceJob(), full);
+
+                Assert.Contains(results, r => r.Result == SyncResults.ValidationFailure);
+                Assert.Null(Agreement("VO-6008"));
+            }
         }
 
         static readonly List<Product> Catalogue = new List<Product>

@@ -98,6 +98,27 @@ namespace DraneRen.Tests
         }
 
         [Fact]
+        public void UploadToAnUnreachableFtpServerLogsWhyTheFileStaysQueued()
+        {
+            var putter = new BELNOLIO.Helpers.FTP.FtpPutHelper { Settings = (BELNOLIO.Helpers.FTP.FtpPutSettings)s.Settings.FtpPutSettings.Clone() };
+            putter.Settings.Port = 1;
+            var exporter = new ExportFailedMembersController();
+            exporter.SetPutter(putter);
+            var messages = new System.Collections.Generic.List<string>();
+            LogController.OnNewMessageHandler log = messages.Add;
+            LogController.Instance.OnNewMessage += log;
+            try
+            {
+                exporter.SendFiles(new[] { Path.GetTempFileName() });
+            }
+            finally
+            {
+                LogController.Instance.OnNewMessage -= log;
+            }
+            Assert.Contains("Misslyckades att skicka fil", messages);
+        }
+
+        [Fact]
         public void ValidatorReportsEachBrokenRule()
         {
             MemberModel Valid() => new MemberModel

@@ -88,10 +88,7 @@ namespace DraneRen.Controllers
 
         public void OpenAdmin()
         {
-
-            // This closes the category rather than opening it, and OpenAdmin never calls
-            // CategoryOpen.
-            CategoryClose(MessageAdminOpen);
+            CategoryOpen(MessageAdminOpen);
         }
 
 

@@ -328,8 +328,8 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         }
 
         /// <summary>
-        /// Only arguments past the program path are parsed. Parse errors are swallowed, so a bad
-        /// command line starts the app with an empty queue.
+        /// Only arguments past the program path are parsed. A parse error is logged, and the app
+        /// starts with an empty queue.
         /// </summary>
         static private void EnqueueStartParameters()
         {
@@ -342,7 +342,10 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                     ApplicationCommandLines.Add(ApplicationCommandLines.Parse(args));
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                LogController.Instance.ItemError("Felaktiga parametrar: " + ex.Message);
+            }
         }
 
         private void menuStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -487,6 +490,7 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                     }
 
                     var install = p.Install;
+                    Globals.Instance.ImportMode = p.ImportMode;
 
                     // Shutdown is sticky: once any command asks for it, the app exits the next
                     // time the queue is found empty, not at once.
@@ -601,10 +605,6 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                             LogController.Instance.EndLog();
                         }
                     }
-
-                    // ImportMode is stored only after the jobs of this command have run, so those
-                    // jobs see the value left by the previous command.
-                    Globals.Instance.ImportMode = p.ImportMode;
 
                     if (ApplicationCommandLines.CommandQueue.Count == 0)
                     {

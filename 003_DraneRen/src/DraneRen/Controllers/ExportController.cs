@@ -129,10 +129,9 @@ namespace DraneRen.Controllers
                         }
                         catch (Exception exc)
                         {
-                            // The file is wrapped in an exception with an empty message, so the
-                            // outer catch logs a blank line; the file stays in Skickas and is
-                            // resent on the next run.
-                            throw new Exception(string.Empty, exc);
+                            // The outer catch logs the failure's message; the file stays in
+                            // Skickas and is resent on the next run.
+                            throw new Exception(exc.Message, exc);
                         }
 
                         // A file moves to Skickat only after a successful upload, so an

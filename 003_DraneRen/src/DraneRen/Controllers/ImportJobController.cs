@@ -134,16 +134,17 @@ namespace DraneRen.Controllers
                         catch (Exception ex)
                         {
                             LogController.Instance.NewMessage("Misslyckades att flytta omvandlad fil: " + ex.Message);
-                            // If moving the original fails, placing the transformed copy is tried
-                            // once more.
-                            MoveXformedToFolder(tmpTransform, original_filename, FilesystemHelper.ImportWorkFolders.Obehandlade, false, ij.Transformer.NewFileExt);
+                            // Once the original is in Omvandlade, placing the transformed copy is
+                            // tried once more. An original still here is transformed on the next run.
+                            if (!File.Exists(filename))
+                                MoveXformedToFolder(tmpTransform, original_filename, FilesystemHelper.ImportWorkFolders.Obehandlade, false, ij.Transformer.NewFileExt);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
                     LogController.Instance.NewMessage("Misslyckades att omvandla fil: " + ex.Message);
-                    MoveToFolder(filename, FilesystemHelper.ImportWorkFolders.Felaktiga);
+                    MoveToFolder(File.Exists(filename) ? filename : folder_transformed + @"\" + Path.GetFileName(filename), FilesystemHelper.ImportWorkFolders.Felaktiga);
                 }
             }
         }

@@ -104,7 +104,7 @@ namespace BELNOLIO.Helpers.FTP
             }
             catch (Exception e)
             {
-                LogController.Instance.NewMessage("Kunde inte ta bort fil: " + e.Message);
+                LogController.Instance.ItemError("Kunde inte ta bort fil: " + e.Message);
                 return false;
             }
             return true;

@@ -72,13 +72,13 @@ namespace BELNOLIO.Helpers.FTP
 
             try
             {
-                FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+                request.GetResponse().Close();
             }
             catch (WebException we)
             {
                 FtpWebResponse response = (FtpWebResponse)we.Response;
 
-                if (response.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
+                if (response?.StatusCode == FtpStatusCode.ActionNotTakenFileUnavailable)
                 {
                     return false;
                 }
@@ -103,7 +103,7 @@ namespace BELNOLIO.Helpers.FTP
 
             try
             {
-                FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+                request.GetResponse().Close();
             }
             catch (WebException we)
             {

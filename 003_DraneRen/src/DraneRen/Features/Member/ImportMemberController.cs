@@ -737,7 +737,7 @@ namespace DraneRen.Features.Member
 
         private string ReplaceMisformattedCharacters(string input)
         {
-            return input.Replace("ï¿½","å").Replace("ï¿½", "ä").Replace("ï¿½","ö");
+            return input.Replace("Ã¥","å").Replace("Ã¤", "ä").Replace("Ã¶","ö");
         }
 
         internal SyncCustomerResult[] GetFailedValidations()

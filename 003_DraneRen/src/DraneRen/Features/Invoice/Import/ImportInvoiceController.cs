@@ -157,12 +157,13 @@ namespace DraneRen.Features.Invoice.Import
             SyncInvoiceResult result = new SyncInvoiceResult();
             foreach (var model in Invoices)
             {
+                result = new SyncInvoiceResult();
                 try
                 {
                     VBSInvoice invoice = CreateFrom(model);
                     result.Invoice = model;
                     result.VbsInvoice = invoice;
-                    vbsInvoices.Add(invoice);
+                    ValidateAndAddInvoice(invoice, result, vbsInvoices);
                 }
                 catch (Exception ex)
                 {
@@ -190,6 +191,7 @@ namespace DraneRen.Features.Invoice.Import
 
             foreach (var vbsinvoice in vbsInvoices)
             {
+                result = new SyncInvoiceResult() { VbsInvoice = vbsinvoice };
                 try
                 {
                     LogController.Instance.ProgressStatusEvent("Skapar order ");
@@ -227,7 +229,7 @@ namespace DraneRen.Features.Invoice.Import
             LogController.Instance.ProgressEventBegin(Invoices.Count());
             foreach (var model in Invoices)
             {
-                result.Result = SyncResults.PassValidationButNotCommited;
+                result = new SyncInvoiceResult() { Result = SyncResults.PassValidationButNotCommited };
                 try
                 {
                     LogController.Instance.AddEventDebug("ImportInvoiceController.ImportFile()", $"VBSInvoice.CreateFrom(model);");
@@ -264,7 +266,7 @@ namespace DraneRen.Features.Invoice.Import
             // anything.
             foreach (var vbsinvoice in vbsInvoices)
             {
-                Results.Add(result);
+                Results.Add(new SyncInvoiceResult() { Result = SyncResults.PassValidationButNotCommited, VbsInvoice = vbsinvoice });
                 LogController.Instance.ProgressEventStep(1);
             }
         }
@@ -959,7 +961,7 @@ namespace DraneRen.Features.Invoice.Import
 
         private string ReplaceMisformattedCharacters(string input)
         {
-            return input?.Replace("ï¿½", "å")?.Replace("ï¿½", "ä")?.Replace("ï¿½", "ö");
+            return input?.Replace("Ã¥", "å")?.Replace("Ã¤", "ä")?.Replace("Ã¶", "ö");
         }
 
         private void SetFileImportDate(XDocument document, XNamespace ns)
