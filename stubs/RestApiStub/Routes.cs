@@ -237,12 +237,6 @@ namespace RestApiStub
                     ["FullName"] = string.Join(" ", new[] { "FirstName", "MiddleName", "LastName" }.Select(f => Str(r.GetValue("ContactPerson:" + f, Oic))).Where(v => !string.IsNullOrEmpty(v)))
                 }));
             }
-            if (n == 6 && Is(s[4], "addresses") && method == "POST")
-            {
-                // A communication form posted on one address of the business relation.
-                if (Find(Key(s, 5), s[5], ServiceCollections["addresses"][0]) == null) throw NotFound(s);
-                return CreateService(Key(s, 6) + "/communicationforms", ServiceCollections["communicationforms"], body, null);
-            }
             if (n % 2 == 1)
             {
                 if (n > 3 && Find(Key(s, n - 2), s[n - 2], Config(s[n - 3])[0]) == null) throw NotFound(s);

@@ -9,6 +9,7 @@ using Belnolio.Figurator.Libs.Sdk.Features.Products.Providers;
 using Belnolio.Figurator.Libs.Sdk.Features.Unit;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Application.Interfaces;
+using Belnolio.Figurator.Libs.Shared.Features.Cache.Constants;
 using Belnolio.Figurator.Libs.Shared.Features.Cache.Interfaces;
 using Belnolio.Figurator.Libs.Shared.Features.Common.Models;
 using Belnolio.Figurator.Libs.Shared.Features.CompanyInfo.Interface;
@@ -171,6 +172,7 @@ namespace Sdk.Tests
             foreach (var path in new[] { "customers", "contacts", "employees", "suppliers", "delivery-methods", "delivery-terms", "freight-forwarders", "units", "warehouses", "company-info" })
                 api.Server.Seed("belnolio/" + path, new { Id = "T9-" + path, CustomerId = "T9-K", OrganizationNumber = "556000-0009" });
             api.Server.Seed("belnolio/warehouses/T9-warehouses/product-locations", new { LocationId = "A-01" });
+            api.Server.Seed("belnolio/warehouses/T9-warehouses/product-locations", new { LocationId = "B-02" });
             api.Server.Seed("services/workorder/pickableworkorders", new { Id = "T9-WO" });
 
             var customers = api.Get<IBelnolioCustomerProvider>();
@@ -202,7 +204,7 @@ namespace Sdk.Tests
             Assert.Single((await new UnitProvider().GetUnitListAsync(new BelnolioUnitQuery { Query = "T9-" })).Data);
             var warehouses = api.Get<IWarehouseProvider>();
             Assert.NotEmpty((await warehouses.GetWarehousesAsync()).Data);
-            Assert.Single((await warehouses.GetProductLocationsAsync("T9-warehouses", new BelnolioBaseListQuery())).Data);
+            Assert.Single((await warehouses.GetProductLocationsAsync("T9-warehouses", new BelnolioBaseListQuery { Query = "A-01" })).Data);
             Assert.Single(await api.Get<IWorkOrderProvider>().GetPickableWorkOrdersAsync(new BelnolioPickableWorkOrdersQuery { Query = "T9-WO" }));
             Assert.Single((await api.Get<ICompanyInfoProvider>().GetListAsync(new BelnolioCompanyInfoListQuery { Query = "T9-" })).Data);
 
@@ -219,6 +221,9 @@ namespace Sdk.Tests
             cache.Set("T9-kept", 5);
             cache.Set("T9-expired", 7, TimeSpan.FromMilliseconds(-1));
             Assert.Equal((5, 0), (cache.Get<int>("T9-kept"), cache.Get<int>("T9-expired")));
+            cache.Set(string.Format(CacheConstants.PROUCT_CAUSES_KEY, "T9"), "causes");
+            cache.Set(string.Format(CacheConstants.UNITS_KEY, "T9"), "units");
+            Assert.Equal("causes", cache.Get<string>(string.Format(CacheConstants.PROUCT_CAUSES_KEY, "T9")));
         }
     }
 }

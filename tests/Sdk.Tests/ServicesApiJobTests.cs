@@ -24,6 +24,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Application.Interfaces;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Interface;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Interfaces;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Models;
+using Flurl.Http;
 using Xunit;
 using CrmContactPersons = Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Interface.IContactPersonProvider;
 using ServicesCustomer = Belnolio.Figurator.Libs.Sdk.Features.Customer.Models.Customer;
@@ -132,17 +133,20 @@ namespace Sdk.Tests
         {
             var agreements = api.Get<ISMSRentalAgreementProvider>();
             var agreementId = (await agreements.CreateAsync(SMSRentalAgreement.SMSRentalAgreementFactory.Create("SV", orderDate: new DateTime(2024, 5, 2), externalOrder: "EXT-77",
-                orderHeaderDeliveryAddressStreet: "Lagergatan 2", orderHeaderInvoiceAddressStreet: "Box 7"))).RentalAgreementId;
+                orderHeaderDeliveryAddressStreet: "Lagergatan 2", orderHeaderInvoiceAddressStreet: "Box 7", orderHeaderInvoiceAddressEmail: "faktura@acme.se"))).RentalAgreementId;
             Assert.Equal("True", (await agreements.ExistsAsync("EXT-77", new DateTime(2024, 5, 2))).RentalAgreementExists);
             Assert.Equal("False", (await agreements.ExistsAsync("EXT-77", new DateTime(2024, 5, 3))).RentalAgreementExists);
             var agreement = Assert.Single(await agreements.ListAsync(Where("SMSRentalAgreement:RentalAgreementId", agreementId)));
-            Assert.Equal(("EXT-77", "Lagergatan 2", "Box 7"), (agreement.ExternalOrder, agreement.OrderHeaderDeliveryAddressStreet, agreement.OrderHeaderInvoiceAddressStreet));
+            Assert.Equal(("EXT-77", "Lagergatan 2", "Box 7", "faktura@acme.se"), (agreement.ExternalOrder, agreement.OrderHeaderDeliveryAddressStreet, agreement.OrderHeaderInvoiceAddressStreet, agreement.InvoiceAddressEmail));
 
             var lines = api.Get<ISMSRentalAgreementsLineProvider>();
-            await lines.CreateAsync(agreementId, SMSRentalAgreementLine.SMSRentalAgreementLineFactory.Create(orderLineQuantity: 1, serviceObjectID: "SO-1", orderLineConversionFactor: 1));
+            await lines.CreateAsync(agreementId, SMSRentalAgreementLine.SMSRentalAgreementLineFactory.Create(orderLineQuantity: 1, serviceObjectID: "SO-1", orderLineConversionFactor: 1,
+                fromDate: new DateTime(2024, 5, 1), toDate: new DateTime(2024, 5, 31), rentalPeriodFromDate: new DateTime(2024, 6, 1), rentalPeriodToDate: new DateTime(2024, 6, 30)));
             await lines.CreateAsync(agreementId, SMSRentalAgreementSalesLine.SMSRentalAgreementSalesLineFactory.Create(agreementId, 2, "MEDLEM", 100, 1, "ST", "Avgift"));
             var path = "services/SMSRentalAgreement/rentalagreements/" + agreementId;
-            Assert.Equal("SO-1", (string)Assert.Single(api.Server.Records(path + "/lines"))["SMSRentalAgreementLine:FK_ServiceObjectID"]);
+            var stored = Assert.Single(api.Server.Records(path + "/lines"));
+            Assert.Equal(("SO-1", new DateTime(2024, 6, 1), new DateTime(2024, 6, 30)), ((string)stored["SMSRentalAgreementLine:FK_ServiceObjectID"],
+                (DateTime)stored["DateTimeRange:RentalPeriodFromDate"], (DateTime)stored["DateTimeRange:RentalPeriodToDate"]));
             Assert.Equal("MEDLEM", (string)Assert.Single(api.Server.Records(path + "/saleslines"))["OrderLine:OrderLineFK_ProductId"]);
 
             api.Server.Seed("services/SMSServiceObject/serviceobjects", new Dictionary<string, object> { ["SMSServiceObject:ServiceObjectID"] = "SO-T4", ["SMSServiceObject:FK_BusinessRelationID"] = "BR-T4" });
@@ -185,6 +189,17 @@ namespace Sdk.Tests
             await relations.CreateAsync(BusinessRelation.BusinessRelationFactory.Create("DUP-1", name: "Dubblett AB"));
             var refused = await Assert.ThrowsAsync<Exception>(() => relations.CreateAsync(BusinessRelation.BusinessRelationFactory.Create("DUP-1", name: "Dubblett AB")));
             Assert.Equal("BusinessRelation:BusinessRelationID DUP-1 already exists", refused.Message);
+        }
+
+        [Fact]
+        public async Task ListCalls_ThrowOnAnErrorStatus()
+        {
+            api.UseContext("wrong-token");
+            var none = new List<FilterParameter>();
+            foreach (var list in new Func<Task>[] { () => api.Get<ICountryProvider>().ListAsync(), () => api.Get<ICurrencyProvider>().ListAsync(),
+                () => api.Get<ILanguageProvider>().ListAsync(), () => api.Get<ICommunicationTypeProvider>().ListAsync(), () => api.Get<ISMSRentalAgreementProvider>().ListAsync(none),
+                () => api.Get<IServiceObjectsProvider>().ListAsync(none), () => api.Get<IBusinessRelationDocumentReceiverProvider>().GetAsync("BR-1", none) })
+                Assert.Equal(401, (await Assert.ThrowsAsync<FlurlHttpException>(list)).StatusCode);
         }
 
         [Fact]

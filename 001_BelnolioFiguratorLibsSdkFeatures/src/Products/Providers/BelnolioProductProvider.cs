@@ -125,9 +125,9 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             }
 
             var baseUrl = CustomContext.Get<string>("BaseUrl");
-            // Only the id is encoded, because the path is built by string concatenation rather
-            // than Flurl segments.
-            var encodedId = HttpUtility.UrlEncode(id);
+            // The id and the warehouse are encoded here, because the URL is built by string
+            // concatenation rather than Flurl segments.
+            var encodedId = System.Uri.EscapeDataString(id);
             var requestPath = $"{baseUrl}{ProductsUrlSuffix}/{encodedId}";
 
             var queryParams = new List<string>();
@@ -154,9 +154,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 
             if (!string.IsNullOrEmpty(options.Warehouse))
             {
-                // Unlike the id, the warehouse value is inserted unencoded, so "&" or "#" in it
-                // would split or cut the query.
-                queryParams.Add($"warehouse={options.Warehouse}");
+                queryParams.Add($"warehouse={System.Uri.EscapeDataString(options.Warehouse)}");
             }
 
             // The "?" is added only when at least one flag is set, which leaves a bare URL for
@@ -215,7 +213,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
         public async Task<BelnolioProduct> UpdateProductAsync(HttpClient client, string id, BelnolioProduct belnolioProduct)
         {
             var baseUrl = CustomContext.Get<string>("BaseUrl");
-            var encodedId = HttpUtility.UrlEncode(id);
+            var encodedId = System.Uri.EscapeDataString(id);
             var requestPath = $"{baseUrl}{ProductsUrlSuffix}/{encodedId}";
 
             var content = new StringContent(JsonConvert.SerializeObject(belnolioProduct), Encoding.UTF8, "application/json");
@@ -233,7 +231,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
         public async Task<ProductStandardLocation> UpdateProductStandardLocationAsync(HttpClient client, string id, BelnolioChangeProductStandardLocation belnolioChangeProductStandardLocation)
         {
             var baseUrl = CustomContext.Get<string>("BaseUrl");
-            var encodedId = HttpUtility.UrlEncode(id);
+            var encodedId = System.Uri.EscapeDataString(id);
             // Relies on BaseUrl ending with "/", as in the GET variant.
             var requestPath = $"{baseUrl}{ProductsUrlSuffix}/{encodedId}/change-standard-location";
 
@@ -252,7 +250,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
         public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(HttpClient client, string productId, int pageNumber = 1, int pageSize = 50)
         {
             var baseUrl = CustomContext.Get<string>("BaseUrl");
-            var encodedProductId = HttpUtility.UrlEncode(productId);
+            var encodedProductId = System.Uri.EscapeDataString(productId);
             var requestPath = $"{baseUrl}{ProductsUrlSuffix}/{encodedProductId}/product-locations";
 
             // Paging values are integers, so they need no encoding.

@@ -13,16 +13,14 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
     {
 
         static string ProductCauseSuffix = Url.Combine("belnolio", "product-causes");
-        /// <summary>
-        /// The query argument is never sent; only PageNumber and PageSize reach the server.
-        /// </summary>
         public async Task<PaginatedResponse<BelnolioProductCause>> GetProductCauses(ProductCauseQuery query,
             int pageNumber = 1, int pageSize = 50)
         {
             var queryParams = new Dictionary<string, object>
             {
                 { "PageNumber", pageNumber },
-                { "PageSize", pageSize }
+                { "PageSize", pageSize },
+                { "query", query.Query }
             };
             return await CustomContext.Get<string>("BaseUrl")
                 .AppendPathSegments(ProductCauseSuffix)

@@ -73,8 +73,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models
                 {"OrderLine:OrderLineLineText", LineText},
                 {"DateTimeRange:ExpectedRentalPeriodFromDate", FromDate},
                 {"DateTimeRange:ExpectedRentalPeriodToDate", ToDate},
-                {"DateTimeRange:RentalPeriodFromDate", FromDate},
-                {"DateTimeRange:RentalPeriodToDate", ToDate},
+                {"DateTimeRange:RentalPeriodFromDate", RentalPeriodFromDate},
+                {"DateTimeRange:RentalPeriodToDate", RentalPeriodToDate},
                 {"SMSRentalTerms:RentalTermsPriceIntervalType", RentalTermsPriceIntervalType},
                 {"SMSRentalTerms:RentalTermsInvoiceIntervalType", RentalTermsInvoiceIntervalType},
 
@@ -328,7 +328,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models
                 return new SMSRentalAgreement
                 {
                     ContactEmail = contactEmail,
-                    InvoiceAddressEmail = invoiceAddressEmail,
+                    InvoiceAddressEmail = invoiceAddressEmail ?? orderHeaderInvoiceAddressEmail,
                     BusinessRelationID = businessRelationID,
                     RentalInvoiceGroup = rentalInvoiceGroup,
                     RentalGroupId = rentalGroupId,

@@ -59,13 +59,11 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Providers
             var queryParameters = filters.ToQueryParameters();
 
             var flurlResponse = await CustomContext.Get<string>("BaseUrl")
-                .AllowAnyHttpStatus()
                 .AppendPathSegments(SMSRentalAgreementUrlSuffix)
                 .SetQueryParams(queryParameters)
                 .GetAsync();
 
-            // No status check runs here, so an error body is parsed as the container too; a
-            // response without "RentalAgreements" returns null instead of an empty list.
+            // A response without "RentalAgreements" returns null instead of an empty list.
             var entityObjectContainer = await flurlResponse.GetJsonAsync<EntityObjectContainer>();
 
             return entityObjectContainer.RentalAgreements;

@@ -21,9 +21,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.ServiceObjects.Providers
         public async Task<List<ServiceObject>> ListAsync(List<FilterParameter> filters)
         {
             var @params = filters.ToQueryParameters();
-            // AllowAnyHttpStatus disables Flurl's status check, and no check follows, so an error
-            // body is handed straight to deserialization.
-            var response = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(ServiceObjectUrlSuffice).SetQueryParams(@params).GetAsync()
+            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ServiceObjectUrlSuffice).SetQueryParams(@params).GetAsync()
                 .ConfigureAwait(false);
             // No ConfigureAwait(false) here, unlike the request above, so the continuation can
             // resume on a captured context.

@@ -43,10 +43,10 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Providers
             IDictionary<string, string> queryParameters = Ex.FilterParameterExtensions.ToQueryParameters(filters);
             // Query parameters are set before the path segments are appended, and the URL keeps
             // both.
-            var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().SetQueryParams(queryParameters).AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", id, "documentreceivers").GetAsync();
+            var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowHttpStatus("404").SetQueryParams(queryParameters).AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", id, "documentreceivers").GetAsync();
 
             // 404 returns null instead of an empty list, as in the contact person lookup; other
-            // error statuses go on to deserialization.
+            // error statuses throw from Flurl.
             if(flurlResponse.StatusCode == 404)
             {
                 return null;

@@ -17,14 +17,14 @@ public class CommunicationFormProvider : ICommunicationFormProvider
         private static readonly string BusinessRelationUrlSuffix = Url.Combine("services", "BusinessRelation");
 
         /// <summary>
-        /// Targets the address path, so the form is tied to that address and not only to the
-        /// relation.
+        /// Targets the address's "communicationforms" path, so the form is tied to that address and
+        /// not only to the relation.
         /// </summary>
         public async Task<CommunicationFormResponse> CreateAsync(string businessRelationId, string businessRelationAddressId, CommunicationForm communicationForm)
         {
             // Construct the URL
             var url = CustomContext.Get<string>("BaseUrl")
-                .AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", businessRelationId, "addresses", businessRelationAddressId).AllowAnyHttpStatus();
+                .AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", businessRelationId, "addresses", businessRelationAddressId, "communicationforms").AllowAnyHttpStatus();
 
             // Send the request
             return await (await (await url.WithHeader("Content-Type", "application/json; charset=utf-8")

@@ -20,9 +20,9 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Providers
 
         public async Task<List<ContactPersonListItem>> GetAsync(string businessRelationId)
         {
-            // AllowAnyHttpStatus keeps Flurl from throwing on error codes, so the status is
-            // checked by hand below.
-            IFlurlResponse flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(ContactPersonUrlSuffix, "contactPersons", businessRelationId).GetAsync();
+            // Only 404 is allowed through and checked by hand below; other error statuses throw
+            // from Flurl.
+            IFlurlResponse flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowHttpStatus("404").AppendPathSegments(ContactPersonUrlSuffix, "contactPersons", businessRelationId).GetAsync();
 
             // A 404 means "no list" and returns null rather than an empty list; callers must
             // handle null.
@@ -31,8 +31,6 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.ContactPersons.Providers
                 return null;
             }
 
-            // Other error statuses are not checked, so their body goes straight to
-            // deserialization.
             return await flurlResponse.GetJsonAsync<List<ContactPersonListItem>>();
         }
 

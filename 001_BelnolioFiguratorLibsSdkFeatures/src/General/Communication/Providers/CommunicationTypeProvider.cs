@@ -15,11 +15,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.General.Communication.Providers
 
         public async Task<List<CommunicationType>> ListAsync()
         {
-            // AllowAnyHttpStatus means an error response is not thrown here; its body is parsed as
-            // the container instead.
             var containerOuterWrapper = await CustomContext.Get<string>(CustomContext.Keys.BaseUrl)
                 .AppendPathSegments(CommunicationTypeUrlSuffix, "communicationtypes")
-                .AllowAnyHttpStatus()
                 .GetJsonAsync<EntityObjectContainer>();
 
             // The service wraps the list in an outer container object; only its CommunicationTypes

@@ -22,10 +22,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.General.Region.Providers
         /// <inheritdoc />
         public async Task<List<Country>> ListAsync()
         {
-            // AllowAnyHttpStatus is set, but no status check follows, so an error response is
-            // parsed as if it were a container. Its Countries may then be null.
             EntityObjectContainer container =
-                await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(CommunicationTypeUrlSuffix, "Countries")
+                await CustomContext.Get<string>("BaseUrl").AppendPathSegments(CommunicationTypeUrlSuffix, "Countries")
                     .GetJsonAsync<EntityObjectContainer>();
 
             return container.Countries;

@@ -14,11 +14,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.General.Region.Providers
 
         public async Task<List<Language>> ListAsync()
         {
-            // AllowAnyHttpStatus means an error response is not thrown here; its body is parsed as
-            // the container instead.
             var containerOuterWrapper = await CustomContext.Get<string>(CustomContext.Keys.BaseUrl)
                 .AppendPathSegments(CommunicationTypeUrlSuffix, "languages")
-                .AllowAnyHttpStatus()
                 .GetJsonAsync<EntityObjectContainer>();
 
             // The service wraps the list in an outer container object; only its Languages member

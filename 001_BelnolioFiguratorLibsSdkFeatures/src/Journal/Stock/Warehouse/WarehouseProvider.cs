@@ -16,16 +16,14 @@ public class WarehouseProvider : IWarehouseProvider
 {
     static string WarehouseSuffix = Url.Combine("belnolio", "warehouses");
 
-    /// <summary>
-    /// The query argument is not sent; only paging parameters reach the server.
-    /// </summary>
     public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(string warehouseId, BelnolioBaseListQuery query, int pageNumber = 1, int pageSize = 50)
     {
         // Paging defaults to page 1 of 50 items per request.
         var queryParams = new Dictionary<string, object>
             {
                 { "PageNumber", pageNumber },
-                { "PageSize", pageSize }
+                { "PageSize", pageSize },
+                { "query", query.Query }
             };
         return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(WarehouseSuffix, warehouseId, "product-locations").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductLocationListResponse>>(); ;
     }
