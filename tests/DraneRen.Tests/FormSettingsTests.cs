@@ -1,5 +1,8 @@
+using BELNOLIO.Helpers;
 using DraneRen.Dialogs;
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -69,6 +72,21 @@ namespace DraneRen.Tests
             thread.Start();
             Assert.True(thread.Join(60000), "the settings dialog did not close");
             Assert.True(failure == null, failure?.ToString());
+        }
+
+        [Fact]
+        public void SortableListTellsTheGridItsNewOrderAndSort()
+        {
+            IBindingList list = new GenericSortableList<string> { "a", "bb" };
+            var changes = new List<ListChangedType>();
+            list.ListChanged += (o, e) => changes.Add(e.ListChangedType);
+            var length = TypeDescriptor.GetProperties(typeof(string))["Length"];
+
+            list.ApplySort(length, ListSortDirection.Descending);
+
+            Assert.Equal(new[] { "bb", "a" }, list.Cast<string>());
+            Assert.Equal(ListChangedType.Reset, Assert.Single(changes));
+            Assert.Equal(new object[] { true, length, ListSortDirection.Descending }, new object[] { list.IsSorted, list.SortProperty, list.SortDirection });
         }
     }
 }

@@ -130,6 +130,17 @@ namespace DraneRen.Tests
             Assert.True(File.Exists(Path.Combine(s.DataDir, "default", "Fakturafil", "import", "felaktiga", "VO-6005.xml")));
         }
 
+        [Fact]
+        public void OrderImporterRunsTheJobItIsMadeWith()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(s.FtpRoot, "Orderfil")).FullName;
+            File.WriteAllText(Path.Combine(dir, "order.xml"), "<order/>");
+
+            new ImportOrderController(new ImportSupplierInvoice { JobName = "Orderfil" }).RunImportJob();
+
+            Assert.True(File.Exists(Path.Combine(s.DataDir, "default", "Orderfil", "import", "behandlade", "order.xml")));
+        }
+
         static readonly List<Product> Catalogue = new List<Product>
         {
             new Product { ProductId = "MEDL-AR", CommodityCodeId = "1" },

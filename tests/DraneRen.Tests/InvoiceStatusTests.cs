@@ -1,8 +1,16 @@
+using Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Interface;
+using Belnolio.Figurator.Libs.Sdk.Features.Customer.Interfaces;
+using Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.Interfaces;
+using Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.Models;
+using Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Interfaces;
 using DraneRen.Controllers;
+using DraneRen.Features.Invoice.InvoiceStatusReport;
+using DraneRen.Utils;
 using Newtonsoft.Json.Linq;
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace DraneRen.Tests
@@ -19,14 +27,14 @@ namespace DraneRen.Tests
             s.Use();
         }
 
-        void SeedTransaction(string customer, string voucher, decimal amount, Guid journal, string invoice) =>
+        void SeedTransaction(string customer, string voucher, decimal amount, Guid journal, string invoice, DateTime? closed = null) =>
             s.Api.Seed("services/Customer/customers/transactions", new JObject
             {
                 ["CustomerTransaction:FK_CustomerId"] = customer, ["Transaction:Transaction_CustomerTransactionVoucher"] = voucher,
                 ["Transaction:Transaction_CustomerTransactionAmountCompanyCurrency"] = amount, ["CustomerTransaction:FK_SalesOrderJournalID"] = journal,
                 ["Transaction_CustomerSupplier:Transaction_CustomerInvoice"] = invoice, ["Transaction_CustomerSupplier:Transaction_CustomerClosed"] = true,
                 ["Transaction_CustomerSupplier:Transaction_CustomerAmountRemainingCompanyCurrency"] = 0m,
-                ["Transaction_CustomerSupplier:Transaction_CustomerClosedDate"] = new DateTime(2026, 11, 30)
+                ["Transaction_CustomerSupplier:Transaction_CustomerClosedDate"] = closed ?? new DateTime(2026, 11, 30)
             });
 
         Guid SeedJournal(string agreement, string order, string memberNo)
@@ -41,9 +49,9 @@ namespace DraneRen.Tests
             return id;
         }
 
-        void SeedMember(string id, string agreement)
+        void SeedMember(string id, string agreement, DateTime? memberFrom = null)
         {
-            s.Api.Seed("services/Customer/customers", new JObject { ["Customer:CustomerID"] = id, ["Customer:FK_BusinessRelationId"] = id, ["Customer:FK_CustomerGroupId"] = "1" });
+            s.Api.Seed("services/Customer/customers", new JObject { ["Customer:CustomerID"] = id, ["Customer:FK_BusinessRelationId"] = id, ["Customer:FK_CustomerGroupId"] = "1", ["Customer:FF_FromDate"] = memberFrom });
             s.Api.Seed("services/BusinessRelation/businessrelations", new JObject { ["BusinessRelation:BusinessRelationID"] = id });
             s.Api.Seed("services/SMSRentalAgreement/rentalagreements", new JObject
             {
@@ -87,6 +95,42 @@ namespace DraneRen.Tests
                 new[] { "FF_FromDate", "FF_ToDate", "FF_InvoiceDate", "FF_PaymentDate" }.Select(f => (DateTime)customer["Customer:" + f]));
             Assert.Equal("Betald: 2026-11-30", (string)s.Api.Records("services/BusinessRelation/businessrelations").Single(b => (string)b["BusinessRelation:BusinessRelationID"] == "556200-0001")["BusinessRelation:DefaultReferanceID"]);
             Assert.Null(s.Api.Records("services/Customer/customers").Single(c => (string)c["Customer:CustomerID"] == "556200-0002")["Customer:FF_PaymentDate"]);
+        }
+
+        /// <summary>The API's journals, except that one id gives none.</summary>
+        class JournalsWithout : ISalesOrderJournalProvider
+        {
+            readonly string missing;
+            public JournalsWithout(Guid missing) => this.missing = missing.ToString();
+            public Task<SalesOrderJournal> GetAsync(string id) =>
+                id == missing ? Task.FromResult<SalesOrderJournal>(null) : ServiceLocator.GetService<ISalesOrderJournalProvider>().GetAsync(id);
+        }
+
+        [Fact]
+        public void IncompleteTransactionsDoNotStopTheReportAndAPaidMemberKeepsItsStartDate()
+        {
+            var day = new DateTime(2026, 10, 31);
+            SeedMember("556200-0011", "RA-7011", new DateTime(2015, 5, 1));
+            SeedTransaction("556200-0011", "K70011", 900m, SeedJournal("RA-7011", "VO-7011", "M-7011"), "70011", day);
+            // A payment without a voucher ahead of its K-voucher invoice: the invoice is reported.
+            SeedTransaction("556200-0012", null, -500m, Guid.Empty, "70012", day);
+            SeedTransaction("556200-0012", "K70012", 500m, SeedJournal("RA-7012", "VO-7012", "M-7012"), "70012", day);
+            // Two transactions with journals, one without a voucher, neither posted on the day: skipped.
+            SeedTransaction("556200-0013", null, -300m, SeedJournal("RA-7013", "VO-7013", "M-7013"), "70013", day);
+            SeedTransaction("556200-0013", "K70013", 300m, SeedJournal("RA-7013", "VO-7013", "M-7013"), "70013", day);
+            // A journal the API gives no answer for: skipped.
+            var missing = Guid.NewGuid();
+            SeedTransaction("556200-0014", "K70014", 400m, missing, "70014", day);
+            // No customer and no customer number on the journal: reported without one.
+            SeedTransaction("556200-0015", "K70015", 600m, SeedJournal("RA-7015", "VO-7015", null), "70015", day);
+
+            var service = new ExportInvoiceStatusService(new JournalsWithout(missing), ServiceLocator.GetService<ICustomerTransactionProvider>(),
+                ServiceLocator.GetService<ISMSRentalAgreementProvider>(), ServiceLocator.GetService<ICustomerProvider>(), ServiceLocator.GetService<IBusinessRelationProvider>());
+            var rows = service.GetInvoiceStatus(service.GetExportInvoiceStatusModel(day));
+
+            Assert.Equal(new[] { "70011:M-7011", "70012:M-7012", "70015:" }, rows.Where(r => r.InvoiceNo.StartsWith("7001")).Select(r => r.InvoiceNo + ":" + r.CustNo).OrderBy(r => r));
+            var member = s.Api.Records("services/Customer/customers").Single(c => (string)c["Customer:CustomerID"] == "556200-0011");
+            Assert.Equal(new[] { new DateTime(2015, 5, 1), new DateTime(2027, 12, 31) }, new[] { "FF_FromDate", "FF_ToDate" }.Select(f => (DateTime)member["Customer:" + f]));
         }
     }
 }

@@ -64,6 +64,19 @@ namespace DraneRen.Tests
         }
 
         [Fact]
+        public void CustomerWithoutABusinessRelationGetsItsFactsAndTheImportGoesOn()
+        {
+            foreach (var id in new[] { "556300-0011", "556300-0012" })
+                s.Api.Seed("services/Customer/customers", new JObject { ["Customer:CustomerID"] = id, ["Customer:FK_BusinessRelationId"] = id });
+            s.Api.Seed("services/BusinessRelation/businessrelations", new JObject { ["BusinessRelation:BusinessRelationID"] = "556300-0012", ["BusinessRelation:NumberOfEmployees"] = 1 });
+
+            new InyettUpdateService().ImportInyettFile(Workbook(new[] { "Utan relation AB", "556300-0011", "", "", "7" }, new[] { "Med relation AB", "556300-0012", "", "", "9" }));
+
+            Assert.Equal("Utan relation AB", (string)s.Api.Records("services/Customer/customers").Single(c => (string)c["Customer:CustomerID"] == "556300-0011")["Company:CompanyName"]);
+            Assert.Equal(9, (int)s.Api.Records("services/BusinessRelation/businessrelations").Single(b => (string)b["BusinessRelation:BusinessRelationID"] == "556300-0012")["BusinessRelation:NumberOfEmployees"]);
+        }
+
+        [Fact]
         public void RegistrationDateIsReadWithOrWithoutTimeAndDay()
         {
             var rows = InyettUpdateService.ParseExcel(Workbook(

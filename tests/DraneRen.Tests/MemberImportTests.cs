@@ -119,6 +119,18 @@ namespace DraneRen.Tests
             Assert.Equal(new[] { CustomerErrors.InvalidDeliveryAddress, CustomerErrors.InvalidInvoiceAddress }, Errors(m => m.Postadress = null));
             Assert.Equal(new[] { CustomerErrors.InvalidEmailAddress, CustomerErrors.InvalidEpostfakturaAddress }, Errors(m => { m.Epost = "x"; m.Epostfaktura = "y"; }));
             Assert.Equal(new[] { CustomerErrors.InvalidPhoneNo }, Errors(m => m.Telefon = "08-abc"));
+            Assert.Equal("Ogiltlig epostadress", new ValidationException(CustomerErrors.InvalidEmailAddress).GetError().Message);
+        }
+
+        [Fact]
+        public void PaymentFileWithTrailingSeparatorIsReadAndAShortLineKeepsItsValues()
+        {
+            var file = Path.Combine(s.DataDir, Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(file, new[] { "Medlemsnummer|Fakturadatum|Betalningsdag|Status|", "1001|20261101|20261120|1|", "1002|20261102" }, Encoding.GetEncoding("ISO-8859-1"));
+
+            var rows = new FileParser().ParseFile(file).Cast<FileParser.PaymentModel>().ToArray();
+
+            Assert.Equal(new[] { "1001", "20261120", "1002", null }, new[] { rows[0].Medlemsnummer, rows[0].Betalningsdag, rows[1].Medlemsnummer, rows[1].Betalningsdag });
         }
 
         [Fact]

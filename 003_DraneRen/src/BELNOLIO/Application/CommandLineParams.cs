@@ -185,7 +185,9 @@ namespace BELNOLIO.Application
         {
             if (obj != null && obj.GetType() == typeof(CommandLineParams))
             {
-                return GetHashCode() == obj.GetHashCode();
+                var other = (CommandLineParams)obj;
+                return Register == other.Register && VismaPath == other.VismaPath && DocumentNumber == other.DocumentNumber
+                    && shutdown == other.shutdown && nogui == other.nogui && install == other.install;
             }
             return base.Equals(obj);
         }

@@ -25,6 +25,21 @@ namespace BELNOLIO.Helpers
             get { return isSorted; }
         }
 
+        protected override bool IsSortedCore
+        {
+            get { return isSorted; }
+        }
+
+        protected override PropertyDescriptor SortPropertyCore
+        {
+            get { return sortProperty; }
+        }
+
+        protected override ListSortDirection SortDirectionCore
+        {
+            get { return sortDirection; }
+        }
+
         protected override void ApplySortCore(PropertyDescriptor property, ListSortDirection direction)
         {
             List<T> itemsList = (List<T>)this.Items;
@@ -53,7 +68,7 @@ namespace BELNOLIO.Helpers
             isSorted = true; //to avoid sorting already sorted items
             sortProperty = property;
             sortDirection = direction;
-
+            OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
         
     }

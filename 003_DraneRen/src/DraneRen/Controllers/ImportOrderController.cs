@@ -36,6 +36,7 @@ namespace DraneRen.Controllers
         public ImportOrderController(Job sourcejob)
         {
             job = sourcejob;
+            SetJob(sourcejob);
         }
 
 

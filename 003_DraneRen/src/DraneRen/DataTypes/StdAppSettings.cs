@@ -67,7 +67,7 @@ namespace DraneRen.DataTypes
         public static List<StdAppSettings> DeserializeFromXML(string filename)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(List<StdAppSettings>));
-            TextReader reader = new StreamReader(filename);
+            using TextReader reader = new StreamReader(filename);
             List<StdAppSettings> result = (List< StdAppSettings>)serializer.Deserialize(reader);
 
             reader.Close();

@@ -184,7 +184,7 @@ namespace DraneRen.Dialogs
 
         private void pickFileButton_Click( object sender, EventArgs e )
         {
-            var fileDialog = new OpenFileDialog();
+            using var fileDialog = new OpenFileDialog();
             fileDialog.Filter = "Excel Files|*.xls;*.xlsx;*.xlsm";
             fileDialog.Title = "Välj en Excel-fil";
             // These checks only cover paths chosen in the dialog.

@@ -34,9 +34,9 @@ namespace DraneRen.Helpers
                 transformer.Load(this.XSLTFile);
 
                 XmlWriterSettings settings = new XmlWriterSettings();
-                // Fragment conformance allows output with several top-level nodes, not only a
-                // single-rooted document.
-                settings.ConformanceLevel = ConformanceLevel.Fragment;
+                // The default Auto conformance, like Fragment, allows output with several top-level
+                // nodes, not only a single-rooted document.
+                settings.ConformanceLevel = conformancelevel;
                 var writer = XmlWriter.Create(newtempfile, settings);
                 try
                 {

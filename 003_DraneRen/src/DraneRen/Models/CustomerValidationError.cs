@@ -4,11 +4,12 @@ namespace DraneRen.Models
 {
     public class CustomerValidationError
     {
-        public static string[] ErrorList = { "Generic test error" };
+        public static string[] ErrorList = { "Okänt fel", "Ogiltlig medlemsnummer", "Ogiltlig epostadress", "Ogiltlig epostadress",
+            "Ogiltlig postadress", "Ogiltlig fakturaadress", "Ogiltlig organisationsnummer", "Ogiltligt telefonnummer" };
 
         /// <summary>
-        /// Indexes ErrorList by the enum value; with one entry, any code other than the first
-        /// throws IndexOutOfRangeException.
+        /// Indexes ErrorList by the enum value, so ErrorList holds one text per CustomerErrors code
+        /// in the enum's order.
         /// </summary>
         public static string GerErrorFor(CustomerErrors error)
         {

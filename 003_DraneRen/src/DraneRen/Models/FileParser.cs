@@ -70,7 +70,7 @@ namespace DraneRen.Models
                         }
                         catch (Exception ex)
                         {
-                            LogController.log.Debug("Misslyckades att sätta property: " + values[k], ex);
+                            LogController.log.Debug("Misslyckades att sätta property: " + columns[k], ex);
                         }
                     }
                 }
@@ -84,8 +84,9 @@ namespace DraneRen.Models
 
         public Type DetermineType(String[] columns)
         {
-            // More than four columns means the member file; four or fewer the payment file.
-            if (columns.Count() > 4)
+            // More than four named columns means the member file; four or fewer the payment file.
+            // An empty column after a trailing separator does not count.
+            if (columns.Count(c => c.Length > 0) > 4)
             {
                 return typeof(MemberShipModel);
             }

@@ -123,8 +123,11 @@ namespace DraneRen.Models
                         parsedrow = new InvoiceTextRow();
 
                     }
-                    // A typ other than art or text leaves parsedrow null and this line throws,
-                    // failing the whole file.
+                    else
+                    {
+                        // A typ other than art or text is a syntax error that fails the whole file.
+                        throw new InvalidSyntaxException("Invalid row type (" + rowtype + ")", "rad.typ");
+                    }
                     parsedrow.RadNr = int.Parse(row.Attribute("radnr").Value);
                     parsedrow.Text = row.Element("text").Value;
 

@@ -49,7 +49,7 @@ namespace DraneRen.Models
 		private Context cont;
 		private VBSEntities framework;
 
-		public int Company { get; set; }
+		public int Company { get; set; } = 4;
 
 		public void Dispose()
 		{
@@ -91,7 +91,7 @@ namespace DraneRen.Models
 			// Each new request replaces it, so requests must not overlap on one instance.
 			cont = request.AddContext();
 			cont.SiteId = "YOUR-SITE-ID";
-			cont.CompanyNo = 4;
+			cont.CompanyNo = Company;
 			cont.CultureId = CultureId.SwedishSweden;
 			cont.UserName = contextuser;
 			return request;

@@ -16,7 +16,7 @@ namespace BELNOLIO.VismaBusiness.Helpers
                 test = numericonly.Replace( str, "" );
             }
 
-            return new Orgno(long.Parse(test));
+            return new Orgno(long.Parse(test), test.Length);
         }
 
         public class Orgno
@@ -29,9 +29,9 @@ namespace BELNOLIO.VismaBusiness.Helpers
             /// <summary>
             /// Konstruktor
             /// </summary>
-            public Orgno(long orgno)
+            public Orgno(long orgno, int digits = 0)
             {
-                raw = orgno.ToString();
+                raw = orgno.ToString("D" + digits);
             }
 
             public string GetWithSeparator(string sep)

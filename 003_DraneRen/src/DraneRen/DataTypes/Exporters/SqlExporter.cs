@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
+using System.Data.Common;
 using System.Data.SqlClient;
 using DraneRen.Controllers;
 using System.Data;
@@ -340,7 +341,7 @@ namespace DraneRen.DataTypes.Exporters
         public object LoadFromFile(string filename)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(List<SqlExporter>));
-            TextReader reader = new StreamReader(filename);
+            using TextReader reader = new StreamReader(filename);
             List<SqlExporter> items = (List<SqlExporter>)serializer.Deserialize(reader);
             reader.Close();
 
@@ -434,17 +435,17 @@ namespace DraneRen.DataTypes.Exporters
         {
             #region Create connection string
             System.Text.StringBuilder constr = new System.Text.StringBuilder();
-            // Values are concatenated unescaped, so a ';' inside any field would break the
-            // connection string. Example: "server=srv;user
-            // id=u;password=p;database=db;Trusted_Connection=No;connection timeout=30".
-            constr.Append(string.Format("server={0:s}", this.servername));
+            // Values are quoted where needed, so a ';' or '=' inside a field stays part of it.
+            // Example: "server=srv;user id=u;password=p;database=db;Trusted_Connection=No;connection
+            // timeout=30".
+            DbConnectionStringBuilder.AppendKeyValuePair(constr, "server", this.servername);
             // Credentials are left out when integrated security is used.
             if (!this.useTrustedConnection)
             {
-                constr.Append(string.Format(";user id={0:s}", this.username));
-                constr.Append(string.Format(";password={0:s}", this.passwordplain));
+                DbConnectionStringBuilder.AppendKeyValuePair(constr, "user id", this.username);
+                DbConnectionStringBuilder.AppendKeyValuePair(constr, "password", this.passwordplain);
             }
-            constr.Append(string.Format(";database={0:s}", this.database));
+            DbConnectionStringBuilder.AppendKeyValuePair(constr, "database", this.database);
             constr.Append(string.Format(";Trusted_Connection={0:s}", this.useTrustedConnection ? "SSPI" : "No"));
             constr.Append(string.Format(";connection timeout={0:d}", this.connectionTimeout));
             return constr.ToString();

@@ -74,9 +74,9 @@ namespace DraneRen.Features.Inyett
                         item.OrganizationNumber = item.OrganizationNumber.Insert(6, "-");
                     }
                     var customer = MembershipService.GetCustomerByOrganizationNumber(customerProvider, item.OrganizationNumber);
-                    // The business relation is read by organisation number, not by the customer's
-                    // BusinessRelationID.
-                    var businessRelation = Task.Run(async () => await businessRelationProvider.GetAsync(item.OrganizationNumber))
+                    // The business relation is read by the customer's BusinessRelationID, the key it
+                    // is saved under below.
+                    var businessRelation = customer == null ? null : Task.Run(async () => await businessRelationProvider.GetAsync(customer.BusinessRelationID))
                         .GetAwaiter()
                         .GetResult();
 
@@ -90,9 +90,11 @@ namespace DraneRen.Features.Inyett
                         customer.FF_Turnover = item.Turn;
                         customer.CompanyName = item.Name;
                         customer.BlockedReasonId = item.IndustryCode;
-                        // businessRelation is used without a null check, so a customer with no
-                        // relation under this key throws here.
-                        businessRelation.NumberOfEmployees = item.NumberOfEmployees;
+                        // A customer with no relation under this key gets its own facts only.
+                        if (businessRelation != null)
+                        {
+                            businessRelation.NumberOfEmployees = item.NumberOfEmployees;
+                        }
                         // CustomerID is cleared before the put, which is addressed by
                         // BusinessRelationID instead.
                         customer.CustomerID = null;
@@ -103,9 +105,12 @@ namespace DraneRen.Features.Inyett
                             customer.BusinessRelationID,
                             customer)).GetAwaiter().GetResult();
 
-                        Task.Run(async () => await businessRelationProvider.PutAsync(
-                            customer.BusinessRelationID,
-                            businessRelation)).GetAwaiter().GetResult();
+                        if (businessRelation != null)
+                        {
+                            Task.Run(async () => await businessRelationProvider.PutAsync(
+                                customer.BusinessRelationID,
+                                businessRelation)).GetAwaiter().GetResult();
+                        }
                     }
                 }
             }

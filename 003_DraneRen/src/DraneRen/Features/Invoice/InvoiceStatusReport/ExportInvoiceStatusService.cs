@@ -80,7 +80,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
                             // The journal's posting date overwrites the transaction's own. Later
                             // selection compares this value with the report date.
-                            itemInGroup.CustomerTransactionPostingDate = itemJournal.PostingDate;
+                            itemInGroup.CustomerTransactionPostingDate = itemJournal?.PostingDate;
                         }
 
                         CustomerTransaction customerTransaction = null;
@@ -91,9 +91,9 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                         if (grouping.Count() == 2)
                         {
                             var item1 = grouping.FirstOrDefault(x =>
-                                x.Voucher.StartsWith("K") && x.TransactionAmountCompanyCurrency < 0);
+                                x.Voucher?.StartsWith("K") == true && x.TransactionAmountCompanyCurrency < 0);
                             var item2 = grouping.FirstOrDefault(x =>
-                                 x.Voucher.StartsWith("K") && x.TransactionAmountCompanyCurrency > 0);
+                                 x.Voucher?.StartsWith("K") == true && x.TransactionAmountCompanyCurrency > 0);
 
                             if (item1 != null && item2 != null && item1.TransactionAmountCompanyCurrency + item2.TransactionAmountCompanyCurrency == 0)
                             {
@@ -139,7 +139,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                 // voucher. With exactly one candidate, it is taken even if its voucher is blank.
                 if (invoiceStatusDtos.Count() > 1)
                 {
-                    selectedItem = invoiceStatusDtos.FirstOrDefault(x => x.Voucher.StartsWith("K"));
+                    selectedItem = invoiceStatusDtos.FirstOrDefault(x => x.Voucher?.StartsWith("K") == true);
 
                     if (selectedItem == null)
                     {
@@ -251,6 +251,12 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                 var journal = Task.Run(async () =>
                     await _salesOrderJournalProvider.GetAsync(selectedItem.SalesOrderJournalID.ToString())).GetAwaiter().GetResult();
 
+                if (selectedItem == null || journal == null)
+                {
+                    LogController.Instance.NewMessage($"Inga transaktioner eller journaler hittades");
+                    continue;
+                }
+
                 var sMSRentalAgreements = Task.Run(async () =>
                     await _smsRentalAgreementProvider.ListAsync(new List<FilterParameter>
                     {
@@ -267,17 +273,11 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                 var customer = Task.Run(async () => await _customerProvider.GetAsync(selectedItem.CustomerID))
                     .GetAwaiter().GetResult();
 
-                if (selectedItem == null || journal == null)
-                {
-                    LogController.Instance.NewMessage($"Inga transaktioner eller journaler hittades");
-                    continue;
-                }
-
                 // The customer's short name stands in as the customer number when the journal has
                 // no external invoice.
                 if (string.IsNullOrEmpty(journal.ExternalInvoice))
                 {
-                    journal.ExternalInvoice = customer.CompanyShortName;
+                    journal.ExternalInvoice = customer?.CompanyShortName;
                 }
 
                 if (string.IsNullOrEmpty(selectedItem.Invoice) && otherItem != null)
@@ -450,7 +450,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
             // UpdateCustomerDates.
             customer.CustomerID = null;
 
-            customer.FF_FromDate = exportInvoiceStatusModel.Agreement.ExpectedRentalFromDate;
+            customer.FF_FromDate = customer.FF_FromDate ?? exportInvoiceStatusModel.Agreement.ExpectedRentalFromDate;
             customer.FF_ToDate = exportInvoiceStatusModel.Agreement.ExpectedRentalToDate;
             customer.FF_InvoiceDate = exportInvoiceStatusModel.Journal.PostingDate;
             customer.FF_RegistrationDate = null;
