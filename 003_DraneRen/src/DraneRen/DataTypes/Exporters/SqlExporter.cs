@@ -340,7 +340,7 @@ namespace DraneRen.DataTypes.Exporters
         public object LoadFromFile(string filename)
         {
             XmlSerializer serializer = new XmlSerializer(typeof(List<SqlExporter>));
-            TextReader reader = new StreamReader(filename);
+            using TextReader reader = new StreamReader(filename);
             List<SqlExporter> items = (List<SqlExporter>)serializer.Deserialize(reader);
             reader.Close();
 
