@@ -12,7 +12,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using System.Web;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 {
