@@ -3,7 +3,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Common.OrderLine
     /// <summary>
     /// Values are fixed explicitly at 0 and 1.
     /// </summary>
-    public enum DpabeDeleteMethod
+    public enum BelnolioDeleteMethod
     {
         PhysicalDelete = 0,
 
