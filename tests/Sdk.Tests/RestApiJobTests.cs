@@ -221,9 +221,9 @@ namespace Sdk.Tests
             cache.Set("T9-kept", 5);
             cache.Set("T9-expired", 7, TimeSpan.FromMilliseconds(-1));
             Assert.Equal((5, 0), (cache.Get<int>("T9-kept"), cache.Get<int>("T9-expired")));
-            cache.Set(string.Format(CacheConstants.PROUCT_CAUSES_KEY, "T9"), "causes");
+            cache.Set(string.Format(CacheConstants.PRODUCT_CAUSES_KEY, "T9"), "causes");
             cache.Set(string.Format(CacheConstants.UNITS_KEY, "T9"), "units");
-            Assert.Equal("causes", cache.Get<string>(string.Format(CacheConstants.PROUCT_CAUSES_KEY, "T9")));
+            Assert.Equal("causes", cache.Get<string>(string.Format(CacheConstants.PRODUCT_CAUSES_KEY, "T9")));
         }
     }
 }
