@@ -30,22 +30,16 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Interface
             BelnolioPurchaseOrderLine belnolioPurchaseOrderLine
         );
 
-        /// <summary>
-        /// The body parameter name does not match the line type; rely on the type.
-        /// </summary>
         Task<BelnolioPurchaseOrderLine> PutAsync
         (
             string purchaseOrderId,
             string lineId,
-            BelnolioPurchaseOrderLine productStockTakeJournalLine
+            BelnolioPurchaseOrderLine belnolioPurchaseOrderLine
         );
 
-        /// <summary>
-        /// The first parameter is the purchase order identifier, despite its name.
-        /// </summary>
         Task DeleteAsync
         (
-            string salesOrderId,
+            string purchaseOrderId,
             string lineId
         );
     }

@@ -23,12 +23,12 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfac
         );
 
         /// <summary>
-        /// Looks up a single batch by product identifier and serial identifier.
+        /// Looks up a single batch by product identifier and batch identifier.
         /// </summary>
         Task<ProductBatch> GetProductBatchByIdAsync
         (
             string productId,
-            string serialId
+            string batchId
         );
     }
 }
