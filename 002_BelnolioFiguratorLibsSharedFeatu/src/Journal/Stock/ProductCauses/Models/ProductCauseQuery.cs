@@ -3,7 +3,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Common.Models;
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Models
 {
     /// <summary>
-    /// List query for product causes; the provider does not send it.
+    /// List query for product causes; only the base Query.
     /// </summary>
     public class ProductCauseQuery : BelnolioBaseListQuery
     {
