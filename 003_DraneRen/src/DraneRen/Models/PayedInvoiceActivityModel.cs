@@ -22,7 +22,7 @@ namespace DraneRen.Models
         /// <summary>
         /// Copies the fields the activity needs from one joined order, invoice and payment record.
         /// </summary>
-        public PayedInvoiceActivityModel(VBSModel.Whatever1 raw)
+        public PayedInvoiceActivityModel(VBSModel.InvoicePayment raw)
         {
             try
             {
@@ -48,7 +48,7 @@ namespace DraneRen.Models
 
 
         }
-        private VBSModel.Whatever1 payedinvoice;
+        private VBSModel.InvoicePayment payedinvoice;
 
         public long ActorNo { get; set; }
 

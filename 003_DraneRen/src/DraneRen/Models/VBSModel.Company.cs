@@ -19,7 +19,7 @@ namespace DraneRen.Models
 		/// voucher types say which transactions count as payments. Invoice and Order are null when
 		/// the database has none, which the caller reports.
 		/// </summary>
-		internal IEnumerable<Whatever1> GetPaymentForInvoice(string invoiceNo, int paymentType1, int paymentType2, int paymentType3)
+		internal IEnumerable<InvoicePayment> GetPaymentForInvoice(string invoiceNo, int paymentType1, int paymentType2, int paymentType3)
 		{
 			var paymenttypes = new int[] { paymentType1, paymentType2, paymentType3 };
 			var payments = from p in this.framework.CustTr
@@ -28,7 +28,7 @@ namespace DraneRen.Models
 						   from i in invoices.DefaultIfEmpty()
 						   join o in this.framework.Ord on i.OrdNo equals o.OrdNo into orders
 						   from o in orders.DefaultIfEmpty()
-						   select new Whatever1 { Payment = p, Invoice = i, Order = o };
+						   select new InvoicePayment { Payment = p, Invoice = i, Order = o };
 			return payments.ToArray();
 		}
 	}

@@ -31,14 +31,14 @@ namespace DraneRen.Models
 			internal Int64 CustomerNo { get; set; }
 		}
 
-		public class Whatever1
+		public class InvoicePayment
 		{
 			public CustTr Payment { get; set; }
 			public CustTr Invoice { get; set; }
 			public Ord Order { get; set; }
 		}
 
-		public class Whatever2
+		public class InvoiceCredit
 		{
 			public CustTr CreditNote { get; set; }
 			public CustTr Invoice { get; set; }

@@ -17,8 +17,8 @@ namespace DraneRen.Features.Invoice
         /// </summary>
         static decimal MaxAmountWhenToWriteOff;
 
-        List<Whatever2> CreditNotes;
-        List<Whatever1> Payments;
+        List<InvoiceCredit> CreditNotes;
+        List<InvoicePayment> Payments;
         #region Properties
         internal List<ExportInvoiceStatusModel> Items { get; set; }
         public InvoiceStatusSelectionHelper()
@@ -44,10 +44,10 @@ namespace DraneRen.Features.Invoice
         #endregion
         #region Internal
 
-        internal void SetCredits(Whatever2[] credits)
+        internal void SetCredits(InvoiceCredit[] credits)
         {
             // Each call replaces the previous list rather than appending. A null array throws.
-            CreditNotes = new List<Whatever2>();
+            CreditNotes = new List<InvoiceCredit>();
             foreach (var credit in credits)
             {
                 // Kept only when the linked invoice has zero remaining amount and the order's Inf3
@@ -62,9 +62,9 @@ namespace DraneRen.Features.Invoice
             }
         }
 
-        internal void SetPayments(Whatever1[] pays)
+        internal void SetPayments(InvoicePayment[] pays)
         {
-            Payments = new List<Whatever1>();
+            Payments = new List<InvoicePayment>();
             foreach (var payment in pays)
             {
                 if (payment.Invoice != null
