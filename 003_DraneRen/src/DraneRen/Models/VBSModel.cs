@@ -193,21 +193,21 @@ namespace DraneRen.Models
 			return null;
 		}
 
-		internal long? ContainsCustomer(long p)
+		internal long? ContainsCustomer(long customerno)
 		{
-			string pstr = p.ToString();
+			string pstr = customerno.ToString();
 			// Customer number 0 is excluded, so passing 0 returns null instead of matching actors
 			// that are not customers.
-			var list = this.framework.Actors.Where(a => a.CustNo != 0 && a.CustNo == p).Select(a => a.CustNo);
+			var list = this.framework.Actors.Where(a => a.CustNo != 0 && a.CustNo == customerno).Select(a => a.CustNo);
 			if (list.Any())
 				return list.First();
 			return null;
 		}
 
-		internal bool CanRelease(long p)
+		internal bool CanRelease(long orderno)
 		{
 			// Only lines with an article number count, so text lines never block release.
-			var orderlines = this.framework.OrdLn.Where(x => x.OrdNo == p && x.ProdNo != String.Empty).Select(x => new { Price = x.Price, ArtNo = x.ProdNo });
+			var orderlines = this.framework.OrdLn.Where(x => x.OrdNo == orderno && x.ProdNo != String.Empty).Select(x => new { Price = x.Price, ArtNo = x.ProdNo });
 
 			if(orderlines.Any())
 			{
@@ -227,14 +227,14 @@ namespace DraneRen.Models
 
 		}
 
-		internal void ReleaseOrder(long p)
+		internal void ReleaseOrder(long orderno)
 		{
 			RequestBuilder request = this.CreateRequest();
 			TableHandler ordered_orders = this.cont.UseTable(127);
 			TableHandler orderlines = this.cont.UseTable(128);
 
 			RowSelection selectOrdersFromTable = ordered_orders.SelectRow();
-			selectOrdersFromTable.IntegerColumnValue(2868, p);
+			selectOrdersFromTable.IntegerColumnValue(2868, orderno);
 
 			//release
 			selectOrdersFromTable.Row.ExecuteProcessing(187);
@@ -500,12 +500,12 @@ namespace DraneRen.Models
 			}
 		}
 
-		private void RemoveDeliveryAddress(long p)
+		private void RemoveDeliveryAddress(long addressactorno)
 		{
 			RequestBuilder request = this.CreateRequest();
 
 			RowSelection sel = this.cont.UseTable(152).SelectRow();
-			sel.IntegerColumnValue(4028, p);//JN04
+			sel.IntegerColumnValue(4028, addressactorno);//JN04
 			Row item = sel.Row;
 
 			item.Delete();
@@ -578,10 +578,10 @@ namespace DraneRen.Models
 					   && x.RemPrDt > model.lowdate
 					   && x.RCurAm > 0
 					   && x.Rems >= Properties.Settings.Default.CancelInvoiceReminderCount
-					   select new { x, o }).Select(t0 => new CancellableInvoice()
+					   select new { x, o }).Select(t => new CancellableInvoice()
 					   {
-						   InvoiceNo = (Int64)t0.x.VoNo,
-						   CustomerNo = (Int64)t0.x.CustNo
+						   InvoiceNo = (Int64)t.x.VoNo,
+						   CustomerNo = (Int64)t.x.CustNo
 					   });
 			return payments.ToArray();
 
@@ -634,16 +634,16 @@ namespace DraneRen.Models
 				}
 				// First throws when no projection came back, so the null check after it never
 				// fires. An empty result still reaches the row count check.
-				var foobar = (ProjectionResult)vbsresponse.OperationResultDictionary.Values.Where(item => item is ProjectionResult).First();
-				if (foobar == null)
+				var projectionResult = (ProjectionResult)vbsresponse.OperationResultDictionary.Values.Where(item => item is ProjectionResult).First();
+				if (projectionResult == null)
 				{
 					throw new Exception("Hittade inte faktura");
 				}
-				if (foobar.ResultSet.ResultRows.Count == 0)
+				if (projectionResult.ResultSet.ResultRows.Count == 0)
 				{
 					throw new Exception("Hittade inte faktura");
 				}
-				invoiceno = foobar.ResultSet.ResultRows[0].GetInt64Value(2940);					
+				invoiceno = projectionResult.ResultSet.ResultRows[0].GetInt64Value(2940);					
 			}
 			catch (Exception fel)
 			{
@@ -699,16 +699,16 @@ namespace DraneRen.Models
 			long orderno = 0;
 			try
 			{
-				var foobar = (ProjectionResult)vbsresponse.OperationResultDictionary.Values.Where(item => item is ProjectionResult).First();
-				if (foobar == null)
+				var projectionResult = (ProjectionResult)vbsresponse.OperationResultDictionary.Values.Where(item => item is ProjectionResult).First();
+				if (projectionResult == null)
 				{
 					throw new Exception("Hittade inte nyskapat dokument");
 				}
-				if (foobar.ResultSet.ResultRows.Count == 0)
+				if (projectionResult.ResultSet.ResultRows.Count == 0)
 				{
 					throw new Exception("Hittade inte nyskapat dokument");
 				}
-				orderno = foobar.ResultSet.ResultRows[0].GetInt64Value(2868);
+				orderno = projectionResult.ResultSet.ResultRows[0].GetInt64Value(2868);
 			}
 			catch (Exception fel)
 			{
@@ -874,19 +874,19 @@ namespace DraneRen.Models
 				Thread.Sleep(100);
 				try
 				{
-					var foobar = (ProjectionResult)vbsResponse.OperationResultDictionary.Values.Where(item1 => item1 is ProjectionResult).First();
-					if (foobar == null)
+					var projectionResult = (ProjectionResult)vbsResponse.OperationResultDictionary.Values.Where(item1 => item1 is ProjectionResult).First();
+					if (projectionResult == null)
 					{
 						throw new Exception("Hittade inte nyskapat dokument");
 					}
 
-					if (foobar.ResultSet.ResultRows.Count == 0)
+					if (projectionResult.ResultSet.ResultRows.Count == 0)
 					{
 						throw new Exception("Hittade inte nyskapat dokument");
 					}
 					// Returns the customer number projected from the new activity, not an activity
 					// number.
-					return foobar.ResultSet.ResultRows[0].GetIntegerValue(6477);
+					return projectionResult.ResultSet.ResultRows[0].GetIntegerValue(6477);
 				}
 				catch (Exception err)
 				{
@@ -902,7 +902,7 @@ namespace DraneRen.Models
 
 		internal PayedInvoiceActivityModel[] GetInvoicesThatContainsMembershipArticle(PayedInvoiceActivityModel[] allpayed)
 		{
-			List<PayedInvoiceActivityModel> classy = new List<PayedInvoiceActivityModel>();
+			List<PayedInvoiceActivityModel> membershipInvoices = new List<PayedInvoiceActivityModel>();
 			foreach (var model in allpayed)
 			{
 				// Invoices without an order number cannot be checked for articles, so they are
@@ -917,16 +917,16 @@ namespace DraneRen.Models
 					o => o.ProdNo, 
 					prod => prod.ProdNo, 
 					(o, prod) => new { o, prod })
-					.Where(h0=>h0.o.OrdNo == model.OrderNo)
-					.Where(h1=>h1.prod.Gr3 == 1)
-					.Select(h2=>h2.o.OrdNo)
+					.Where(x=>x.o.OrdNo == model.OrderNo)
+					.Where(x=>x.prod.Gr3 == 1)
+					.Select(x=>x.o.OrdNo)
 					.Any();
 				if (result)
 				{
-					classy.Add(model);
+					membershipInvoices.Add(model);
 				}
 			}
-			return classy.ToArray();
+			return membershipInvoices.ToArray();
 		}
 
 		internal PayedInvoiceActivityModel[] GetSinglePayedInvoices(string invoiceno)
@@ -935,13 +935,13 @@ namespace DraneRen.Models
 			{
 				List<PayedInvoiceActivityModel> result = new List<PayedInvoiceActivityModel>();
 
-                var payed1 = GetPaymentForInvoice(invoiceno, 
+                var payments = GetPaymentForInvoice(invoiceno, 
 					(int)InvoiceTypes.ManualPayment,
 					(int)InvoiceTypes.AutomaticPayment,
 					(int)InvoiceTypes.Empty);
 
 				PayedInvoiceHelper helper = new PayedInvoiceHelper();
-				foreach (var payedinvoice in payed1)
+				foreach (var payedinvoice in payments)
 				{
 					// One payment missing order or invoice data aborts the whole batch, not just
 					// that entry.
