@@ -204,7 +204,7 @@ namespace DraneRen
         }
         private void otherthread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            setstuff();
+            SetFinished();
 
             // e.Result is read without checking e.Error first. If DoWork threw, reading Result
             // rethrows that exception.
@@ -229,13 +229,13 @@ namespace DraneRen
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(
     System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public void setstuff()
+        public void SetFinished()
         {
             finished = true;
         }
         [System.Runtime.CompilerServices.MethodImpl(
 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public bool getstuff()
+        public bool IsFinished()
         {
             return finished;
         }
@@ -521,13 +521,13 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                             job.Date = DateTime.Now;
                             job.Settings = null;
 
-                            ExportMemberFaultsJob jobx = new ExportMemberFaultsJob();
+                            ExportMemberFaultsJob faultsJob = new ExportMemberFaultsJob();
 
-                            jobx.CommandLineJob = true;
-                            jobx.Date = DateTime.Now;
+                            faultsJob.CommandLineJob = true;
+                            faultsJob.Date = DateTime.Now;
 
                             ApplicationController appcontroller = new ApplicationController();
-                            appcontroller.ImportMembers(job, jobx, true);
+                            appcontroller.ImportMembers(job, faultsJob, true);
                         }
                         catch (Exception ex)
                         {
@@ -592,9 +592,9 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                         {
                             LogController.Instance.StartLog();
                             ApplicationController appcontroller = new ApplicationController();
-                            DateTime p_cancels_until_date = DateTime.Now;
-                            p_cancels_until_date = p_cancels_until_date.AddDays(DraneRen.Properties.Settings.Default.SendInvoiceStatsDateAdjustment);
-                            appcontroller.ExportInvoiceStatus(p_cancels_until_date.Date);
+                            DateTime p_invoice_stats_date = DateTime.Now;
+                            p_invoice_stats_date = p_invoice_stats_date.AddDays(DraneRen.Properties.Settings.Default.SendInvoiceStatsDateAdjustment);
+                            appcontroller.ExportInvoiceStatus(p_invoice_stats_date.Date);
                         }
                         catch (Exception ex)
                         {

@@ -99,9 +99,9 @@ namespace DraneRen.Dialogs
                 job.Date = DateTime.Now;
                 job.Settings = null;
 
-                ExportMemberFaultsJob job2 = new ExportMemberFaultsJob();
-                job2.CommandLineJob = false;
-                job2.Date = DateTime.Now;
+                ExportMemberFaultsJob faultsJob = new ExportMemberFaultsJob();
+                faultsJob.CommandLineJob = false;
+                faultsJob.Date = DateTime.Now;
 
                 // Called inside the try, so the finally always restores the cursor even if the
                 // import throws.
@@ -110,7 +110,7 @@ namespace DraneRen.Dialogs
                 ApplicationController applicationController = new ApplicationController();
                 // The checkbox labelled "Inläsning till databas" decides whether this is a full
                 // import.
-                applicationController.ImportMembers(job,job2, fullMemberCheckBox.Checked);
+                applicationController.ImportMembers(job,faultsJob, fullMemberCheckBox.Checked);
 
             }
             catch (Exception ex)
