@@ -155,9 +155,9 @@ namespace DraneRen.Models
         /// </summary>
         internal class InvalidSyntaxException : Exception
         {
-            public InvalidSyntaxException(string str, string str2) : base(str)
+            public InvalidSyntaxException(string message, string tagName) : base(message)
             {
-                TagName = str2;
+                TagName = tagName;
             }
 
             public string TagName { get; set; }

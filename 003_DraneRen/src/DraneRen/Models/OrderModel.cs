@@ -56,18 +56,18 @@ namespace DraneRen.Models
 		/// gives one row "abc" with quantity 5. The first spelling used is kept. A null article
 		/// number throws.
 		/// </summary>
-		internal void Add(String p, decimal p_2)
+		internal void Add(String articleNo, decimal quantity)
 		{
-			var existingItem = this.Items.Where(x => x.ArticleNo.ToUpper().Equals(p.ToUpper()));
+			var existingItem = this.Items.Where(x => x.ArticleNo.ToUpper().Equals(articleNo.ToUpper()));
 			if (existingItem.Any())
 			{
-				existingItem.First().Qty += p_2;
+				existingItem.First().Qty += quantity;
 			}
 			else
 			{
 				var row = new OrderRowModel();
-				row.ArticleNo = p;
-				row.Qty = p_2;
+				row.ArticleNo = articleNo;
+				row.Qty = quantity;
 				this.Items.Add(row);
 			}
 		}
