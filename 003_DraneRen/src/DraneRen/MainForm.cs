@@ -413,7 +413,7 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 
         private void omToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            using (Form f = new AboutBox1())
+            using (Form f = new AboutBox())
             {
                 f.ShowDialog();
             }

@@ -9,7 +9,7 @@ namespace DraneRen.Dialogs
     /// <summary>
     /// The About box: shows the program's assembly information.
     /// </summary>
-    public class AboutBox1 : Form
+    public class AboutBox : Form
     {
         private System.ComponentModel.IContainer components = null;
         private TableLayoutPanel tableLayoutPanel;
@@ -20,7 +20,7 @@ namespace DraneRen.Dialogs
         private TextBox textBoxDescription;
         private Button okButton;
 
-        public AboutBox1()
+        public AboutBox()
         {
             InitializeComponent();
             this.Text = String.Format("Om {0}", AssemblyInfo.Title);
@@ -110,7 +110,7 @@ namespace DraneRen.Dialogs
             this.okButton.TabIndex = 24;
             this.okButton.Text = "&OK";
             // 
-            // AboutBox1
+            // AboutBox
             // 
             this.AcceptButton = this.okButton;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
@@ -120,7 +120,7 @@ namespace DraneRen.Dialogs
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "AboutBox1";
+            this.Name = "AboutBox";
             this.Padding = new Padding(9);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
