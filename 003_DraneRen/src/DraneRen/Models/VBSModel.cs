@@ -572,7 +572,7 @@ namespace DraneRen.Models
 				acceptedtypes = new int[] { (int)InvoiceTypes.Invoice }};
 			var payments = (from x in this.framework.CustTr
 					   join o in this.framework.Ord on x.OrdNo equals o.OrdNo
-					   where o.Gr != 1
+					   where o.Gr != Defs.ENFORCE_COLLECTION_INVOICE
 						   && model.acceptedtypes.Contains(x.VoTp)
 						   && x.RemPrDt <= model.intdate
 					   && x.RemPrDt > model.lowdate
