@@ -110,7 +110,6 @@ namespace DraneRen
             Text = string.Format("{0} - {1}", AssemblyInfo.Title, AssemblyInfo.Version);
 
             LogController.Instance.ProgressStatusEvent("Laddar dll-filer");
-            var dom = AppDomain.CurrentDomain;
 
             LogController.Instance.ProgressStatusEvent("Laddar inställningar");
             Globals.Instance.Load();
@@ -148,15 +147,13 @@ namespace DraneRen
             // thread and blocking on it could deadlock on the WinForms synchronization context.
             Task.Run(async () =>
             {
-                var initResult = await authenticationProvider.AuthenticateAsync(
+                auth = await authenticationProvider.AuthenticateAsync(
                              new AuthenticationRequest
                              {
                                  UserName = Globals.Instance.GetVBConnectionSettings().IntegrationUsername,
                                  Password = Globals.Instance.GetVBConnectionSettings().IntegrationPassword,
                                  CompanyId = Globals.Instance.GetVBConnectionSettings().CompanyId
                              });
-
-                auth = initResult;
             }).GetAwaiter().GetResult();
 
 
@@ -489,7 +486,6 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                         ApplicationController.DisableGui = true;
                     }
 
-                    var install = p.Install;
                     Globals.Instance.ImportMode = p.ImportMode;
 
                     // Shutdown is sticky: once any command asks for it, the app exits the next

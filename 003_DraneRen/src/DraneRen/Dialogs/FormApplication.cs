@@ -193,8 +193,7 @@ namespace DraneRen.Dialogs
 
             if( fileDialog.ShowDialog() == DialogResult.OK )
             {
-                string filePathName = fileDialog.FileName;
-                inyetteFiletextBox.Text = filePathName;
+                inyetteFiletextBox.Text = fileDialog.FileName;
             }
         }
 

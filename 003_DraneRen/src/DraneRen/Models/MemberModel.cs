@@ -72,8 +72,7 @@ namespace DraneRen.Models
 					// other text leaves Andrat_datum null instead of failing the member.
 					try
 					{
-						DateTime result = DateTime.ParseExact(change_date, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
-						member.Andrat_datum = result;
+						member.Andrat_datum = DateTime.ParseExact(change_date, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 					}
 					catch
 					{

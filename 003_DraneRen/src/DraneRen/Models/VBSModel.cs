@@ -186,7 +186,6 @@ namespace DraneRen.Models
 		internal long? GetCustomerActNo(Int64 customerno)
 		{
 
-			var str = customerno.ToString();
 			var list = this.framework.Actors.Where(a => a.CustNo == customerno).Select(a=>a.ActNo);
 			if (list.Any())
 				return list.First();
@@ -195,7 +194,6 @@ namespace DraneRen.Models
 
 		internal long? ContainsCustomer(long customerno)
 		{
-			string pstr = customerno.ToString();
 			// Customer number 0 is excluded, so passing 0 returns null instead of matching actors
 			// that are not customers.
 			var list = this.framework.Actors.Where(a => a.CustNo != 0 && a.CustNo == customerno).Select(a => a.CustNo);
@@ -250,8 +248,7 @@ namespace DraneRen.Models
 
 		internal Actor GetDbActor(long custNo)
 		{
-			var result = this.framework.Actors.FirstOrDefault(x => x.CustNo == custNo);
-			return result;
+			return this.framework.Actors.FirstOrDefault(x => x.CustNo == custNo);
 		}
 
 		internal Int64 EditCustomer(VBSCustomer customer, Actor dbActor)
@@ -580,8 +577,8 @@ namespace DraneRen.Models
 					   && x.Rems >= Properties.Settings.Default.CancelInvoiceReminderCount
 					   select new { x, o }).Select(t => new CancellableInvoice()
 					   {
-						   InvoiceNo = (Int64)t.x.VoNo,
-						   CustomerNo = (Int64)t.x.CustNo
+						   InvoiceNo = t.x.VoNo,
+						   CustomerNo = t.x.CustNo
 					   });
 			return payments.ToArray();
 
@@ -747,7 +744,7 @@ namespace DraneRen.Models
 				{
 					try
 					{
-						result = DateTime.ParseExact(adate.ToString(), "yyyy-MM-dd", CultureInfo.InvariantCulture);
+						result = DateTime.ParseExact(adate, "yyyy-MM-dd", CultureInfo.InvariantCulture);
 					}catch(Exception err) {
 						LogController.Instance.ItemError($"Misslyckades att konvertera datum: \"{adate}\"", err);
 					}
