@@ -60,8 +60,8 @@ namespace DraneRen
             {
                 // Needs Load to have run first, because it reads SqlSettings from
                 // Instance.Settings.
-                var constr1 = EntityConnectionHelper.CreateFromPartial(ConfigurationManager.ConnectionStrings["VBSEntities"].Name, Instance.Settings.SqlSettings);
-                ConnectionStrings.Add(Connections.VismaBusinessEntities, constr1);
+                var vbsconstr = EntityConnectionHelper.CreateFromPartial(ConfigurationManager.ConnectionStrings["VBSEntities"].Name, Instance.Settings.SqlSettings);
+                ConnectionStrings.Add(Connections.VismaBusinessEntities, vbsconstr);
             }
             catch (Exception e)
             {
@@ -72,8 +72,8 @@ namespace DraneRen
             // be added.
             try
             {
-                var constr2 = EntityConnectionHelper.CreateFromPartial(ConfigurationManager.ConnectionStrings["LimeOrderSyncEntities"].Name, Instance.Settings.AppSqlSettings);
-                ConnectionStrings.Add(Connections.AppDb, constr2);
+                var appconstr = EntityConnectionHelper.CreateFromPartial(ConfigurationManager.ConnectionStrings["LimeOrderSyncEntities"].Name, Instance.Settings.AppSqlSettings);
+                ConnectionStrings.Add(Connections.AppDb, appconstr);
             }
             catch (Exception ex)
             {
