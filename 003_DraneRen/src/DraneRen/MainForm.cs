@@ -110,7 +110,6 @@ namespace DraneRen
             Text = string.Format("{0} - {1}", AssemblyInfo.Title, AssemblyInfo.Version);
 
             LogController.Instance.ProgressStatusEvent("Laddar dll-filer");
-            var dom = AppDomain.CurrentDomain;
 
             LogController.Instance.ProgressStatusEvent("Laddar inställningar");
             Globals.Instance.Load();
@@ -148,15 +147,13 @@ namespace DraneRen
             // thread and blocking on it could deadlock on the WinForms synchronization context.
             Task.Run(async () =>
             {
-                var initResult = await authenticationProvider.AuthenticateAsync(
+                auth = await authenticationProvider.AuthenticateAsync(
                              new AuthenticationRequest
                              {
                                  UserName = Globals.Instance.GetVBConnectionSettings().IntegrationUsername,
                                  Password = Globals.Instance.GetVBConnectionSettings().IntegrationPassword,
                                  CompanyId = Globals.Instance.GetVBConnectionSettings().CompanyId
                              });
-
-                auth = initResult;
             }).GetAwaiter().GetResult();
 
 
@@ -204,7 +201,7 @@ namespace DraneRen
         }
         private void otherthread_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            setstuff();
+            SetFinished();
 
             // e.Result is read without checking e.Error first. If DoWork threw, reading Result
             // rethrows that exception.
@@ -229,13 +226,13 @@ namespace DraneRen
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(
     System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public void setstuff()
+        public void SetFinished()
         {
             finished = true;
         }
         [System.Runtime.CompilerServices.MethodImpl(
 System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public bool getstuff()
+        public bool IsFinished()
         {
             return finished;
         }
@@ -413,7 +410,7 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 
         private void omToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            using (Form f = new AboutBox1())
+            using (Form f = new AboutBox())
             {
                 f.ShowDialog();
             }
@@ -489,7 +486,6 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                         ApplicationController.DisableGui = true;
                     }
 
-                    var install = p.Install;
                     Globals.Instance.ImportMode = p.ImportMode;
 
                     // Shutdown is sticky: once any command asks for it, the app exits the next
@@ -521,13 +517,13 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                             job.Date = DateTime.Now;
                             job.Settings = null;
 
-                            ExportMemberFaultsJob jobx = new ExportMemberFaultsJob();
+                            ExportMemberFaultsJob faultsJob = new ExportMemberFaultsJob();
 
-                            jobx.CommandLineJob = true;
-                            jobx.Date = DateTime.Now;
+                            faultsJob.CommandLineJob = true;
+                            faultsJob.Date = DateTime.Now;
 
                             ApplicationController appcontroller = new ApplicationController();
-                            appcontroller.ImportMembers(job, jobx, true);
+                            appcontroller.ImportMembers(job, faultsJob, true);
                         }
                         catch (Exception ex)
                         {
@@ -592,9 +588,9 @@ System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
                         {
                             LogController.Instance.StartLog();
                             ApplicationController appcontroller = new ApplicationController();
-                            DateTime p_cancels_until_date = DateTime.Now;
-                            p_cancels_until_date = p_cancels_until_date.AddDays(DraneRen.Properties.Settings.Default.SendInvoiceStatsDateAdjustment);
-                            appcontroller.ExportInvoiceStatus(p_cancels_until_date.Date);
+                            DateTime p_invoice_stats_date = DateTime.Now;
+                            p_invoice_stats_date = p_invoice_stats_date.AddDays(DraneRen.Properties.Settings.Default.SendInvoiceStatsDateAdjustment);
+                            appcontroller.ExportInvoiceStatus(p_invoice_stats_date.Date);
                         }
                         catch (Exception ex)
                         {
