@@ -464,7 +464,7 @@ namespace DraneRen.Features.Invoice.Import
 
                 var agreementResponse = CreateSMSRentalAgreement(invoice, customer, fromDate, toDate, vdOrderDate, hasMembershipArticle);
 
-                CreateSMSRentalAgreementLinesCreateSMSRentalAgreementLines(agreementResponse, invoice, fromDate, toDate);
+                CreateSMSRentalAgreementLines(agreementResponse, invoice, fromDate, toDate);
 
                 return agreementResponse.RentalAgreementId;
             }
@@ -561,7 +561,7 @@ namespace DraneRen.Features.Invoice.Import
             return Task.Run(async () => await SMSAgreementProvider.CreateAsync(agreement)).GetAwaiter().GetResult();
         }
 
-        internal void CreateSMSRentalAgreementLinesCreateSMSRentalAgreementLines(SMSRentalAgreementResponse agreementResponse, VBSInvoice invoice, DateTime? fromDate, DateTime? toDate)
+        internal void CreateSMSRentalAgreementLines(SMSRentalAgreementResponse agreementResponse, VBSInvoice invoice, DateTime? fromDate, DateTime? toDate)
         {
             // Lines are created one at a time in invoice order, after the agreement already
             // exists. An unknown row type stops the remaining lines but leaves the agreement and
