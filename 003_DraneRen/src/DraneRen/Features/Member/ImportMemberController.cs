@@ -544,14 +544,14 @@ namespace DraneRen.Features.Member
             CreateOrUpdateBusinessRelationAddress(invoiceAddress, customerDto, settings, false, true);
         }
 
-        private void CreateCommunicationForms(CustomerDTO customer, string businessRelationId, BELNOLIO.VismaBusiness.Settings.VBSConnectionSettings settings)
+        private void CreateCommunicationForms(CustomerDTO customer, string contactPersonId, BELNOLIO.VismaBusiness.Settings.VBSConnectionSettings settings)
         {
             //create commform mail
-            var emailCommunication = CommunicationForm.Create(settings.EmailCommunicationId, settings.CountryId, customer.Email, null, null, businessRelationId);
+            var emailCommunication = CommunicationForm.Create(settings.EmailCommunicationId, settings.CountryId, customer.Email, null, null, contactPersonId);
             Task.Run(async () => { await communicationFormProvider.CreateAsync(customer.BusinessRelationID, emailCommunication); }).GetAwaiter().GetResult();
 
             //create mobile phone
-            var phoneCommunication = CommunicationForm.Create(settings.MobileCommunicationId, settings.CountryId, customer.Phone, null, null, businessRelationId);
+            var phoneCommunication = CommunicationForm.Create(settings.MobileCommunicationId, settings.CountryId, customer.Phone, null, null, contactPersonId);
             Task.Run(async () => { return await communicationFormProvider.CreateAsync(customer.BusinessRelationID, phoneCommunication); }).GetAwaiter().GetResult();
         }
 

@@ -45,16 +45,16 @@ namespace DraneRen.Features.Member.Service
         }
 
         /*! Hämta kund från orgnr */
-        public static Customer GetCustomerByOrganizationNumber(ICustomerProvider customerProvider, string membershipNumber)
+        public static Customer GetCustomerByOrganizationNumber(ICustomerProvider customerProvider, string organizationNumber)
         {
-            if (string.IsNullOrWhiteSpace(membershipNumber))
+            if (string.IsNullOrWhiteSpace(organizationNumber))
             {
                 return null;
             }
 
             var customer = Task.Run(async () => await customerProvider.ListAsync(new List<FilterParameter>
                 {
-                    new FilterParameter {Value = membershipNumber.ToString(), Field = "Customer:CustomerID", Operator = Operator.Equals}
+                    new FilterParameter {Value = organizationNumber.ToString(), Field = "Customer:CustomerID", Operator = Operator.Equals}
                 }))
                 .GetAwaiter()
                 .GetResult();
