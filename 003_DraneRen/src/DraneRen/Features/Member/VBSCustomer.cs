@@ -13,7 +13,7 @@ namespace DraneRen.Features.Member
         public VBSAddress InvoiceAddress { get; set; }
         public VBSAddress DeliveryAddress { get; set; }
         private string email;
-        private string epostfaktura;
+        private string title;
         private string phone;
         private string nm;
         private string fax;
@@ -50,18 +50,17 @@ namespace DraneRen.Features.Member
             }
         }
         /// <summary>
-        /// Title keeps its value in the field named epostfaktura but is trimmed to the Title
-        /// length, not an e-mail length.
+        /// Trimmed to the Title length, not an e-mail length.
         /// </summary>
         public string Title
         {
             get
             {
-                return epostfaktura;
+                return title;
             }
             set
             {
-                epostfaktura = FieldLengthHelper.TrimToSize(value, ActorFieldLengthHelper.Title);
+                title = FieldLengthHelper.TrimToSize(value, ActorFieldLengthHelper.Title);
             }
         }
         public string Phone
