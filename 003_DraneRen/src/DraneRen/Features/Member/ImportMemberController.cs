@@ -326,8 +326,8 @@ namespace DraneRen.Features.Member
             // AddressType 40 is the default invoice address and 0 is the default delivery address.
             // IsDefault.Value throws if any listed address has no IsDefault value. When no default
             // exists, a new default address of that type is created instead of being updated.
-            var defaultInvoiceAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == 40 && x.IsDefault.Value);
-            var defaultDeliveryAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == 0 && x.IsDefault.Value);
+            var defaultInvoiceAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Fakturaadress && x.IsDefault.Value);
+            var defaultDeliveryAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Leveransadress && x.IsDefault.Value);
             if (defaultInvoiceAddress != null)
             {
                 CreateOrUpdateBusinessRelationAddress(defaultInvoiceAddress, customer, settings, true);

@@ -483,8 +483,8 @@ namespace DraneRen.Features.Invoice.Import
             // Address type 40 is used for the invoice address and type 0 for the delivery address,
             // each taken from the default entry. IsDefault must have a value on every listed
             // address, or .Value throws.
-            var address = addresses.FirstOrDefault(x => x.AddressType == 40 && x.IsDefault.Value);
-            var deliveryAddress = addresses.FirstOrDefault(x => x.AddressType == 0 && x.IsDefault.Value);
+            var address = addresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Fakturaadress && x.IsDefault.Value);
+            var deliveryAddress = addresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Leveransadress && x.IsDefault.Value);
 
             // The country ID from the settings must be a valid region name for RegionInfo, or the
             // constructor throws.
