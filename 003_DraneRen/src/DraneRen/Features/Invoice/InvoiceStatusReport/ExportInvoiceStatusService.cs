@@ -61,7 +61,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
             foreach (var grouping in results)
             {
-                var invoiceStatusDtos = new List<CustomerTransaction>();
+                var candidates = new List<CustomerTransaction>();
 
                 // The narrowing below applies only to groups of two or more where every
                 // transaction has a sales journal. Other groups keep all their transactions and go
@@ -118,7 +118,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                             // either rule is skipped without a log entry.
                             continue;
                         }
-                        invoiceStatusDtos = new List<CustomerTransaction>() { customerTransaction };
+                        candidates = new List<CustomerTransaction>() { customerTransaction };
 
                     }
 
@@ -126,9 +126,9 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
                 }
 
-                if (!invoiceStatusDtos.Any())
+                if (!candidates.Any())
                 {
-                    invoiceStatusDtos = grouping.ToList();
+                    candidates = grouping.ToList();
                 }
 
                 CustomerTransaction selectedItem = null;
@@ -137,19 +137,19 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
                 // With several candidates, prefer a K voucher and fall back to any non-blank
                 // voucher. With exactly one candidate, it is taken even if its voucher is blank.
-                if (invoiceStatusDtos.Count() > 1)
+                if (candidates.Count() > 1)
                 {
-                    selectedItem = invoiceStatusDtos.FirstOrDefault(x => x.Voucher?.StartsWith("K") == true);
+                    selectedItem = candidates.FirstOrDefault(x => x.Voucher?.StartsWith("K") == true);
 
                     if (selectedItem == null)
                     {
-                        selectedItem = invoiceStatusDtos.FirstOrDefault(x =>
+                        selectedItem = candidates.FirstOrDefault(x =>
                             !string.IsNullOrWhiteSpace(x.Voucher));
                     }
                 }
                 else
                 {
-                    selectedItem = invoiceStatusDtos.FirstOrDefault();
+                    selectedItem = candidates.FirstOrDefault();
                 }
 
                 if (selectedItem == null)
@@ -161,7 +161,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
                 // The other transaction only supplies an invoice number when the selected one has
                 // none.
-                otherItem = invoiceStatusDtos.FirstOrDefault(x => x != selectedItem);
+                otherItem = candidates.FirstOrDefault(x => x != selectedItem);
 
 
 
@@ -189,12 +189,12 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                         var backUpItem = backUpAlternative.FirstOrDefault(x =>
                         x.OrganizationNumber == selectedItem.CustomerID);
 
-                    var customerTask = Task.Run(async () =>
+                    var customerRecord = Task.Run(async () =>
                         await _customerProvider.GetAsync(selectedItem.CustomerID)).GetAwaiter().GetResult();
 
                     // Both a backup spreadsheet row and a customer record are required. Without
                     // either, the transaction is logged and left out of the report.
-                    if (backUpItem == null || customerTask == null)
+                    if (backUpItem == null || customerRecord == null)
                     {
                         LogController.Instance.NewMessage(
                            $"Fanns inga backup alternativ för fånga betalning för: {selectedItem.CustomerID}");
@@ -239,7 +239,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                         {
                             ExternalOrder = backUpItem.VendatorOrderNumber,
                             PostingDate = backUpItem.PostingDate ?? selectedItem.CustomerTransactionPostingDate,
-                            ExternalInvoice = customerTask.CompanyShortName,
+                            ExternalInvoice = customerRecord.CompanyShortName,
                             OrderDate = backUpItem.VendatorOrderDate ?? orderDate
                         },
                         Agreement = item
@@ -351,30 +351,30 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
         /// Every row gets its state from the sign of the transaction amount. Only rows that end up
         /// paid update the customer record.
         /// </summary>
-        internal ExportInvoiceStatusModel[] GetInvoiceStatus(List<InvoiceStatusDto> exportInvoiceStatusModels)
+        internal ExportInvoiceStatusModel[] GetInvoiceStatus(List<InvoiceStatusDto> invoiceStatuses)
         {
             var items = new List<ExportInvoiceStatusModel>();
 
-            foreach (var exportInvoiceStatusModel in exportInvoiceStatusModels)
+            foreach (var invoiceStatus in invoiceStatuses)
             {
                 var item = new ExportInvoiceStatusModel
                 {
-                    InvoiceNo = exportInvoiceStatusModel.Transaction.Invoice,
-                    PayDate = exportInvoiceStatusModel.Transaction.ClosedDate?.ToString("yyyy-MM-dd"),
-                    Amount = exportInvoiceStatusModel.Transaction.TransactionAmountCompanyCurrency,
-                    CustNo = exportInvoiceStatusModel.Journal.ExternalInvoice ?? string.Empty,
-                    VendatorOrderNo = exportInvoiceStatusModel.Journal.ExternalOrder,
-                    Invoicedate = exportInvoiceStatusModel.Journal?.OrderDate?.ToString("yyyy-MM-dd") ?? string.Empty,
-                    VendatorOrderDate = exportInvoiceStatusModel.Journal.PostingDate?.ToString("yyyy-MM-dd") ?? string.Empty,
+                    InvoiceNo = invoiceStatus.Transaction.Invoice,
+                    PayDate = invoiceStatus.Transaction.ClosedDate?.ToString("yyyy-MM-dd"),
+                    Amount = invoiceStatus.Transaction.TransactionAmountCompanyCurrency,
+                    CustNo = invoiceStatus.Journal.ExternalInvoice ?? string.Empty,
+                    VendatorOrderNo = invoiceStatus.Journal.ExternalOrder,
+                    Invoicedate = invoiceStatus.Journal?.OrderDate?.ToString("yyyy-MM-dd") ?? string.Empty,
+                    VendatorOrderDate = invoiceStatus.Journal.PostingDate?.ToString("yyyy-MM-dd") ?? string.Empty,
                 };
 
-                var invoiceState = exportInvoiceStatusModel.Transaction.TransactionAmountCompanyCurrency > 0
+                var invoiceState = invoiceStatus.Transaction.TransactionAmountCompanyCurrency > 0
                     ? ExportInvoiceStatusModel.InvoiceStates.Betald
                     : ExportInvoiceStatusModel.InvoiceStates.Avskriven;
 
                 item.Amount = Math.Abs(item.Amount);
 
-                if (string.IsNullOrEmpty(exportInvoiceStatusModel.Transaction.Voucher))
+                if (string.IsNullOrEmpty(invoiceStatus.Transaction.Voucher))
                 {
                     // An empty voucher flips the state decided by the sign, so a positive amount
                     // without a voucher is reported as written off and a negative one as paid.
@@ -396,7 +396,7 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
                 if (item.InvoiceState == ExportInvoiceStatusModel.InvoiceStates.Betald)
                 {
-                    UpdateCustomer(exportInvoiceStatusModel);
+                    UpdateCustomer(invoiceStatus);
                 }
 
                 items.Add(item);
@@ -410,14 +410,14 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
         /// agreement must be longer than three days, and the transaction must be closed with
         /// nothing remaining.
         /// </summary>
-        internal void UpdateCustomer(InvoiceStatusDto exportInvoiceStatusModel)
+        internal void UpdateCustomer(InvoiceStatusDto invoiceStatus)
         {
-            if (exportInvoiceStatusModel.Agreement == null)
+            if (invoiceStatus.Agreement == null)
             {
                 return;
             }
 
-            var customerCollection = Task.Run(async () => await _customerProvider.GetAsync(exportInvoiceStatusModel.Agreement.BusinessRelationID)).GetAwaiter();
+            var customerCollection = Task.Run(async () => await _customerProvider.GetAsync(invoiceStatus.Agreement.BusinessRelationID)).GetAwaiter();
 
             var customer = customerCollection.GetResult();
 
@@ -430,18 +430,18 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
             var businessRelation = businessRelationCollection.GetResult();
 
-            if (exportInvoiceStatusModel.Agreement?.ExpectedRentalFromDate == null ||
-                exportInvoiceStatusModel.Agreement.ExpectedRentalToDate == null)
+            if (invoiceStatus.Agreement?.ExpectedRentalFromDate == null ||
+                invoiceStatus.Agreement.ExpectedRentalToDate == null)
             {
                 return;
             }
 
-            if (!(exportInvoiceStatusModel.Agreement.ExpectedRentalFromDate.Value.AddDays(3) < exportInvoiceStatusModel.Agreement.ExpectedRentalToDate))
+            if (!(invoiceStatus.Agreement.ExpectedRentalFromDate.Value.AddDays(3) < invoiceStatus.Agreement.ExpectedRentalToDate))
             {
                 return;
             }
 
-            if (exportInvoiceStatusModel.Transaction.AmountRemainingCompanyCurrency != 0 || !exportInvoiceStatusModel.Transaction.Closed)
+            if (invoiceStatus.Transaction.AmountRemainingCompanyCurrency != 0 || !invoiceStatus.Transaction.Closed)
             {
                 return;
             }
@@ -450,16 +450,16 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
             // UpdateCustomerDates.
             customer.CustomerID = null;
 
-            customer.FF_FromDate = customer.FF_FromDate ?? exportInvoiceStatusModel.Agreement.ExpectedRentalFromDate;
-            customer.FF_ToDate = exportInvoiceStatusModel.Agreement.ExpectedRentalToDate;
-            customer.FF_InvoiceDate = exportInvoiceStatusModel.Journal.PostingDate;
+            customer.FF_FromDate = customer.FF_FromDate ?? invoiceStatus.Agreement.ExpectedRentalFromDate;
+            customer.FF_ToDate = invoiceStatus.Agreement.ExpectedRentalToDate;
+            customer.FF_InvoiceDate = invoiceStatus.Journal.PostingDate;
             customer.FF_RegistrationDate = null;
-            customer.FF_PaymentDate = exportInvoiceStatusModel.Transaction.ClosedDate;
+            customer.FF_PaymentDate = invoiceStatus.Transaction.ClosedDate;
             // The business relation's reference is set to a "Betald: yyyy-MM-dd" text built from
             // the closed date.
-            businessRelation.DefaultReferanceId = $"Betald: {exportInvoiceStatusModel.Transaction.ClosedDate.Value:yyyy-MM-dd}";
+            businessRelation.DefaultReferanceId = $"Betald: {invoiceStatus.Transaction.ClosedDate.Value:yyyy-MM-dd}";
 
-            LogController.Instance.NewMessage($"Uppdaterar kund {customer.BusinessRelationID} med betalningsdatum {exportInvoiceStatusModel.Transaction.ClosedDate}");
+            LogController.Instance.NewMessage($"Uppdaterar kund {customer.BusinessRelationID} med betalningsdatum {invoiceStatus.Transaction.ClosedDate}");
 
             try
             {
@@ -471,16 +471,16 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                 Task.Run(async () =>
                 {
                     await _businessRelationProvider.PutAsync(businessRelation.BusinessRelationID, businessRelation);
-                    await UpdateCustomerDates(customer, customer.FF_FromDate, exportInvoiceStatusModel.Agreement.ExpectedRentalFromDate, exportInvoiceStatusModel.Agreement.ExpectedRentalToDate);
+                    await UpdateCustomerDates(customer, customer.FF_FromDate, invoiceStatus.Agreement.ExpectedRentalFromDate, invoiceStatus.Agreement.ExpectedRentalToDate);
                 }).GetAwaiter().GetResult();
                 
             }
             catch (Exception)
             {
-                LogController.Instance.NewMessage($"Misslyckades med att uppdatera kund {customer.BusinessRelationID} med betalningsdatum {exportInvoiceStatusModel.Transaction.ClosedDate}");
+                LogController.Instance.NewMessage($"Misslyckades med att uppdatera kund {customer.BusinessRelationID} med betalningsdatum {invoiceStatus.Transaction.ClosedDate}");
             }
 
-            LogController.Instance.NewMessage($"Kund {customer.BusinessRelationID} uppdaterad med betalningsdatum {exportInvoiceStatusModel.Transaction.ClosedDate}");
+            LogController.Instance.NewMessage($"Kund {customer.BusinessRelationID} uppdaterad med betalningsdatum {invoiceStatus.Transaction.ClosedDate}");
 
         }
 
