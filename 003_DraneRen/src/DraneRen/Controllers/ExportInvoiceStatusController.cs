@@ -54,12 +54,11 @@ namespace DraneRen.Controllers
             /// </summary>
             string FormatDecimal(decimal d)
             {
-                decimal fd = d;
                 System.Globalization.CultureInfo ci = (System.Globalization.CultureInfo )System.Globalization.CultureInfo.InvariantCulture.Clone();
                 ci.NumberFormat.NumberDecimalSeparator = ",";
                 ci.NumberFormat.NumberDecimalDigits = 2;
                 ci.NumberFormat.NumberGroupSeparator = "";
-                return fd.ToString("N2",ci);
+                return d.ToString("N2",ci);
             }
         }
 
@@ -111,11 +110,10 @@ namespace DraneRen.Controllers
 
         internal ExportInvoiceStatusModel[] GetInvoices(DateTime dt)
         {
-            var e = ServiceLocator.GetService<ExportInvoiceStatusService>();
-            var invoices = e.GetExportInvoiceStatusModel(dt);
+            var service = ServiceLocator.GetService<ExportInvoiceStatusService>();
+            var invoices = service.GetExportInvoiceStatusModel(dt);
             // The invoices are selected by date first and then enriched with their payment status.
-            var result = e.GetInvoiceStatus(invoices);
-            return result;
+            return service.GetInvoiceStatus(invoices);
         }
     }
 }

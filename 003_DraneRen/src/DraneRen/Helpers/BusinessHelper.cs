@@ -13,7 +13,7 @@ namespace DraneRen.Helpers
         public static int ConvertToIntDate(DateTime d)
         {
             // Zero-padding gives yyyyMMdd as an int; month 7 and day 4 become 07 and 04.
-            return (int)Convert.ToInt32(String.Format("{0}{1}{2}", d.Year.ToString("0000"), d.Month.ToString("00"), d.Day.ToString("00")));
+            return Convert.ToInt32(String.Format("{0}{1}{2}", d.Year.ToString("0000"), d.Month.ToString("00"), d.Day.ToString("00")));
         }
         public static DateTime ConvertToDateTime(string date)
         {

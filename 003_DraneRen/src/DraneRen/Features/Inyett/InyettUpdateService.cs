@@ -140,8 +140,8 @@ namespace DraneRen.Features.Inyett
                         continue;
                     }
 
-                    var fTax = Convert.ToString(worksheet.Cells[row, 4].Text);
-                    var registrationYear = Convert.ToString(worksheet.Cells[row, 8].Text);
+                    var fTax = worksheet.Cells[row, 4].Text;
+                    var registrationYear = worksheet.Cells[row, 8].Text;
 
                     DateTime date;
 

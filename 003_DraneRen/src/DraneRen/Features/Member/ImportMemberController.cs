@@ -717,13 +717,12 @@ namespace DraneRen.Features.Member
                     input = ReplaceMisformattedCharacters(input);
                     // Root elements named "medlemmar" and their child elements named "medlem" are
                     // matched without regard to case. Everything else is ignored.
-                    var Members = System.Xml.Linq.XDocument.Parse(input)
+                    this.Members = System.Xml.Linq.XDocument.Parse(input)
                         .Elements().ElementsIgnoreCase("medlemmar")
                         .SelectMany(x => x.Elements()).ElementsIgnoreCase(
                         "medlem")
                         .ToArray()
                         .Select(item => item).Select(rawline => MemberModel.CreateFrom(rawline)).ToArray();
-                    this.Members = Members;
                 }
             }
             catch (Exception ex)

@@ -820,8 +820,7 @@ namespace DraneRen.Features.Invoice.Import
             // stops the file in CheckForValidationErrors.
             if ((MembershipService.GetCustomerByMembership(CustomerProvider, invoice.MembershipNumber)) == null)
             {
-                var number = invoice.MembershipNumber;
-                var error = new VBSInvoice.InvoiceValidationErrors() { Message = "Kundnr saknas: " + (number) };
+                var error = new VBSInvoice.InvoiceValidationErrors() { Message = "Kundnr saknas: " + invoice.MembershipNumber };
                 LogController.Instance.ItemError(error.Message, null);
                 errors.Add(error);
             }
@@ -943,11 +942,9 @@ namespace DraneRen.Features.Invoice.Import
                      .Elements(ns + "faktura")
                      .ToArray();
 
-                var serviceModels =
+                Invoices =
                     invoices.Select((node) => InvoiceModel.CreateFrom(node))
                     .ToArray();
-
-                Invoices = serviceModels;
 
                 SetFileImportDate(doc, ns);
 

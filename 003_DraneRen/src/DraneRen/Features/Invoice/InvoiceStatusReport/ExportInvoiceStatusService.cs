@@ -48,12 +48,12 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
 
             var backUpAlternative = ParseBackUpExcel(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"Resources","open invoices.xlsx"));
 
-            var customerTransactions = Task.Run(async () => await _customerTransactionProvider.ListAsync(dt, false)).GetAwaiter();
+            var customerTransactions = Task.Run(async () => await _customerTransactionProvider.ListAsync(dt, false)).GetAwaiter().GetResult();
 
             // Only fully settled, closed transactions count, and those whose voucher starts with
             // "A" are excluded. A null or empty voucher is kept. Grouping by customer and closed
             // date treats transactions settled together as one invoice.
-            var results =  customerTransactions.GetResult()
+            var results =  customerTransactions
                 .Where(x => string.IsNullOrEmpty(x.Voucher) || !x.Voucher.StartsWith("A"))
                 .Where(x => x.AmountRemainingCompanyCurrency == 0 && x.Closed)
                 .GroupBy(x => new { x.CustomerID, x.ClosedDate })
@@ -180,9 +180,9 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                         Operator = Operator.Equals,
                         Value = selectedItem.CustomerID
                     }
-                        })).GetAwaiter();
+                        })).GetAwaiter().GetResult();
 
-                    var item = smsRentalAgreements.GetResult()
+                    var item = smsRentalAgreements
                         .FirstOrDefault(x => x.ExpectedRentalToDate.HasValue && x.ExpectedRentalToDate.Value.Year >= 2025);
 
 
@@ -266,9 +266,9 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                         Operator = Operator.Equals,
                         Value = journal.RentalAgreementID
                     }
-                    })).GetAwaiter();
+                    })).GetAwaiter().GetResult();
 
-                var smsRentalAgreement = sMSRentalAgreements.GetResult().FirstOrDefault();
+                var smsRentalAgreement = sMSRentalAgreements.FirstOrDefault();
 
                 var customer = Task.Run(async () => await _customerProvider.GetAsync(selectedItem.CustomerID))
                     .GetAwaiter().GetResult();
@@ -417,18 +417,14 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
                 return;
             }
 
-            var customerCollection = Task.Run(async () => await _customerProvider.GetAsync(invoiceStatus.Agreement.BusinessRelationID)).GetAwaiter();
-
-            var customer = customerCollection.GetResult();
+            var customer = Task.Run(async () => await _customerProvider.GetAsync(invoiceStatus.Agreement.BusinessRelationID)).GetAwaiter().GetResult();
 
             if (customer == null)
             {
                 return;
             }
 
-            var businessRelationCollection = Task.Run(async () => await _businessRelationProvider.GetAsync(customer.BusinessRelationID)).GetAwaiter();
-
-            var businessRelation = businessRelationCollection.GetResult();
+            var businessRelation = Task.Run(async () => await _businessRelationProvider.GetAsync(customer.BusinessRelationID)).GetAwaiter().GetResult();
 
             if (invoiceStatus.Agreement?.ExpectedRentalFromDate == null ||
                 invoiceStatus.Agreement.ExpectedRentalToDate == null)

@@ -25,7 +25,7 @@ namespace DraneRen.Features.Member.Service
             // Task.Run plus GetResult blocks the caller; provider exceptions propagate to it.
             var customer = Task.Run(async () => await customerProvider.ListAsync(new List<FilterParameter>
                 {
-                    new FilterParameter {Value = membershipNumber.ToString(), Field = "Company:CompanyShortName", Operator = Operator.Equals}
+                    new FilterParameter {Value = membershipNumber, Field = "Company:CompanyShortName", Operator = Operator.Equals}
                 }))
                 .GetAwaiter()
                 .GetResult();
@@ -54,7 +54,7 @@ namespace DraneRen.Features.Member.Service
 
             var customer = Task.Run(async () => await customerProvider.ListAsync(new List<FilterParameter>
                 {
-                    new FilterParameter {Value = organizationNumber.ToString(), Field = "Customer:CustomerID", Operator = Operator.Equals}
+                    new FilterParameter {Value = organizationNumber, Field = "Customer:CustomerID", Operator = Operator.Equals}
                 }))
                 .GetAwaiter()
                 .GetResult();
