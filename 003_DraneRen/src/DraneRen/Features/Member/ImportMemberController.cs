@@ -18,7 +18,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using AddressDTO = DraneRen.Features.Member.Models.AddressDTO;
 using BusinessRelationAddress = Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models.BusinessRelationAddress;
-using CommunicationForm = Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models.CommunicationForm.CommunicationFormFactory;
+using CommunicationFormFactory = Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models.CommunicationForm.CommunicationFormFactory;
 using MemberModel = DraneRen.Models.MemberModel;
 
 namespace DraneRen.Features.Member
@@ -547,11 +547,11 @@ namespace DraneRen.Features.Member
         private void CreateCommunicationForms(CustomerDTO customer, string contactPersonId, BELNOLIO.VismaBusiness.Settings.VBSConnectionSettings settings)
         {
             //create commform mail
-            var emailCommunication = CommunicationForm.Create(settings.EmailCommunicationId, settings.CountryId, customer.Email, null, null, contactPersonId);
+            var emailCommunication = CommunicationFormFactory.Create(settings.EmailCommunicationId, settings.CountryId, customer.Email, null, null, contactPersonId);
             Task.Run(async () => { await communicationFormProvider.CreateAsync(customer.BusinessRelationID, emailCommunication); }).GetAwaiter().GetResult();
 
             //create mobile phone
-            var phoneCommunication = CommunicationForm.Create(settings.MobileCommunicationId, settings.CountryId, customer.Phone, null, null, contactPersonId);
+            var phoneCommunication = CommunicationFormFactory.Create(settings.MobileCommunicationId, settings.CountryId, customer.Phone, null, null, contactPersonId);
             Task.Run(async () => { return await communicationFormProvider.CreateAsync(customer.BusinessRelationID, phoneCommunication); }).GetAwaiter().GetResult();
         }
 
