@@ -211,12 +211,12 @@ namespace DraneRen.Controllers
                 {
                     // A failed file goes to Felaktiga and overwrites any earlier file of the same
                     // name.
-                    String behandladefilename = FilesystemHelper.GetImportFolder(FilesystemHelper.ImportWorkFolders.Felaktiga) + @"\" + Path.GetFileName(s);
-                    if (File.Exists(behandladefilename))
+                    String felaktigafilename = FilesystemHelper.GetImportFolder(FilesystemHelper.ImportWorkFolders.Felaktiga) + @"\" + Path.GetFileName(s);
+                    if (File.Exists(felaktigafilename))
                     {
-                        File.Delete(behandladefilename);
+                        File.Delete(felaktigafilename);
                     }
-                    File.Move(s, behandladefilename);
+                    File.Move(s, felaktigafilename);
                 }
             }
         }
@@ -296,25 +296,25 @@ namespace DraneRen.Controllers
         /// </summary>
         private void GetExternalFiles()
         {
-            BELNOLIO.Helpers.FTP.FtpGetHelper piupfile = new BELNOLIO.Helpers.FTP.FtpGetHelper();
-            piupfile.Settings = (BELNOLIO.Helpers.FTP.FtpGetSettings)Globals.Instance.Settings.FtpGetSettings.Clone();
-            if (!String.IsNullOrEmpty(piupfile.Settings.Path))
+            BELNOLIO.Helpers.FTP.FtpGetHelper getter = new BELNOLIO.Helpers.FTP.FtpGetHelper();
+            getter.Settings = (BELNOLIO.Helpers.FTP.FtpGetSettings)Globals.Instance.Settings.FtpGetSettings.Clone();
+            if (!String.IsNullOrEmpty(getter.Settings.Path))
             {
-                if (!piupfile.Settings.Path.EndsWith("/"))
+                if (!getter.Settings.Path.EndsWith("/"))
                 {
-                    piupfile.Settings.Path += @"/";
+                    getter.Settings.Path += @"/";
                 }
-                piupfile.Settings.Path += ij.JobName;
+                getter.Settings.Path += ij.JobName;
             }
             else
             {
-                piupfile.Settings.Path += ij.JobName;
+                getter.Settings.Path += ij.JobName;
             }
 
             // Fetched files land in Hamtas, which is the folder RunImportJob reads first.
             string Importfiles = FilesystemHelper.GetImportFolder(FilesystemHelper.ImportWorkFolders.Hamtas);
 
-            piupfile.GetFiles(Importfiles);
+            getter.GetFiles(Importfiles);
         }
 
     }

@@ -201,10 +201,10 @@ namespace DraneRen.Helpers
             return sb.ToString();
 
         }
-        private static string GetPaddedString(string tmp)
+        private static string GetPaddedString(string text)
         {
             // Padding to 50 characters lines the descriptions up in one column.
-            return tmp.PadRight(50);
+            return text.PadRight(50);
         }
 
         public Globals.ImportModes ImportMode { get; set; }

@@ -26,15 +26,15 @@ namespace DraneRen.Helpers
         /// </summary>
         internal static string GetApplicationFolder(Defs.ApplicationFolders folder)
         {
-            string tmp = string.Empty;
+            string foldername = string.Empty;
             switch (folder)
             {
                 case Defs.ApplicationFolders.Logs:
-                    tmp = Defs.GetFolderName(folder);
-                    return Path.Combine(Globals.Instance.GetCommonDataDir(), tmp);
+                    foldername = Defs.GetFolderName(folder);
+                    return Path.Combine(Globals.Instance.GetCommonDataDir(), foldername);
                 case Defs.ApplicationFolders.Templates:
-                    tmp = Defs.GetFolderName(folder);
-                    return Path.Combine(FilesystemHelper.GetWorkFolder(), tmp);
+                    foldername = Defs.GetFolderName(folder);
+                    return Path.Combine(FilesystemHelper.GetWorkFolder(), foldername);
                 default:
                     throw new NotImplementedException("GetApplicationFolder is not implemented for " + folder.ToString());
             }

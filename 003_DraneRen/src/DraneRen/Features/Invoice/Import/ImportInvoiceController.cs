@@ -805,9 +805,9 @@ namespace DraneRen.Features.Invoice.Import
         /// <summary>
         /// Matches the product ID exactly, so the comparison is case-sensitive.
         /// </summary>
-        internal bool ContainsArticle(string p, List<Product> products)
+        internal bool ContainsArticle(string productNo, List<Product> products)
         {
-            return products.Any(product => product.ProductId == (p));
+            return products.Any(product => product.ProductId == (productNo));
         }
 
         internal VBSInvoice.InvoiceValidationErrors[] ValidateModel(VBSInvoice invoice)

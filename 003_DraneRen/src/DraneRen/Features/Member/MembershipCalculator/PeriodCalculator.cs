@@ -154,8 +154,8 @@ namespace DraneRen.Features.Member.MembershipCalculator
 
         public static bool IsMembershipArticle(List<Product> products, string artno)
         {
-            var membershipArticles = products.FirstOrDefault(x => x.ProductId == artno);
-            return membershipArticles != null && membershipArticles.CommodityCodeId == "1";
+            var product = products.FirstOrDefault(x => x.ProductId == artno);
+            return product != null && product.CommodityCodeId == "1";
         }
     }
     public class PeriodOfValidity
