@@ -10,7 +10,6 @@ using Belnolio.Figurator.Libs.Sdk.Helpers;
 using DraneRen.Controllers;
 using DraneRen.Features.Member.Service;
 using DraneRen.Utils;
-using Newtonsoft.Json;
 using OfficeOpenXml;
 using BELNOLIO.VismaBusiness.Helpers;
 using Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Interface;
@@ -80,9 +79,6 @@ namespace DraneRen.Features.Inyett
                         .GetAwaiter()
                         .GetResult();
 
-                    var json = JsonConvert.SerializeObject(customer);
-                    var json2 = JsonConvert.SerializeObject(businessRelation);
-                    
                     if (customer != null)
                     {
                         customer.FF_FTax = item.FTax;

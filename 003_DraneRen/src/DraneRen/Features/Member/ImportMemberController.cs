@@ -233,8 +233,6 @@ namespace DraneRen.Features.Member
                     Name = customer.CompanyName
                 };
 
-                var unused = businessRelationToCreate.ToJson();
-
                 var businessRelationResponse = Task.Run(async () => { return await businessRelationProvider.CreateAsync(businessRelationToCreate); }).GetAwaiter().GetResult();
                 businessRelation = Task.Run(async () => { return await businessRelationProvider.GetAsync(businessRelationResponse.BusinessRelationId); }).GetAwaiter().GetResult();
 
@@ -249,8 +247,6 @@ namespace DraneRen.Features.Member
             businessRelation.Street = StreetAddressHelper.FormatAddress(customer.DeliveryAddress.Address2, customer.DeliveryAddress.Address);
             businessRelation.City = customer.DeliveryAddress.City;
             businessRelation.ZipCode = customer.DeliveryAddress.PostalCode;
-
-            var unused2 = businessRelation.ToJson();
 
             Task.Run(async () => { await businessRelationProvider.PutAsync(customer.BusinessRelationID, businessRelation); }).GetAwaiter().GetResult();
             return businessRelation;
@@ -298,7 +294,6 @@ namespace DraneRen.Features.Member
                     OwnerId = customer.BusinessRelationID,
                     OwnerType = 0
                 };
-                var unused = businessRelationDocumentReceiverTobeCreated.ToJson();
                 Task.Run(async () => { await businessRelationDocumentReceiverProvider.CreateAsync(customer.BusinessRelationID, businessRelationDocumentReceiverTobeCreated); }).GetAwaiter().GetResult();
                 return;
             }
@@ -314,7 +309,6 @@ namespace DraneRen.Features.Member
                 return;
             }
 
-            var json = businessRelationDocumentReceiverToUpdate.ToJson();
             businessRelationDocumentReceiverToUpdate.DocumentReceiverValue = customer.Title;
             Task.Run(async () => { await businessRelationDocumentReceiverProvider.PutAsync(customer.BusinessRelationID, businessRelationDocumentReceiverToUpdate.Id.ToString(), businessRelationDocumentReceiverToUpdate); }).GetAwaiter().GetResult();
         }
@@ -389,7 +383,6 @@ namespace DraneRen.Features.Member
             // assignments below apply only to existing addresses.
             if (shouldCreate)
             {
-                var unused2 = businessRelationAddress.ToJson();
                 Task.Run(async () => { await businessRelationAddressProvider.CreateAsync(businessRelationAddress.BusinessRelationID, businessRelationAddress); }).GetAwaiter().GetResult();
                 return;
             }
@@ -410,7 +403,6 @@ namespace DraneRen.Features.Member
             businessRelationAddress.CountryID = settings.CountryId;
             businessRelationAddress.AddressOwnerName = customer.CompanyName;
             businessRelationAddress.AddressName = customer.CompanyName;
-            var unused = businessRelationAddress.ToJson();
             Task.Run(async () => { await businessRelationAddressProvider.PutAsync(customer.BusinessRelationID, businessRelationAddress.Id.ToString(), businessRelationAddress); }).GetAwaiter().GetResult();
         }
 
@@ -463,7 +455,6 @@ namespace DraneRen.Features.Member
                     FF_SixMonth = null,
                     FF_RegistrationDate = null
                 };
-                var unused = customerToCreate.ToJson();
                 Task.Run(async () => { return await customerBusinessProvider.PostAsync(customerDto.BusinessRelationID, customerToCreate); }).GetAwaiter().GetResult();
             }
             else
@@ -503,7 +494,6 @@ namespace DraneRen.Features.Member
                 customer.FF_SixMonth = null;
                 customer.FF_RegistrationDate = null;
 
-                var json = customer.ToJson();
                 Task.Run(async () => { await customerProvider.PutAsync(customerId, customer); }).GetAwaiter().GetResult();
             }
         }
@@ -574,7 +564,6 @@ namespace DraneRen.Features.Member
                 return null;
             }
             var contactPerson = ContactPerson.ContactPersonFactory.Create(customer.BusinessRelationID, null, firstName, "", "", middleName);
-            var unused = contactPerson.ToJson();
             var response = Task.Run(async () => { return await contactPersonProvider.CreateAsync(customer.BusinessRelationID, contactPerson); }).GetAwaiter().GetResult();
             return response.ContactPersonId;
 

@@ -556,8 +556,6 @@ namespace DraneRen.Features.Invoice.Import
                 agreement.RentalAgreementTypeID = "B";
             }
 
-            agreement.ToJson();
-
             return Task.Run(async () => await SMSAgreementProvider.CreateAsync(agreement)).GetAwaiter().GetResult();
         }
 
@@ -670,8 +668,6 @@ namespace DraneRen.Features.Invoice.Import
                 // Other
                 PriceUnit = null
             };
-
-            rentalAgreementSalesLine.ToJson();
 
             await SMSAgreementLineProvider.CreateAsync(agreementResponse.RentalAgreementId, rentalAgreementSalesLine);
         }

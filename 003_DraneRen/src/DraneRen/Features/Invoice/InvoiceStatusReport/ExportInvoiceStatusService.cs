@@ -460,8 +460,6 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
             try
             {
 
-                customer.ToJson();
-
                 // The business relation is written first. If that fails, the customer dates are
                 // not written and the exception is only logged.
                 Task.Run(async () =>
@@ -487,7 +485,6 @@ namespace DraneRen.Features.Invoice.InvoiceStatusReport
             customer.FF_FromDate = memberFrom ?? fromDate;
             customer.FF_ToDate = toDate;
             customer.CustomerID = null;
-            customer.ToJson();
             await _customerProvider.PutAsync(customer.BusinessRelationID, customer);
         }
 
