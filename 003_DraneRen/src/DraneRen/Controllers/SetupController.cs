@@ -115,9 +115,9 @@ namespace DraneRen.Controllers
             if (prefs != null && !String.IsNullOrEmpty(prefs.VBSHost))
             {
                 // Only the first endpoint that has an address attribute is changed.
-                IEnumerable<XElement> applicationSettings = doc.XPathSelectElements("//configuration/system.serviceModel/client/endpoint");
-                if (applicationSettings == null) return;
-                foreach (XElement entry in applicationSettings)
+                IEnumerable<XElement> endpoints = doc.XPathSelectElements("//configuration/system.serviceModel/client/endpoint");
+                if (endpoints == null) return;
+                foreach (XElement entry in endpoints)
                 {
                     if (entry.Attribute("address") != null)
                     {
