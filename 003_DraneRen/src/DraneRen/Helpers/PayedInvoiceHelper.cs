@@ -72,7 +72,7 @@ namespace DraneRen.Helpers
                 // Only voucher types 100 and 110 are handled; all other types are ignored.
                 switch (item.VoTp)
                 {
-                    case 100:
+                    case (int)Models.VBSModel.InvoiceTypes.Invoice:
                         // A type 100 transaction counts as paid only when its remaining amount is
                         // at or below this limit.
                         if (item.RCurAm <= PayedInvoiceHelper.MaxAmountWhenToWriteOff)
@@ -95,7 +95,7 @@ namespace DraneRen.Helpers
                             }
                         }
                         break;
-                    case 110:
+                    case (int)Models.VBSModel.InvoiceTypes.Credit:
                         long refno;
                         // A type 110 entry whose AgRef is empty or not a number is skipped
                         // entirely.
