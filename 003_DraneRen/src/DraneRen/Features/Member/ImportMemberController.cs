@@ -18,7 +18,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using AddressDTO = DraneRen.Features.Member.Models.AddressDTO;
 using BusinessRelationAddress = Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models.BusinessRelationAddress;
-using CommunicationForm = Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models.CommunicationForm.CommunicationFormFactory;
+using CommunicationFormFactory = Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models.CommunicationForm.CommunicationFormFactory;
 using MemberModel = DraneRen.Models.MemberModel;
 
 namespace DraneRen.Features.Member
@@ -233,8 +233,6 @@ namespace DraneRen.Features.Member
                     Name = customer.CompanyName
                 };
 
-                var unused = businessRelationToCreate.ToJson();
-
                 var businessRelationResponse = Task.Run(async () => { return await businessRelationProvider.CreateAsync(businessRelationToCreate); }).GetAwaiter().GetResult();
                 businessRelation = Task.Run(async () => { return await businessRelationProvider.GetAsync(businessRelationResponse.BusinessRelationId); }).GetAwaiter().GetResult();
 
@@ -249,8 +247,6 @@ namespace DraneRen.Features.Member
             businessRelation.Street = StreetAddressHelper.FormatAddress(customer.DeliveryAddress.Address2, customer.DeliveryAddress.Address);
             businessRelation.City = customer.DeliveryAddress.City;
             businessRelation.ZipCode = customer.DeliveryAddress.PostalCode;
-
-            var unused2 = businessRelation.ToJson();
 
             Task.Run(async () => { await businessRelationProvider.PutAsync(customer.BusinessRelationID, businessRelation); }).GetAwaiter().GetResult();
             return businessRelation;
@@ -298,7 +294,6 @@ namespace DraneRen.Features.Member
                     OwnerId = customer.BusinessRelationID,
                     OwnerType = 0
                 };
-                var unused = businessRelationDocumentReceiverTobeCreated.ToJson();
                 Task.Run(async () => { await businessRelationDocumentReceiverProvider.CreateAsync(customer.BusinessRelationID, businessRelationDocumentReceiverTobeCreated); }).GetAwaiter().GetResult();
                 return;
             }
@@ -314,7 +309,6 @@ namespace DraneRen.Features.Member
                 return;
             }
 
-            var json = businessRelationDocumentReceiverToUpdate.ToJson();
             businessRelationDocumentReceiverToUpdate.DocumentReceiverValue = customer.Title;
             Task.Run(async () => { await businessRelationDocumentReceiverProvider.PutAsync(customer.BusinessRelationID, businessRelationDocumentReceiverToUpdate.Id.ToString(), businessRelationDocumentReceiverToUpdate); }).GetAwaiter().GetResult();
         }
@@ -326,8 +320,8 @@ namespace DraneRen.Features.Member
             // AddressType 40 is the default invoice address and 0 is the default delivery address.
             // IsDefault.Value throws if any listed address has no IsDefault value. When no default
             // exists, a new default address of that type is created instead of being updated.
-            var defaultInvoiceAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == 40 && x.IsDefault.Value);
-            var defaultDeliveryAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == 0 && x.IsDefault.Value);
+            var defaultInvoiceAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Fakturaadress && x.IsDefault.Value);
+            var defaultDeliveryAddress = businessRelationAddresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Leveransadress && x.IsDefault.Value);
             if (defaultInvoiceAddress != null)
             {
                 CreateOrUpdateBusinessRelationAddress(defaultInvoiceAddress, customer, settings, true);
@@ -389,7 +383,6 @@ namespace DraneRen.Features.Member
             // assignments below apply only to existing addresses.
             if (shouldCreate)
             {
-                var unused2 = businessRelationAddress.ToJson();
                 Task.Run(async () => { await businessRelationAddressProvider.CreateAsync(businessRelationAddress.BusinessRelationID, businessRelationAddress); }).GetAwaiter().GetResult();
                 return;
             }
@@ -410,7 +403,6 @@ namespace DraneRen.Features.Member
             businessRelationAddress.CountryID = settings.CountryId;
             businessRelationAddress.AddressOwnerName = customer.CompanyName;
             businessRelationAddress.AddressName = customer.CompanyName;
-            var unused = businessRelationAddress.ToJson();
             Task.Run(async () => { await businessRelationAddressProvider.PutAsync(customer.BusinessRelationID, businessRelationAddress.Id.ToString(), businessRelationAddress); }).GetAwaiter().GetResult();
         }
 
@@ -463,7 +455,6 @@ namespace DraneRen.Features.Member
                     FF_SixMonth = null,
                     FF_RegistrationDate = null
                 };
-                var unused = customerToCreate.ToJson();
                 Task.Run(async () => { return await customerBusinessProvider.PostAsync(customerDto.BusinessRelationID, customerToCreate); }).GetAwaiter().GetResult();
             }
             else
@@ -503,7 +494,6 @@ namespace DraneRen.Features.Member
                 customer.FF_SixMonth = null;
                 customer.FF_RegistrationDate = null;
 
-                var json = customer.ToJson();
                 Task.Run(async () => { await customerProvider.PutAsync(customerId, customer); }).GetAwaiter().GetResult();
             }
         }
@@ -544,14 +534,14 @@ namespace DraneRen.Features.Member
             CreateOrUpdateBusinessRelationAddress(invoiceAddress, customerDto, settings, false, true);
         }
 
-        private void CreateCommunicationForms(CustomerDTO customer, string businessRelationId, BELNOLIO.VismaBusiness.Settings.VBSConnectionSettings settings)
+        private void CreateCommunicationForms(CustomerDTO customer, string contactPersonId, BELNOLIO.VismaBusiness.Settings.VBSConnectionSettings settings)
         {
             //create commform mail
-            var emailCommunication = CommunicationForm.Create(settings.EmailCommunicationId, settings.CountryId, customer.Email, null, null, businessRelationId);
+            var emailCommunication = CommunicationFormFactory.Create(settings.EmailCommunicationId, settings.CountryId, customer.Email, null, null, contactPersonId);
             Task.Run(async () => { await communicationFormProvider.CreateAsync(customer.BusinessRelationID, emailCommunication); }).GetAwaiter().GetResult();
 
             //create mobile phone
-            var phoneCommunication = CommunicationForm.Create(settings.MobileCommunicationId, settings.CountryId, customer.Phone, null, null, businessRelationId);
+            var phoneCommunication = CommunicationFormFactory.Create(settings.MobileCommunicationId, settings.CountryId, customer.Phone, null, null, contactPersonId);
             Task.Run(async () => { return await communicationFormProvider.CreateAsync(customer.BusinessRelationID, phoneCommunication); }).GetAwaiter().GetResult();
         }
 
@@ -574,7 +564,6 @@ namespace DraneRen.Features.Member
                 return null;
             }
             var contactPerson = ContactPerson.ContactPersonFactory.Create(customer.BusinessRelationID, null, firstName, "", "", middleName);
-            var unused = contactPerson.ToJson();
             var response = Task.Run(async () => { return await contactPersonProvider.CreateAsync(customer.BusinessRelationID, contactPerson); }).GetAwaiter().GetResult();
             return response.ContactPersonId;
 
@@ -717,13 +706,12 @@ namespace DraneRen.Features.Member
                     input = ReplaceMisformattedCharacters(input);
                     // Root elements named "medlemmar" and their child elements named "medlem" are
                     // matched without regard to case. Everything else is ignored.
-                    var Members = System.Xml.Linq.XDocument.Parse(input)
+                    this.Members = System.Xml.Linq.XDocument.Parse(input)
                         .Elements().ElementsIgnoreCase("medlemmar")
                         .SelectMany(x => x.Elements()).ElementsIgnoreCase(
                         "medlem")
                         .ToArray()
                         .Select(item => item).Select(rawline => MemberModel.CreateFrom(rawline)).ToArray();
-                    this.Members = Members;
                 }
             }
             catch (Exception ex)

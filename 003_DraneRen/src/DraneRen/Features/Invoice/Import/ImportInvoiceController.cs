@@ -464,7 +464,7 @@ namespace DraneRen.Features.Invoice.Import
 
                 var agreementResponse = CreateSMSRentalAgreement(invoice, customer, fromDate, toDate, vdOrderDate, hasMembershipArticle);
 
-                CreateSMSRentalAgreementLinesCreateSMSRentalAgreementLines(agreementResponse, invoice, fromDate, toDate);
+                CreateSMSRentalAgreementLines(agreementResponse, invoice, fromDate, toDate);
 
                 return agreementResponse.RentalAgreementId;
             }
@@ -483,8 +483,8 @@ namespace DraneRen.Features.Invoice.Import
             // Address type 40 is used for the invoice address and type 0 for the delivery address,
             // each taken from the default entry. IsDefault must have a value on every listed
             // address, or .Value throws.
-            var address = addresses.FirstOrDefault(x => x.AddressType == 40 && x.IsDefault.Value);
-            var deliveryAddress = addresses.FirstOrDefault(x => x.AddressType == 0 && x.IsDefault.Value);
+            var address = addresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Fakturaadress && x.IsDefault.Value);
+            var deliveryAddress = addresses.FirstOrDefault(x => x.AddressType == (int)AddressTypeENUM.Leveransadress && x.IsDefault.Value);
 
             // The country ID from the settings must be a valid region name for RegionInfo, or the
             // constructor throws.
@@ -556,12 +556,10 @@ namespace DraneRen.Features.Invoice.Import
                 agreement.RentalAgreementTypeID = "B";
             }
 
-            agreement.ToJson();
-
             return Task.Run(async () => await SMSAgreementProvider.CreateAsync(agreement)).GetAwaiter().GetResult();
         }
 
-        internal void CreateSMSRentalAgreementLinesCreateSMSRentalAgreementLines(SMSRentalAgreementResponse agreementResponse, VBSInvoice invoice, DateTime? fromDate, DateTime? toDate)
+        internal void CreateSMSRentalAgreementLines(SMSRentalAgreementResponse agreementResponse, VBSInvoice invoice, DateTime? fromDate, DateTime? toDate)
         {
             // Lines are created one at a time in invoice order, after the agreement already
             // exists. An unknown row type stops the remaining lines but leaves the agreement and
@@ -670,8 +668,6 @@ namespace DraneRen.Features.Invoice.Import
                 // Other
                 PriceUnit = null
             };
-
-            rentalAgreementSalesLine.ToJson();
 
             await SMSAgreementLineProvider.CreateAsync(agreementResponse.RentalAgreementId, rentalAgreementSalesLine);
         }
@@ -805,9 +801,9 @@ namespace DraneRen.Features.Invoice.Import
         /// <summary>
         /// Matches the product ID exactly, so the comparison is case-sensitive.
         /// </summary>
-        internal bool ContainsArticle(string p, List<Product> products)
+        internal bool ContainsArticle(string productNo, List<Product> products)
         {
-            return products.Any(product => product.ProductId == (p));
+            return products.Any(product => product.ProductId == (productNo));
         }
 
         internal VBSInvoice.InvoiceValidationErrors[] ValidateModel(VBSInvoice invoice)
@@ -820,8 +816,7 @@ namespace DraneRen.Features.Invoice.Import
             // stops the file in CheckForValidationErrors.
             if ((MembershipService.GetCustomerByMembership(CustomerProvider, invoice.MembershipNumber)) == null)
             {
-                var number = invoice.MembershipNumber;
-                var error = new VBSInvoice.InvoiceValidationErrors() { Message = "Kundnr saknas: " + (number) };
+                var error = new VBSInvoice.InvoiceValidationErrors() { Message = "Kundnr saknas: " + invoice.MembershipNumber };
                 LogController.Instance.ItemError(error.Message, null);
                 errors.Add(error);
             }
@@ -943,11 +938,9 @@ namespace DraneRen.Features.Invoice.Import
                      .Elements(ns + "faktura")
                      .ToArray();
 
-                var serviceModels =
+                Invoices =
                     invoices.Select((node) => InvoiceModel.CreateFrom(node))
                     .ToArray();
-
-                Invoices = serviceModels;
 
                 SetFileImportDate(doc, ns);
 
