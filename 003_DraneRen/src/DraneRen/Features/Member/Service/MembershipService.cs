@@ -25,7 +25,7 @@ namespace DraneRen.Features.Member.Service
             // Task.Run plus GetResult blocks the caller; provider exceptions propagate to it.
             var customer = Task.Run(async () => await customerProvider.ListAsync(new List<FilterParameter>
                 {
-                    new FilterParameter {Value = membershipNumber, Field = "Company:CompanyShortName", Operator = Operator.Equals}
+                    new FilterParameter {Value = membershipNumber.ToString(), Field = "Company:CompanyShortName", Operator = Operator.Equals}
                 }))
                 .GetAwaiter()
                 .GetResult();
