@@ -14,7 +14,7 @@ public class WorkOrderProvider: IWorkOrderProvider
     /// <summary>
     /// The path ends in pickableworkorders and is appended to the configured base URL.
     /// </summary>
-    private static readonly string UnitsSuffix = Url.Combine("services", "workorder", "pickableworkorders");
+    private static readonly string PickableWorkOrdersSuffix = Url.Combine("services", "workorder", "pickableworkorders");
     
     /// <summary>
     /// The body is read as a plain list, so paging data is not returned, and pageNumber and
@@ -32,7 +32,7 @@ public class WorkOrderProvider: IWorkOrderProvider
         // The base URL is read from CustomContext on every call, so it must be set before any
         // request is made.
         var pickableWorkOrders = await CustomContext.Get<string>("BaseUrl")
-            .AppendPathSegments(UnitsSuffix)
+            .AppendPathSegments(PickableWorkOrdersSuffix)
             .SetQueryParams(params1)
             .GetJsonAsync<List<BelnolioPickableWorkOrders>>();
 

@@ -9,12 +9,12 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers;
 /// </summary>
 public class ProductCommodityCodeProvider : IProductCommodityCodeProvider
 {
-    static string ProductCauseSuffix = Url.Combine("services", "Product");
+    static string ProductUrlSuffix = Url.Combine("services", "Product");
 
     public async Task<string> Get(string id)
     {
         // GetStringAsync returns the body unparsed, so any quoting or whitespace the server sends
         // is kept.
-        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ProductCauseSuffix, "products", id, "commodityCode").GetStringAsync();
+        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ProductUrlSuffix, "products", id, "commodityCode").GetStringAsync();
     }
 }

@@ -11,12 +11,12 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers;
 /// </summary>
 public class ProductProvider : IProductProvider
 {
-    static string ProductCauseSuffix = Url.Combine("services", "Product");
+    static string ProductUrlSuffix = Url.Combine("services", "Product");
     public async Task<List<Product>> ListAsync()
     {
         // The list is unwrapped from EntityObjectContainer; no paging parameters are sent, so the
         // server decides how many come back.
-        return (await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ProductCauseSuffix, "products")
+        return (await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ProductUrlSuffix, "products")
             .GetJsonAsync<EntityObjectContainer>()).Products;
     }
 

@@ -16,12 +16,12 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.ServiceObjects.Providers
     /// </summary>
     public class ServiceObjectsProvider : IServiceObjectsProvider
     {
-        private static readonly string ServiceObjectUrlSuffice = Url.Combine("services", "SMSServiceObject", "serviceobjects");
+        private static readonly string ServiceObjectUrlSuffix = Url.Combine("services", "SMSServiceObject", "serviceobjects");
 
         public async Task<List<ServiceObject>> ListAsync(List<FilterParameter> filters)
         {
             var @params = filters.ToQueryParameters();
-            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ServiceObjectUrlSuffice).SetQueryParams(@params).GetAsync()
+            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ServiceObjectUrlSuffix).SetQueryParams(@params).GetAsync()
                 .ConfigureAwait(false);
             // No ConfigureAwait(false) here, unlike the request above, so the continuation can
             // resume on a captured context.

@@ -17,13 +17,13 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.General.Region.Providers
         /// <summary>
         /// The url suffix used to access the country-service
         /// </summary>
-        private static readonly string CommunicationTypeUrlSuffix = Url.Combine("services", "Country");
+        private static readonly string CountryUrlSuffix = Url.Combine("services", "Country");
 
         /// <inheritdoc />
         public async Task<List<Country>> ListAsync()
         {
             EntityObjectContainer container =
-                await CustomContext.Get<string>("BaseUrl").AppendPathSegments(CommunicationTypeUrlSuffix, "Countries")
+                await CustomContext.Get<string>("BaseUrl").AppendPathSegments(CountryUrlSuffix, "Countries")
                     .GetJsonAsync<EntityObjectContainer>();
 
             return container.Countries;

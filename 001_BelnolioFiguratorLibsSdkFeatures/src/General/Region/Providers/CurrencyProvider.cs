@@ -11,12 +11,12 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.General.Region.Providers
 {
     public class CurrencyProvider : ICurrencyProvider
     {
-        private static readonly string CommunicationTypeUrlSuffix = Url.Combine("services", "Currency");
+        private static readonly string CurrencyUrlSuffix = Url.Combine("services", "Currency");
 
         public async Task<List<Currency>> ListAsync()
         {
             var containerOuterWrapper = await CustomContext.Get<string>(CustomContext.Keys.BaseUrl)
-                .AppendPathSegments(CommunicationTypeUrlSuffix, "currencies")
+                .AppendPathSegments(CurrencyUrlSuffix, "currencies")
                 .GetJsonAsync<EntityObjectContainer>();
 
             // The service wraps the list in an outer container object; only its Currencies member

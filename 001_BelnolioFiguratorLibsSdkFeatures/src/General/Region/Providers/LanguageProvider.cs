@@ -10,12 +10,12 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.General.Region.Providers
 {
     public class LanguageProvider : ILanguageProvider
     {
-        private static readonly string CommunicationTypeUrlSuffix = Url.Combine("services", "Language");
+        private static readonly string LanguageUrlSuffix = Url.Combine("services", "Language");
 
         public async Task<List<Language>> ListAsync()
         {
             var containerOuterWrapper = await CustomContext.Get<string>(CustomContext.Keys.BaseUrl)
-                .AppendPathSegments(CommunicationTypeUrlSuffix, "languages")
+                .AppendPathSegments(LanguageUrlSuffix, "languages")
                 .GetJsonAsync<EntityObjectContainer>();
 
             // The service wraps the list in an outer container object; only its Languages member

@@ -18,7 +18,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.Providers
         /// <summary>
         /// The url suffix used to access the Journal-service
         /// </summary>
-        private static readonly string BusinessRelationUrlSuffix = Url.Combine("services", "Journal");
+        private static readonly string JournalUrlSuffix = Url.Combine("services", "Journal");
 
         /// <summary>
         /// Retrieves a single sales order journal identified by the given journalId.
@@ -31,7 +31,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.Providers
             // failure. The journal is taken out of the container's SalesOrderJournal property.
             EntityObjectContainer container =
                 await CustomContext.Get<string>("BaseUrl")
-                    .AppendPathSegments(BusinessRelationUrlSuffix, "salesorderjournals",
+                    .AppendPathSegments(JournalUrlSuffix, "salesorderjournals",
                         journalId)
                     .GetJsonAsync<EntityObjectContainer>();
 
