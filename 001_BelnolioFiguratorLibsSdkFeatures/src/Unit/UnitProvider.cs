@@ -22,7 +22,7 @@ public class UnitProvider : IUnitProvider
     /// </summary>
     public async Task<PaginatedResponse<BelnolioUnit>> GetUnitListAsync(BelnolioUnitQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0)
     {
-        var params1 = new Dictionary<string, object>
+        var queryParams = new Dictionary<string, object>
         {
             { "PageNumber", pageNumber },
             { "PageSize", pageSize },
@@ -31,7 +31,7 @@ public class UnitProvider : IUnitProvider
 
         var units = await CustomContext.Get<string>("BaseUrl")
             .AppendPathSegments(UnitsSuffix)
-            .SetQueryParams(params1)
+            .SetQueryParams(queryParams)
             .GetJsonAsync<PaginatedResponse<BelnolioUnit>>();
 
         return units;

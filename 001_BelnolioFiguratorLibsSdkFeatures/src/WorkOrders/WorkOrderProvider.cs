@@ -22,7 +22,7 @@ public class WorkOrderProvider: IWorkOrderProvider
     /// </summary>
     public async Task<List<BelnolioPickableWorkOrders>> GetPickableWorkOrdersAsync(BelnolioPickableWorkOrdersQuery query, int pageNumber = 1, int pageSize = 50)
     {
-        var params1 = new Dictionary<string, object>
+        var queryParams = new Dictionary<string, object>
         {
             { "PageNumber", pageNumber },
             { "PageSize", pageSize },
@@ -33,7 +33,7 @@ public class WorkOrderProvider: IWorkOrderProvider
         // request is made.
         var pickableWorkOrders = await CustomContext.Get<string>("BaseUrl")
             .AppendPathSegments(PickableWorkOrdersSuffix)
-            .SetQueryParams(params1)
+            .SetQueryParams(queryParams)
             .GetJsonAsync<List<BelnolioPickableWorkOrders>>();
 
         return pickableWorkOrders;

@@ -71,11 +71,11 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
 
         public async Task DeleteAsync(string id, string lineId)
         {
-            var r = await EntityPath.AppendPathSegments(id,EntityLinePath,lineId)
+            var response = await EntityPath.AppendPathSegments(id,EntityLinePath,lineId)
                     .AllowAnyHttpStatus()
                     .DeleteAsync();
           // The response is checked only for its status. A successful delete has no body to read.
-          await HandleFlurlResponseExceptions(r);
+          await HandleFlurlResponseExceptions(response);
         }
 
 

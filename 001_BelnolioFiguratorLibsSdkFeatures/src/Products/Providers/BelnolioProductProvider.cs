@@ -35,8 +35,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             // AllowAnyHttpStatus hands every status to HandleFlurlResponseExceptions, which
             // decides what counts as a failure.
             var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ProductsUrlSuffix, productId, "product-locations").SetQueryParams(@params).AllowAnyHttpStatus().GetAsync().ConfigureAwait(false);
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<PaginatedResponse<ProductLocationListResponse>>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<PaginatedResponse<ProductLocationListResponse>>().ConfigureAwait(false);
         }
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 
             var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegment(ProductsUrlSuffix).SetQueryParams(@params).AllowAnyHttpStatus()
                 .GetAsync().ConfigureAwait(false);
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<PaginatedResponse<BelnolioProduct>>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<PaginatedResponse<BelnolioProduct>>().ConfigureAwait(false);
         }
 
         public async Task<BelnolioProduct> GetProductAsync(string id)
@@ -103,8 +103,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             }
 
             var response = await requestPath.AllowAnyHttpStatus().GetAsync().ConfigureAwait(false);
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
         }
 
         public async Task<BelnolioProduct> GetProductAsync(HttpClient client, string id)
@@ -189,8 +189,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 .PutJsonAsync(belnolioProduct)
                 .ConfigureAwait(false);
 
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
         }
 
         public async Task<ProductStandardLocation> UpdateProductStandardLocationAsync(string id, BelnolioChangeProductStandardLocation belnolioChangeProductStandardLocation)
@@ -201,8 +201,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 .PutJsonAsync(belnolioChangeProductStandardLocation)
                 .ConfigureAwait(false);
 
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<ProductStandardLocation>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<ProductStandardLocation>().ConfigureAwait(false);
         }
 
         /// <summary>
