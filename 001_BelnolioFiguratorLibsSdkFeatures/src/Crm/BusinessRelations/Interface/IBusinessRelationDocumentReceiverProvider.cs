@@ -6,19 +6,18 @@ using System.Threading.Tasks;
 namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Interface
 {
     /// <summary>
-    /// Document receivers of a business relation. The receiver id parameter is named
-    /// businessRelationAddressId.
+    /// Document receivers of a business relation.
     /// </summary>
     public interface IBusinessRelationDocumentReceiverProvider
     {
         Task<BusinessRelationDocumentReceiverResponse> CreateAsync(string businessRelationId, BusinessRelationDocumentReceiver businessRelationDocumentReceiver);
-        Task PutAsync(string id, string businessRelationAddressId, BusinessRelationDocumentReceiver entity);
+        Task PutAsync(string id, string documentReceiverId, BusinessRelationDocumentReceiver entity);
 
         /// <summary>
         /// Returns a list filtered by the given filter parameters, despite the Get name.
         /// </summary>
         Task<List<BusinessRelationDocumentReceiver>> GetAsync(string id, List<FilterParameter> filters);
-        Task DeleteAsync(string id, string businessRelationAddressId);
+        Task DeleteAsync(string id, string documentReceiverId);
 
     }
 }

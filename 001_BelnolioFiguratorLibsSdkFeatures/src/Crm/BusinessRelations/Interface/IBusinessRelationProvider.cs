@@ -11,7 +11,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Interface
     /// </summary>
     public interface IBusinessRelationProvider
     {
-        Task<BusinessRelationResponse> CreateAsync(BusinessRelation businessRelations);
+        Task<BusinessRelationResponse> CreateAsync(BusinessRelation businessRelation);
         Task PutAsync(string id, BusinessRelation entity);
 
         Task<BusinessRelation> GetAsync(string id);

@@ -9,11 +9,11 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Interface
     /// </summary>
     public interface ICommunicationFormProvider
     {
-        Task<CommunicationFormResponse> CreateAsync(string businessRelationId, string businessRelationAddressId, CommunicationForm businessRelations);
+        Task<CommunicationFormResponse> CreateAsync(string businessRelationId, string businessRelationAddressId, CommunicationForm communicationForm);
         /// <summary>
         /// This overload has no address id, so it attaches to the relation itself.
         /// </summary>
-        Task<CommunicationFormResponse> CreateAsync(string businessRelationId, CommunicationForm businessRelations);
+        Task<CommunicationFormResponse> CreateAsync(string businessRelationId, CommunicationForm communicationForm);
         
     }
 }

@@ -27,12 +27,11 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Providers
         }
 
         /// <summary>
-        /// The second argument is the document receiver id, even though its parameter name refers
-        /// to an address.
+        /// The second argument is the document receiver id.
         /// </summary>
-        public async Task PutAsync(string id, string businessRelationAddressId, BusinessRelationDocumentReceiver entity)
+        public async Task PutAsync(string id, string documentReceiverId, BusinessRelationDocumentReceiver entity)
         {
-            var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", id, "documentreceivers", businessRelationAddressId).WithHeader("Content-Type", "application/json; charset=utf-8").PutStringAsync(entity.ToJson());
+            var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", id, "documentreceivers", documentReceiverId).WithHeader("Content-Type", "application/json; charset=utf-8").PutStringAsync(entity.ToJson());
             flurlResponse = await flurlResponse.HandleFlurlResponseExceptions();
         }
 
@@ -58,9 +57,9 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Providers
         /// <summary>
         /// The second argument is the id of the document receiver to delete.
         /// </summary>
-        public async Task DeleteAsync(string id, string businessRelationAddressId)
+        public async Task DeleteAsync(string id, string documentReceiverId)
         {
-            var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", id, "documentreceivers", businessRelationAddressId).DeleteAsync();
+            var flurlResponse = await CustomContext.Get<string>("BaseUrl").AllowAnyHttpStatus().AppendPathSegments(BusinessRelationUrlSuffix, "businessrelations", id, "documentreceivers", documentReceiverId).DeleteAsync();
             // Nothing is returned; a failure status can only be seen as an exception thrown here.
             flurlResponse = await flurlResponse.HandleFlurlResponseExceptions();
         }

@@ -20,9 +20,9 @@ public class BusinessRelationProvider : IBusinessRelationProvider
         /// Posts the flat prefixed JSON from ToJson; fields that are null or empty are left out of
         /// the body rather than sent as null.
         /// </summary>
-        public async Task<BusinessRelationResponse> CreateAsync(BusinessRelation businessRelations)
+        public async Task<BusinessRelationResponse> CreateAsync(BusinessRelation businessRelation)
         {
-            var relationModel = businessRelations.ToJson();
+            var relationModel = businessRelation.ToJson();
             // AllowAnyHttpStatus stops Flurl throwing on error codes, so
             // HandleFlurlResponseExceptions must run before the body is read as a
             // BusinessRelationResponse.
