@@ -78,7 +78,7 @@ namespace Sdk.Tests
             Assert.Equal("Storgatan 2", (await addresses.ListAsync(id))[0].Street);
 
             var receivers = api.Get<IBusinessRelationDocumentReceiverProvider>();
-            var receiverId = (await receivers.CreateAsync(id, BusinessRelationDocumentReceiver.BusinessRelationFactory.Create(Guid.Empty, 1, id, 2, 3, "faktura@acme.se", 1))).contactPersonId;
+            var receiverId = (await receivers.CreateAsync(id, BusinessRelationDocumentReceiver.BusinessRelationDocumentReceiverFactory.Create(Guid.Empty, 1, id, 2, 3, "faktura@acme.se", 1))).DocumentReceiverId;
             var receiver = Assert.Single(await receivers.GetAsync(id, Where("BusinessRelationDocumentReceiver:DocumentReceiverValue", "faktura@acme.se")));
             receiver.DocumentReceiverValue = "ekonomi@acme.se";
             await receivers.PutAsync(id, receiverId, receiver);

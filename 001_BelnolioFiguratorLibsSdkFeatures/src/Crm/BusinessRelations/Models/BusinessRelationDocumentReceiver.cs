@@ -73,7 +73,7 @@ public class BusinessRelationDocumentReceiver
     /// <summary>
     /// Builder that requires every argument, though nullable ones may be passed as null.
     /// </summary>
-    public static class BusinessRelationFactory
+    public static class BusinessRelationDocumentReceiverFactory
     {
         public static BusinessRelationDocumentReceiver Create(Guid Id, int? OwnerType, string OwnerId, int? DocumentType, int? DocumentDeliveryMethod, string DocumentReceiverValue, int? PrintCount)
         {

@@ -8,5 +8,5 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Crm.BusinessRelations.Models;
 public class BusinessRelationDocumentReceiverResponse
 {
     [JsonProperty("contactPersonId")]
-    public string? contactPersonId { get; set; }
+    public string? DocumentReceiverId { get; set; }
 }
