@@ -61,12 +61,12 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
         /// Creates shipping info for the order. The returned object is the server's copy, which can
         /// carry values that the sent object did not have.
         /// </summary>
-        public async Task<BelnolioOrderShippingInfo> PostAsync(BelnolioSalesOrder salesOrder, BelnolioOrderShippingInfo journal)
+        public async Task<BelnolioOrderShippingInfo> PostAsync(BelnolioSalesOrder salesOrder, BelnolioOrderShippingInfo shippingInfo)
         {
             IFlurlResponse response =
                 await EntityPath.AppendPathSegments(salesOrder.SalesOrderId, "order-shipping-info")
                     .AllowAnyHttpStatus()
-                    .PostJsonAsync(journal);
+                    .PostJsonAsync(shippingInfo);
 
             await response.HandleFlurlResponseExceptions();
 
@@ -76,12 +76,12 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
         /// <summary>
         /// The id in the path names the record, whatever id the body may carry.
         /// </summary>
-        public async Task<BelnolioOrderShippingInfo> PutAsync(BelnolioSalesOrder salesOrder, Guid id, BelnolioOrderShippingInfo journal)
+        public async Task<BelnolioOrderShippingInfo> PutAsync(BelnolioSalesOrder salesOrder, Guid id, BelnolioOrderShippingInfo shippingInfo)
         {
             IFlurlResponse response =
                 await EntityPath.AppendPathSegments(salesOrder.SalesOrderId, "order-shipping-info", id)
                     .AllowAnyHttpStatus()
-                    .PutJsonAsync(journal);
+                    .PutJsonAsync(shippingInfo);
 
             await response.HandleFlurlResponseExceptions();
 
