@@ -40,20 +40,16 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Shipping
             };
             // Without AllowAnyHttpStatus, Flurl throws FlurlHttpException on a non-success status,
             // unlike the product calls, which route errors through HandleFlurlResponseExceptions.
-            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryMethodsUrlSuffix).SetQueryParams(@params)
+            return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryMethodsUrlSuffix).SetQueryParams(@params)
                 .GetJsonAsync<PaginatedResponse<BelnolioDeliveryMethod>>().ConfigureAwait(false);
-
-            return response;
         }
 
         public async Task<BelnolioDeliveryMethod> GetDeliveryMethodAsync(string id)
         {
             // AppendPathSegments encodes the id as a single segment, so a "/" in it cannot add a
             // path level.
-            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryMethodsUrlSuffix, id)
+            return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryMethodsUrlSuffix, id)
                             .GetJsonAsync<BelnolioDeliveryMethod>().ConfigureAwait(false);
-
-            return response;
         }
 
         /// <summary>
@@ -68,18 +64,14 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Shipping
                 { "PageSize", pageSize },
                 { "query", query.Query }
             };
-            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryTermsUrlSuffix).SetQueryParams(@params)
+            return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryTermsUrlSuffix).SetQueryParams(@params)
                 .GetJsonAsync<PaginatedResponse<BelnolioDeliveryTerm>>().ConfigureAwait(false);
-
-            return response;
         }
 
         public async Task<BelnolioDeliveryTerm> GetDeliveryTermAsync(string id)
         {
-            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryTermsUrlSuffix, id)
+            return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(DeliveryTermsUrlSuffix, id)
                            .GetJsonAsync<BelnolioDeliveryTerm>().ConfigureAwait(false);
-
-            return response;
         }
 
         /// <summary>
@@ -94,18 +86,14 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Shipping
                 { "PageSize", pageSize },
                 { "query", query.Query }
             };
-            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(FreightForwardersUrlSuffix).SetQueryParams(@params)
+            return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(FreightForwardersUrlSuffix).SetQueryParams(@params)
                 .GetJsonAsync<PaginatedResponse<BelnolioFreightForwarder>>().ConfigureAwait(false);
-
-            return response;
         }
 
         public async Task<BelnolioFreightForwarder> GetFreightForwarderAsync(string id)
         {
-            var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(FreightForwardersUrlSuffix, id)
+            return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(FreightForwardersUrlSuffix, id)
                             .GetJsonAsync<BelnolioFreightForwarder>().ConfigureAwait(false);
-
-            return response;
         }
     }
 }

@@ -29,11 +29,9 @@ public class UnitProvider : IUnitProvider
             { "query", query.Query },
         };
 
-        var units = await CustomContext.Get<string>("BaseUrl")
+        return await CustomContext.Get<string>("BaseUrl")
             .AppendPathSegments(UnitsSuffix)
             .SetQueryParams(queryParams)
             .GetJsonAsync<PaginatedResponse<BelnolioUnit>>();
-
-        return units;
     }
 }

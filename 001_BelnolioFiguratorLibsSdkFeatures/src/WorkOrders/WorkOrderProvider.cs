@@ -31,11 +31,9 @@ public class WorkOrderProvider: IWorkOrderProvider
         
         // The base URL is read from CustomContext on every call, so it must be set before any
         // request is made.
-        var pickableWorkOrders = await CustomContext.Get<string>("BaseUrl")
+        return await CustomContext.Get<string>("BaseUrl")
             .AppendPathSegments(PickableWorkOrdersSuffix)
             .SetQueryParams(queryParams)
             .GetJsonAsync<List<BelnolioPickableWorkOrders>>();
-
-        return pickableWorkOrders;
     }
 }

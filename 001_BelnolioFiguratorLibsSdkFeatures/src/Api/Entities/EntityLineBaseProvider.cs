@@ -45,9 +45,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
 
             var validatedResponse = await this.HandleFlurlResponseExceptions(response);
 
-            var result = await validatedResponse.GetJsonAsync<TE>();
-
-            return result;
+            return await validatedResponse.GetJsonAsync<TE>();
 
         }
 
@@ -63,9 +61,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
 
             var validatedResponse = await this.HandleFlurlResponseExceptions(response);
 
-            var result = await validatedResponse.GetJsonAsync<TE>();
-
-            return result;
+            return await validatedResponse.GetJsonAsync<TE>();
 
         }
 

@@ -173,8 +173,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             }
             var stringResult = await response.Content.ReadAsStringAsync();
             // An empty body deserializes to null, so null is returned rather than thrown.
-            var json = JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
         }
 
         /// <summary>
@@ -223,8 +222,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 throw new HttpRequestException($"Request failed with status code {response.StatusCode}");
             }
             var stringResult = await response.Content.ReadAsStringAsync();
-            var json = JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
         }
 
         public async Task<ProductStandardLocation> UpdateProductStandardLocationAsync(HttpClient client, string id, BelnolioChangeProductStandardLocation belnolioChangeProductStandardLocation)
@@ -242,8 +240,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 throw new HttpRequestException($"Request failed with status code {response.StatusCode}");
             }
             var stringResult = await response.Content.ReadAsStringAsync();
-            var json = JsonConvert.DeserializeObject<ProductStandardLocation>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<ProductStandardLocation>(stringResult);
         }
 
         public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(HttpClient client, string productId, int pageNumber = 1, int pageSize = 50)
@@ -271,8 +268,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 throw new HttpRequestException($"Request failed with status code {response.StatusCode}");
             }
             var stringResult = await response.Content.ReadAsStringAsync();
-            var json = JsonConvert.DeserializeObject<PaginatedResponse<ProductLocationListResponse>>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<PaginatedResponse<ProductLocationListResponse>>(stringResult);
         }
     }
 }

@@ -83,9 +83,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models
             // Null entries were already dropped by the Where above, so only set values reach the
             // request. The payload is wrapped as {"data": {...}}. Quantity and price are left as
             // they are, so zero or negative values pass through unchecked.
-            string json = JsonConvert.SerializeObject(new { data = dictSRA.ToDictionary(kv => kv.Key, kv => kv.Value) }, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
-
-            return json;
+            return JsonConvert.SerializeObject(new { data = dictSRA.ToDictionary(kv => kv.Key, kv => kv.Value) }, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
         }
 
         /// <summary>
@@ -299,9 +297,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.SMSRentalAgreements.Models
 
                 // The nulls and MinValue dates are already filtered out above, so the ignore
                 // setting leaves nothing further to remove from this dictionary.
-                string json = JsonConvert.SerializeObject(new { data = dictSRA.ToDictionary(kv => kv.Key, kv => kv.Value) }, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
-
-                return json;
+                return JsonConvert.SerializeObject(new { data = dictSRA.ToDictionary(kv => kv.Key, kv => kv.Value) }, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
         }
 
         /// <summary>

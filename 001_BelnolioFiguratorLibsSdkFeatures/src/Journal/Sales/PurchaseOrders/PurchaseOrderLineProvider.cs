@@ -38,12 +38,9 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.PurchaseOrders
 
             // With the defaults this requests purchase-orders/{id}/lines?PageNumber=1&PageSize=50.
             // The line segment comes from EntityLinePath.
-            PaginatedResponse<BelnolioPurchaseOrderLine> response =
-                await EntityPath.AppendPathSegments(purchaseOrderId, EntityLinePath)
+            return await EntityPath.AppendPathSegments(purchaseOrderId, EntityLinePath)
                     .SetQueryParams(queryParams)
                     .GetJsonAsync<PaginatedResponse<BelnolioPurchaseOrderLine>>();
-
-            return response;
         }
     }
 }

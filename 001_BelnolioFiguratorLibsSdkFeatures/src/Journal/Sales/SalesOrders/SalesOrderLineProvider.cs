@@ -44,12 +44,9 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
             // EntityLinePath is used here, so the path follows whatever is assigned in the
             // constructor. With the defaults the request is
             // sales-orders/{id}/lines?PageNumber=1&PageSize=50.
-            PaginatedResponse<BelnolioSalesOrderLine> response =
-                await EntityPath.AppendPathSegments(salesOrderId, this.EntityLinePath)
+            return await EntityPath.AppendPathSegments(salesOrderId, this.EntityLinePath)
                     .SetQueryParams(queryParams)
                     .GetJsonAsync<PaginatedResponse<BelnolioSalesOrderLine>>();
-
-            return response;
         }
     }
 }

@@ -48,13 +48,10 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductAdjustmentJo
             // product-adjustment-journals/{journalId}/lines?PageNumber=1&PageSize=50. The "lines"
             // segment is written out here rather than taken from EntityLinePath, so changing one
             // does not change the other.
-            PaginatedResponse<ProductAdjustmentJournalLine> response =
-                await EntityPath
+            return await EntityPath
                     .AppendPathSegments(journalId, "lines")
                     .SetQueryParams(queryParams)
                     .GetJsonAsync<PaginatedResponse<ProductAdjustmentJournalLine>>();
-
-            return response;
         }
     }
 }

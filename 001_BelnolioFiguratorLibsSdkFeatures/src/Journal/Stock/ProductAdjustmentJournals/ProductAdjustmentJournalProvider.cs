@@ -43,13 +43,10 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductAdjustmentJo
             // This builds the URL from the context value at call time, not from EntityPath. A
             // "BaseUrl" changed after construction therefore affects this call and
             // CommitJournalAsync, but not the calls made through the base class.
-            PaginatedResponse<ProductAdjustmentJournalListItem> response =
-                await CustomContext.Get<string>("BaseUrl")
+            return await CustomContext.Get<string>("BaseUrl")
                     .AppendPathSegments("belnolio", "product-adjustment-journals")
                     .SetQueryParams(queryParams)
                     .GetJsonAsync<PaginatedResponse<ProductAdjustmentJournalListItem>>();
-
-            return response;
         }
 
         /// <summary>
