@@ -35,6 +35,6 @@ public class SupplierProvider : ISupplierProvider
                 { "PageSize", pageSize },
                 { "query", query.Query }
             };
-        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(SupplierUrlSuffix).SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<BelnolioSupplier>>(); ;
+        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(SupplierUrlSuffix).SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<BelnolioSupplier>>();
     }
 }

@@ -37,7 +37,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
         {
             return await CustomContext.Get<string>("BaseUrl")
                 .AppendPathSegments(ProductsUrlSuffix, productId, "batches", batchId)
-                .GetJsonAsync<ProductBatch>(); ;
+                .GetJsonAsync<ProductBatch>();
         }
 
 

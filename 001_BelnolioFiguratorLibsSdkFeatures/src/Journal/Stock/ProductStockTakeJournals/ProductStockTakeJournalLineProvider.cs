@@ -30,6 +30,6 @@ public sealed class ProductStockTakeJournalLineProvider : EntityLineBaseProvider
                 { "PageSize", pageSize }
             };
         // The "lines" literal repeats EntityLinePath; change both together.
-        return await EntityPath.AppendPathSegments(journalId, "lines").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductStockTakeJournalLine>>(); ;
+        return await EntityPath.AppendPathSegments(journalId, "lines").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductStockTakeJournalLine>>();
     }
 }

@@ -34,7 +34,7 @@ public sealed class ProductStockTakeJournalProvider : LockableEntitiesBaseProvid
                 {"query",query.Query }
 
             };
-        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments("belnolio", "product-stock-take-journals").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductStockTakeJournalListItem>>(); ;
+        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments("belnolio", "product-stock-take-journals").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductStockTakeJournalListItem>>();
     }
 
     public async Task<ProductStockTakeJournal> CommitJournalAsync(string id)

@@ -45,6 +45,6 @@ public class ProductTransferJournalProvider : LockableEntitiesBaseProvider<Produ
                 {"query",query.Query }
 
             };
-        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments("belnolio", "product-transfer-journals").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductTransferJournalListItem>>(); ;
+        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments("belnolio", "product-transfer-journals").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductTransferJournalListItem>>();
     }
 }

@@ -25,7 +25,7 @@ public class WarehouseProvider : IWarehouseProvider
                 { "PageSize", pageSize },
                 { "query", query.Query }
             };
-        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(WarehouseSuffix, warehouseId, "product-locations").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductLocationListResponse>>(); ;
+        return await CustomContext.Get<string>("BaseUrl").AppendPathSegments(WarehouseSuffix, warehouseId, "product-locations").SetQueryParams(queryParams).GetJsonAsync<PaginatedResponse<ProductLocationListResponse>>();
     }
 
     /// <summary>
