@@ -251,8 +251,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 
             // Paging values are integers, so they need no encoding.
             var queryParams = new List<string>() {
-              $"{"PageNumber"}={pageNumber}",
-              $"{"PageSize"}={pageSize}"
+              $"PageNumber={pageNumber}",
+              $"PageSize={pageSize}"
             };
 
             // Always true, since the list holds both paging entries.
