@@ -14,7 +14,7 @@ public class WorkOrderProvider: IWorkOrderProvider
     /// <summary>
     /// The path ends in pickableworkorders and is appended to the configured base URL.
     /// </summary>
-    private static readonly string UnitsSuffix = Url.Combine("services", "workorder", "pickableworkorders");
+    private static readonly string PickableWorkOrdersSuffix = Url.Combine("services", "workorder", "pickableworkorders");
     
     /// <summary>
     /// The body is read as a plain list, so paging data is not returned, and pageNumber and
@@ -22,7 +22,7 @@ public class WorkOrderProvider: IWorkOrderProvider
     /// </summary>
     public async Task<List<BelnolioPickableWorkOrders>> GetPickableWorkOrdersAsync(BelnolioPickableWorkOrdersQuery query, int pageNumber = 1, int pageSize = 50)
     {
-        var params1 = new Dictionary<string, object>
+        var queryParams = new Dictionary<string, object>
         {
             { "PageNumber", pageNumber },
             { "PageSize", pageSize },
@@ -31,11 +31,9 @@ public class WorkOrderProvider: IWorkOrderProvider
         
         // The base URL is read from CustomContext on every call, so it must be set before any
         // request is made.
-        var pickableWorkOrders = await CustomContext.Get<string>("BaseUrl")
-            .AppendPathSegments(UnitsSuffix)
-            .SetQueryParams(params1)
+        return await CustomContext.Get<string>("BaseUrl")
+            .AppendPathSegments(PickableWorkOrdersSuffix)
+            .SetQueryParams(queryParams)
             .GetJsonAsync<List<BelnolioPickableWorkOrders>>();
-
-        return pickableWorkOrders;
     }
 }

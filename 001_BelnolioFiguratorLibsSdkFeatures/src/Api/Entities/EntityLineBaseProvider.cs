@@ -45,9 +45,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
 
             var validatedResponse = await this.HandleFlurlResponseExceptions(response);
 
-            var result = await validatedResponse.GetJsonAsync<TE>();
-
-            return result;
+            return await validatedResponse.GetJsonAsync<TE>();
 
         }
 
@@ -63,19 +61,17 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Api.Entities
 
             var validatedResponse = await this.HandleFlurlResponseExceptions(response);
 
-            var result = await validatedResponse.GetJsonAsync<TE>();
-
-            return result;
+            return await validatedResponse.GetJsonAsync<TE>();
 
         }
 
         public async Task DeleteAsync(string id, string lineId)
         {
-            var r = await EntityPath.AppendPathSegments(id,EntityLinePath,lineId)
+            var response = await EntityPath.AppendPathSegments(id,EntityLinePath,lineId)
                     .AllowAnyHttpStatus()
                     .DeleteAsync();
           // The response is checked only for its status. A successful delete has no body to read.
-          await HandleFlurlResponseExceptions(r);
+          await HandleFlurlResponseExceptions(response);
         }
 
 

@@ -35,8 +35,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             // AllowAnyHttpStatus hands every status to HandleFlurlResponseExceptions, which
             // decides what counts as a failure.
             var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegments(ProductsUrlSuffix, productId, "product-locations").SetQueryParams(@params).AllowAnyHttpStatus().GetAsync().ConfigureAwait(false);
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<PaginatedResponse<ProductLocationListResponse>>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<PaginatedResponse<ProductLocationListResponse>>().ConfigureAwait(false);
         }
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 
             var response = await CustomContext.Get<string>("BaseUrl").AppendPathSegment(ProductsUrlSuffix).SetQueryParams(@params).AllowAnyHttpStatus()
                 .GetAsync().ConfigureAwait(false);
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<PaginatedResponse<BelnolioProduct>>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<PaginatedResponse<BelnolioProduct>>().ConfigureAwait(false);
         }
 
         public async Task<BelnolioProduct> GetProductAsync(string id)
@@ -103,8 +103,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             }
 
             var response = await requestPath.AllowAnyHttpStatus().GetAsync().ConfigureAwait(false);
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
         }
 
         public async Task<BelnolioProduct> GetProductAsync(HttpClient client, string id)
@@ -173,8 +173,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             }
             var stringResult = await response.Content.ReadAsStringAsync();
             // An empty body deserializes to null, so null is returned rather than thrown.
-            var json = JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
         }
 
         /// <summary>
@@ -189,8 +188,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 .PutJsonAsync(belnolioProduct)
                 .ConfigureAwait(false);
 
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<BelnolioProduct>().ConfigureAwait(false);
         }
 
         public async Task<ProductStandardLocation> UpdateProductStandardLocationAsync(string id, BelnolioChangeProductStandardLocation belnolioChangeProductStandardLocation)
@@ -201,8 +200,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 .PutJsonAsync(belnolioChangeProductStandardLocation)
                 .ConfigureAwait(false);
 
-            var json = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
-            return await json.GetJsonAsync<ProductStandardLocation>().ConfigureAwait(false);
+            var validatedResponse = await response.HandleFlurlResponseExceptions().ConfigureAwait(false);
+            return await validatedResponse.GetJsonAsync<ProductStandardLocation>().ConfigureAwait(false);
         }
 
         /// <summary>
@@ -223,8 +222,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 throw new HttpRequestException($"Request failed with status code {response.StatusCode}");
             }
             var stringResult = await response.Content.ReadAsStringAsync();
-            var json = JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<BelnolioProduct>(stringResult);
         }
 
         public async Task<ProductStandardLocation> UpdateProductStandardLocationAsync(HttpClient client, string id, BelnolioChangeProductStandardLocation belnolioChangeProductStandardLocation)
@@ -242,8 +240,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 throw new HttpRequestException($"Request failed with status code {response.StatusCode}");
             }
             var stringResult = await response.Content.ReadAsStringAsync();
-            var json = JsonConvert.DeserializeObject<ProductStandardLocation>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<ProductStandardLocation>(stringResult);
         }
 
         public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(HttpClient client, string productId, int pageNumber = 1, int pageSize = 50)
@@ -254,8 +251,8 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 
             // Paging values are integers, so they need no encoding.
             var queryParams = new List<string>() {
-              $"{"PageNumber"}={pageNumber}",
-              $"{"PageSize"}={pageSize}"
+              $"PageNumber={pageNumber}",
+              $"PageSize={pageSize}"
             };
 
             // Always true, since the list holds both paging entries.
@@ -271,8 +268,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
                 throw new HttpRequestException($"Request failed with status code {response.StatusCode}");
             }
             var stringResult = await response.Content.ReadAsStringAsync();
-            var json = JsonConvert.DeserializeObject<PaginatedResponse<ProductLocationListResponse>>(stringResult);
-            return json;
+            return JsonConvert.DeserializeObject<PaginatedResponse<ProductLocationListResponse>>(stringResult);
         }
     }
 }
