@@ -20,7 +20,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.CompanyInfo
         /// <summary>
         /// skip is accepted but not sent; paging uses only PageNumber and PageSize.
         /// </summary>
-        public async Task<PaginatedResponse<BelnolioCompanyInfo>> GetListAsync(BelnolioCompanyInfoListQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0)
+        public async Task<PaginatedResponse<BelnolioCompanyInfo>> GetListAsync(BelnolioCompanyInfoListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
         {
             var queryParams = new Dictionary<string, dynamic>
             {

@@ -28,7 +28,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.ContactPerson
         /// <summary>
         /// skip is accepted but not sent; paging uses only PageNumber and PageSize.
         /// </summary>
-        public async Task<PaginatedResponse<BelnolioContactPerson>> GetListAsync(BelnolioContactPersonListQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0)
+        public async Task<PaginatedResponse<BelnolioContactPerson>> GetListAsync(BelnolioContactPersonListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
         {
             var queryParams = new Dictionary<string, dynamic>
             {

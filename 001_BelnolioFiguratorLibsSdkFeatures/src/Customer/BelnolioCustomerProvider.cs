@@ -7,6 +7,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Customer.Interface;
 using Belnolio.Figurator.Libs.Shared.Features.Customer.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Customer
 {
@@ -34,7 +35,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Customer
         /// <summary>
         /// skip is accepted but not sent; paging uses only PageNumber and PageSize.
         /// </summary>
-        public async Task<PaginatedResponse<BelnolioCustomer>> GetListAsync(BelnolioCustomerListQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0)
+        public async Task<PaginatedResponse<BelnolioCustomer>> GetListAsync(BelnolioCustomerListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
         {
             // Each filter may be null; null entries are dropped from the query string below.
             var queryParams = new Dictionary<string, dynamic>

@@ -6,6 +6,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Employee.Interfaces;
 using Belnolio.Figurator.Libs.Shared.Features.Employee.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Employee
 {
@@ -24,7 +25,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Employee
         /// <summary>
         /// skip is accepted but not sent; paging uses only PageNumber and PageSize.
         /// </summary>
-        public async Task<PaginatedResponse<BelnolioEmployee>> GetListAsync(BelnolioEmployeeListQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0)
+        public async Task<PaginatedResponse<BelnolioEmployee>> GetListAsync(BelnolioEmployeeListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
         {
             // dynamic values let ints and strings share one dictionary.
             var queryParams = new Dictionary<string, dynamic>

@@ -7,6 +7,7 @@ using Belnolio.Figurator.Libs.Sdk.Features.Application.Context;
 using Flurl;
 using Flurl.Http;
 using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Shipping
 {
@@ -28,7 +29,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Shipping
         /// before any request is made.
         /// </summary>
         public async Task<PaginatedResponse<BelnolioDeliveryMethod>> GetDeliveryMethodListAsync(BelnolioDeliveryMethodQuery query,
-            int pageNumber = 1, int pageSize = 50, int skip = 0)
+            int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
         {
             // Flurl leaves out query parameters whose value is null, so a null query.Query
             // produces no "query" key.
@@ -56,7 +57,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Shipping
         /// Same paging contract as the delivery method list; skip is not sent.
         /// </summary>
         public async Task<PaginatedResponse<BelnolioDeliveryTerm>> GetDeliveryTermListAsync(BelnolioDeliveryTermQuery query,
-            int pageNumber = 1, int pageSize = 50, int skip = 0)
+            int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
         {
             var @params = new Dictionary<string, object>
             {
@@ -78,7 +79,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Shipping
         /// Same paging contract as the delivery method list; skip is not sent.
         /// </summary>
         public async Task<PaginatedResponse<BelnolioFreightForwarder>> GetFreightForwarderListAsync(BelnolioFreightForwarderQuery query,
-            int pageNumber = 1, int pageSize = 50, int skip = 0)
+            int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
         {
             var @params = new Dictionary<string, object>
             {

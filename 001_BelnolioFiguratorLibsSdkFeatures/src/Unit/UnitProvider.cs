@@ -6,6 +6,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Unit.Interface;
 using Belnolio.Figurator.Libs.Shared.Features.Unit.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Unit;
 
@@ -20,7 +21,7 @@ public class UnitProvider : IUnitProvider
     /// skip is accepted but never sent, so only pageNumber and pageSize decide which page comes
     /// back.
     /// </summary>
-    public async Task<PaginatedResponse<BelnolioUnit>> GetUnitListAsync(BelnolioUnitQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0)
+    public async Task<PaginatedResponse<BelnolioUnit>> GetUnitListAsync(BelnolioUnitQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
     {
         var queryParams = new Dictionary<string, object>
         {

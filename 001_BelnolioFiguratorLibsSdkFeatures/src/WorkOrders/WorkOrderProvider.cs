@@ -6,6 +6,7 @@ using Belnolio.Figurator.Libs.Shared.Features.WorkOrders.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.WorkOrders;
 
@@ -20,7 +21,7 @@ public class WorkOrderProvider: IWorkOrderProvider
     /// The body is read as a plain list, so paging data is not returned, and pageNumber and
     /// pageSize only reach the service as query parameters.
     /// </summary>
-    public async Task<List<BelnolioPickableWorkOrders>> GetPickableWorkOrdersAsync(BelnolioPickableWorkOrdersQuery query, int pageNumber = 1, int pageSize = 50)
+    public async Task<List<BelnolioPickableWorkOrders>> GetPickableWorkOrdersAsync(BelnolioPickableWorkOrdersQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         var queryParams = new Dictionary<string, object>
         {

@@ -5,6 +5,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Supplier.Interface;
 using Belnolio.Figurator.Libs.Shared.Features.Supplier.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Supplier;
 /// <summary>
@@ -25,7 +26,7 @@ public class SupplierProvider : ISupplierProvider
     /// <summary>
     /// The skip argument is never sent; paging relies on PageNumber and PageSize only.
     /// </summary>
-    public async Task<PaginatedResponse<BelnolioSupplier>> GetListAsync(BelnolioSupplierListQuery query, int pageNumber = 1, int pageSize = 50, int skip = 0)
+    public async Task<PaginatedResponse<BelnolioSupplier>> GetListAsync(BelnolioSupplierListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE, int skip = 0)
     {
 
         // query.Query is read without a null check, so a null query object throws here.

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 {
@@ -25,7 +26,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
         private static readonly string ProductsUrlSuffix = Url.Combine("belnolio", "products");
 
         public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(string productId, 
-            int pageNumber = 1, int pageSize = 50)
+            int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             var @params = new Dictionary<string, object>
             {
@@ -43,7 +44,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
         /// A null query throws NullReferenceException while building the parameters; null fields
         /// inside it are left out of the query string.
         /// </summary>
-        public async Task<PaginatedResponse<BelnolioProduct>> GetProductsAsync(ProductListQuery query, int pageNumber = 1, int pageSize = 50)
+        public async Task<PaginatedResponse<BelnolioProduct>> GetProductsAsync(ProductListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             var @params = new Dictionary<string, object>
             {
@@ -243,7 +244,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
             return JsonConvert.DeserializeObject<ProductStandardLocation>(stringResult);
         }
 
-        public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(HttpClient client, string productId, int pageNumber = 1, int pageSize = 50)
+        public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(HttpClient client, string productId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             var baseUrl = CustomContext.Get<string>("BaseUrl");
             var encodedProductId = System.Uri.EscapeDataString(productId);

@@ -5,6 +5,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfaces;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 {
@@ -18,7 +19,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
         static string ProductsUrlSuffix = Url.Combine("belnolio", "products"); 
        
         public async Task<PaginatedResponse<ProductBatch>> GetProductBatchAsync(string id,
-           int pageNumber = 1, int pageSize = 50)
+           int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             // Paging defaults to page 1 of 50 items; values go to the server unchecked.
             var queryParams = new Dictionary<string, object>

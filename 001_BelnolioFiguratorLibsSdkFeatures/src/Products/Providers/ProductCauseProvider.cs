@@ -4,6 +4,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Interf
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductCauses.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 {
     /// <summary>
@@ -14,7 +15,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers
 
         static string ProductCauseSuffix = Url.Combine("belnolio", "product-causes");
         public async Task<PaginatedResponse<BelnolioProductCause>> GetProductCauses(ProductCauseQuery query,
-            int pageNumber = 1, int pageSize = 50)
+            int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             var queryParams = new Dictionary<string, object>
             {

@@ -5,6 +5,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfaces;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Products.Providers;
 /// <summary>
@@ -32,7 +33,7 @@ public class ProductSerialProvider : IProductSerialProvider
     /// <summary>
     /// Paging defaults to page 1 of 50.
     /// </summary>
-    public async Task<PaginatedResponse<ProductSerial>> GetProductSerialAsync(string id, int pageNumber = 1, int pageSize = 50)
+    public async Task<PaginatedResponse<ProductSerial>> GetProductSerialAsync(string id, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         var queryParams = new Dictionary<string, object>
             {

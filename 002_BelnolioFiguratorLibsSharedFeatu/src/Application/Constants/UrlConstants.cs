@@ -7,7 +7,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Application.Constants
     public class UrlConstants
     {
         /// <summary>
-        /// Matches the pageSize default of 50 in the provider interfaces; change both together.
+        /// The pageSize default of the provider interfaces and providers.
         /// </summary>
         public const int DEFAULT_PAGE_SIZE = 50;
 

@@ -1,6 +1,7 @@
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.ContactPerson.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.ContactPerson.Interfaces
 {
@@ -13,7 +14,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.ContactPerson.Interfaces
         (
             BelnolioContactPersonListQuery query,
             int pageNumber = 1,
-            int pageSize = 50,
+            int pageSize = UrlConstants.DEFAULT_PAGE_SIZE,
             int skip = 0
         );
 

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using Belnolio.Figurator.Libs.Shared.Features.WorkOrders.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.WorkOrders.Interface
 {
@@ -9,6 +10,6 @@ namespace Belnolio.Figurator.Libs.Shared.Features.WorkOrders.Interface
     /// </summary>
     public interface IWorkOrderProvider
     {
-        Task<List<BelnolioPickableWorkOrders>> GetPickableWorkOrdersAsync(BelnolioPickableWorkOrdersQuery query, int pageNumber = 1, int pageSize = 50);
+        Task<List<BelnolioPickableWorkOrders>> GetPickableWorkOrdersAsync(BelnolioPickableWorkOrdersQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
     }
 }

@@ -8,6 +8,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Models;
 using Flurl;
 using Flurl.Http;
 using Url = Flurl.Url;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.PurchaseOrders
 {
@@ -28,7 +29,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.PurchaseOrders
 
         /// <inheritdoc />
         public async Task<PaginatedResponse<BelnolioPurchaseOrderLine>> GetListAsync(string purchaseOrderId,
-            int pageNumber = 1, int pageSize = 50)
+            int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             Dictionary<string, object> queryParams = new Dictionary<string, object>()
             {

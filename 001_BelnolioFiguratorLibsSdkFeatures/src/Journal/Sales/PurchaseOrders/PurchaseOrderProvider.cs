@@ -8,6 +8,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Models;
 using Flurl;
 using Flurl.Http;
 using Url = Flurl.Url;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.PurchaseOrders
 {
@@ -24,7 +25,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.PurchaseOrders
                 "purchase-orders");
         }
 
-        public async Task<PaginatedResponse<BelnolioPurchaseOrder>> GetListAsync(BelnolioPurchaseOrderListQuery query, int pageNumber = 1, int pageSize = 50)
+        public async Task<PaginatedResponse<BelnolioPurchaseOrder>> GetListAsync(BelnolioPurchaseOrderListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             // The status filter is sent as "Status", unlike sales orders, which rename it to
             // "SalesOrderStatus". Null filters are left out of the URL.

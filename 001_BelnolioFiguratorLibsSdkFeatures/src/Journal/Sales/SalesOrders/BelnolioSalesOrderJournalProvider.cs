@@ -8,6 +8,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
 using Flurl;
 using Flurl.Http;
 using Url = Flurl.Url;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
 {
@@ -42,7 +43,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
             return await response.GetJsonAsync<BelnolioSalesOrderJournal>();
         }
 
-        public async Task<PaginatedResponse<BelnolioSalesOrderJournal>> GetListAsync(SalesOrderJournalListQuery query, int pageNumber = 1, int pageSize = 50)
+        public async Task<PaginatedResponse<BelnolioSalesOrderJournal>> GetListAsync(SalesOrderJournalListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             // The anonymous object's property names become the query keys, so renaming a property
             // renames the parameter the server sees. The shorthand query.Query produces the key

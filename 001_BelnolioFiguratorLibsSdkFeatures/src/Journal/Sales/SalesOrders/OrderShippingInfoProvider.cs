@@ -8,6 +8,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Sales.OrderShippingInfo.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
 {
@@ -31,7 +32,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
         /// Only SalesOrderId is taken from the order, and a null order throws before any request.
         /// The page defaults are 1 and 50.
         /// </summary>
-        public async Task<PaginatedResponse<BelnolioOrderShippingInfo>> GetListAsync(BelnolioSalesOrder salesOrder, int pageNumber = 1, int pageSize = 50)
+        public async Task<PaginatedResponse<BelnolioOrderShippingInfo>> GetListAsync(BelnolioSalesOrder salesOrder, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             var queryParams = new
             {

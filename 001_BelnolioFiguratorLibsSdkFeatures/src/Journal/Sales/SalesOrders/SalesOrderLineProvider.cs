@@ -9,6 +9,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
 using Flurl;
 using Flurl.Http;
 using Url = Flurl.Url;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
 {
@@ -33,7 +34,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
         public async Task<PaginatedResponse<BelnolioSalesOrderLine>> GetListAsync(
             string salesOrderId,
             int pageNumber = 1,
-            int pageSize = 50)
+            int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             Dictionary<string, object> queryParams = new Dictionary<string, object>()
             {

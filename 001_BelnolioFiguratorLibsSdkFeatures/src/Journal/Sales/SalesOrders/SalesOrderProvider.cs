@@ -10,6 +10,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
 using Flurl;
 using Flurl.Http;
 using Url = Flurl.Url;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
 {
@@ -26,7 +27,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Sales.SalesOrders
                 "sales-orders");
         }
 
-        public async Task<PaginatedResponse<BelnolioSalesOrderListItem>> GetListAsync(SalesOrderListQuery query, int pageNumber = 1, int pageSize = 50)
+        public async Task<PaginatedResponse<BelnolioSalesOrderListItem>> GetListAsync(SalesOrderListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             // SalesOrderStatus is renamed from query.Status, so the server receives
             // "SalesOrderStatus" and not "Status". The other keys take their names from the

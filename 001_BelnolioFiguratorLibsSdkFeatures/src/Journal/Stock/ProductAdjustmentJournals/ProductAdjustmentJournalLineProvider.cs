@@ -8,6 +8,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJou
 using Flurl;
 using Flurl.Http;
 using Url = Flurl.Url;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductAdjustmentJournals
 {
@@ -36,7 +37,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductAdjustmentJo
         public async Task<PaginatedResponse<ProductAdjustmentJournalLine>> GetListAsync(
             string journalId,
             int pageNumber = 1,
-            int pageSize = 50)
+            int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             Dictionary<string, object> queryParams = new Dictionary<string, object>()
             {

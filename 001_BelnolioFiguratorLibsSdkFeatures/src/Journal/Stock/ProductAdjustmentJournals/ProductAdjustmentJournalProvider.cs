@@ -9,6 +9,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJou
 using Flurl;
 using Flurl.Http;
 using Url = Flurl.Url;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductAdjustmentJournals
 {
@@ -26,7 +27,7 @@ namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductAdjustmentJo
         }
 
         /// <inheritdoc />
-        public async Task<PaginatedResponse<ProductAdjustmentJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1 , int pageSize = 50)
+        public async Task<PaginatedResponse<ProductAdjustmentJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1 , int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             // Flurl leaves out query parameters whose value is null, so an unset filter on the
             // query is dropped from the URL instead of being sent empty. Passing a null query

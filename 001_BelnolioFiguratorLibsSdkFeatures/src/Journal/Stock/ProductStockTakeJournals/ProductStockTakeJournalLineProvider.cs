@@ -5,6 +5,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJour
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJournals.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductStockTakeJournals;
@@ -22,7 +23,7 @@ public sealed class ProductStockTakeJournalLineProvider : EntityLineBaseProvider
     }
 
 
-    public async Task<PaginatedResponse<ProductStockTakeJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = 50)
+    public async Task<PaginatedResponse<ProductStockTakeJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         var queryParams = new Dictionary<string, object>
             {

@@ -6,6 +6,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJour
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJournals.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductStockTakeJournals;
 /// <summary>
@@ -22,7 +23,7 @@ public sealed class ProductStockTakeJournalProvider : LockableEntitiesBaseProvid
     /// <summary>
     /// Forwards posted, search_field and query alongside the paging values.
     /// </summary>
-    public async Task<PaginatedResponse<ProductStockTakeJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = 50)
+    public async Task<PaginatedResponse<ProductStockTakeJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         // A null query object throws here.
         var queryParams = new Dictionary<string, object>

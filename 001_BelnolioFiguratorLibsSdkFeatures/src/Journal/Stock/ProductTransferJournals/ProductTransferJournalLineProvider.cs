@@ -5,6 +5,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductTransferJourn
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductTransferJournals.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductTransferJournals;
 
@@ -21,7 +22,7 @@ public sealed class ProductTransferJournalLineProvider : EntityLineBaseProvider<
         EntityLinePath = "lines";
     }
 
-    public async Task<PaginatedResponse<ProductTransferJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = 50)
+    public async Task<PaginatedResponse<ProductTransferJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         var queryParams = new Dictionary<string, object>
             {

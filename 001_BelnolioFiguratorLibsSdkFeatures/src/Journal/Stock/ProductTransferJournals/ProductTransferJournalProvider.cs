@@ -7,6 +7,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductTransferJourn
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductTransferJournals.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.ProductTransferJournals;
 
@@ -33,7 +34,7 @@ public class ProductTransferJournalProvider : LockableEntitiesBaseProvider<Produ
     /// Besides paging, posted, search_field and query are forwarded straight from the query object.
     /// </summary>
     public async Task<PaginatedResponse<ProductTransferJournalListItem>> GetListAsync(ProductJournalListQuery query,
-        int pageNumber = 1, int pageSize = 50)
+        int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         // A null query object throws here.
         var queryParams = new Dictionary<string, object>

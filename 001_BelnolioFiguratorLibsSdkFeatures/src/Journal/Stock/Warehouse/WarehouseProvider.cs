@@ -7,6 +7,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Warehouse.Interface;
 using Belnolio.Figurator.Libs.Shared.Features.Warehouse.Models;
 using Flurl;
 using Flurl.Http;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Features.Journal.Stock.Warehouse;
 /// <summary>
@@ -16,7 +17,7 @@ public class WarehouseProvider : IWarehouseProvider
 {
     static string WarehouseSuffix = Url.Combine("belnolio", "warehouses");
 
-    public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(string warehouseId, BelnolioBaseListQuery query, int pageNumber = 1, int pageSize = 50)
+    public async Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(string warehouseId, BelnolioBaseListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         // Paging defaults to page 1 of 50 items per request.
         var queryParams = new Dictionary<string, object>
@@ -31,7 +32,7 @@ public class WarehouseProvider : IWarehouseProvider
     /// <summary>
     /// The fully qualified type keeps it apart from this namespace, which is also named Warehouse.
     /// </summary>
-    public async Task<PaginatedResponse<Belnolio.Figurator.Libs.Shared.Features.Warehouse.Models.Warehouse>> GetWarehousesAsync(int pageNumber = 1, int pageSize = 50)
+    public async Task<PaginatedResponse<Belnolio.Figurator.Libs.Shared.Features.Warehouse.Models.Warehouse>> GetWarehousesAsync(int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
     {
         var queryParams = new Dictionary<string, object>
             {

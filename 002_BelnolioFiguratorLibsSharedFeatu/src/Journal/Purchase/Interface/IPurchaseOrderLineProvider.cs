@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Interface
 {
     /// <summary>
@@ -15,7 +16,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Interface
         (
             string purchaseOrderId,
             int pageNumber = 1,
-            int pageSize = 50
+            int pageSize = UrlConstants.DEFAULT_PAGE_SIZE
         );
 
         Task<BelnolioPurchaseOrderLine> GetAsync

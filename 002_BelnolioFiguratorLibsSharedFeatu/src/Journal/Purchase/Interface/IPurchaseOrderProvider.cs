@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Cache.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Interface
 {
     /// <summary>
@@ -13,7 +14,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Purchase.Interface
         (
             BelnolioPurchaseOrderListQuery query,
             int pageNumber = 1,
-            int pageSize = 50
+            int pageSize = UrlConstants.DEFAULT_PAGE_SIZE
         );
 
         Task<BelnolioPurchaseOrder> GetAsync

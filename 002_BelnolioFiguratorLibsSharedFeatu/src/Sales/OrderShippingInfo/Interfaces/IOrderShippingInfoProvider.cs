@@ -3,6 +3,7 @@ using System;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Sales.OrderShippingInfo.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Sales.OrderShippingInfo.Interfaces
 {
@@ -11,7 +12,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Sales.OrderShippingInfo.Interf
     /// </summary>
     public interface IOrderShippingInfoProvider
     {
-        Task<PaginatedResponse<BelnolioOrderShippingInfo>> GetListAsync(BelnolioSalesOrder salesOrder, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<BelnolioOrderShippingInfo>> GetListAsync(BelnolioSalesOrder salesOrder, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<BelnolioOrderShippingInfo> GetAsync(BelnolioSalesOrder salesOrder, Guid id);
         Task<BelnolioOrderShippingInfo> PostAsync(BelnolioSalesOrder salesOrder, BelnolioOrderShippingInfo shippingInfo);
         Task<BelnolioOrderShippingInfo> PutAsync(BelnolioSalesOrder salesOrder, Guid id, BelnolioOrderShippingInfo shippingInfo);

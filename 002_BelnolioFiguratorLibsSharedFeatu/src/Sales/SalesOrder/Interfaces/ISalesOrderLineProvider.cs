@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Interfaces
 {
@@ -9,7 +10,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Interfaces
     /// </summary>
     public interface ISalesOrderLineProvider
     {
-        Task<PaginatedResponse<BelnolioSalesOrderLine>> GetListAsync(string salesOrderId, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<BelnolioSalesOrderLine>> GetListAsync(string salesOrderId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<BelnolioSalesOrderLine> GetAsync(string salesOrderId, string lineId);
         Task<BelnolioSalesOrderLine> PostAsync(string salesOrderId, BelnolioSalesOrderLine line);
         Task<BelnolioSalesOrderLine> PutAsync(string salesOrderId, string lineId, BelnolioSalesOrderLine line);

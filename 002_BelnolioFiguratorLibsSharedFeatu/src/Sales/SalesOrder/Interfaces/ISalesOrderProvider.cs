@@ -3,6 +3,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Cache.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Common;
 using Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Interfaces
 {
@@ -11,7 +12,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Sales.SalesOrder.Interfaces
     /// </summary>
     public interface ISalesOrderProvider
     {
-        Task<PaginatedResponse<BelnolioSalesOrderListItem>> GetListAsync(SalesOrderListQuery query, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<BelnolioSalesOrderListItem>> GetListAsync(SalesOrderListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<BelnolioSalesOrder> GetAsync(string id);
         Task<BelnolioSalesOrder> PostAsync(BelnolioSalesOrder order);
         Task<BelnolioSalesOrder> PutAsync(string id, BelnolioSalesOrder order);

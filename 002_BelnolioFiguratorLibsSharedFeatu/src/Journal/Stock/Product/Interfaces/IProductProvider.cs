@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using System.Net.Http;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductLocation;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfaces
 {
@@ -11,9 +12,9 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfac
     /// </summary>
     public interface IProductProvider
     {
-        Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(string productId, int pageNumber = 1, int pageSize = 50);
-        Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(HttpClient client, string productId, int pageNumber = 1, int pageSize = 50);
-        Task<PaginatedResponse<BelnolioProduct>> GetProductsAsync(ProductListQuery query, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(string productId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
+        Task<PaginatedResponse<ProductLocationListResponse>> GetProductLocationsAsync(HttpClient client, string productId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
+        Task<PaginatedResponse<BelnolioProduct>> GetProductsAsync(ProductListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<BelnolioProduct> GetProductAsync(string id);
         Task<BelnolioProduct> GetProductAsync(string id, GetProductOptions options);
         Task<BelnolioProduct> GetProductAsync(HttpClient client, string id);

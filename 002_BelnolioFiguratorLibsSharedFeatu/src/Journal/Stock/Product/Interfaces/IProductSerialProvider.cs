@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfaces
 {
@@ -10,7 +11,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.Product.Interfac
     public interface IProductSerialProvider
     {
         Task<ProductSerial> GetAsync(string productId, string serialId);
-        Task<PaginatedResponse<ProductSerial>> GetProductSerialAsync(string id, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<ProductSerial>> GetProductSerialAsync(string id, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<ProductSerial> PostProductSerialAsync(string id, CreateProductSerial createProductSerial);
     }
 }

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Interfaces
 {
@@ -9,7 +10,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmen
     /// </summary>
     public interface IProductAdjustmentJournalLineProvider
     {
-        Task<PaginatedResponse<ProductAdjustmentJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<ProductAdjustmentJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<ProductAdjustmentJournalLine> GetAsync(string journalId, string lineId);
         Task<ProductAdjustmentJournalLine> PostAsync(string journalId, ProductAdjustmentJournalLine line);
         Task<ProductAdjustmentJournalLine> PutAsync(string journalId, string lineId, ProductAdjustmentJournalLine line);

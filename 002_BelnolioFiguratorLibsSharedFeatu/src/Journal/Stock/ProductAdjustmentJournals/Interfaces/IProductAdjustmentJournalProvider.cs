@@ -3,6 +3,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Cache.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.JournalCommons.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmentJournals.Interfaces
 {
@@ -11,7 +12,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductAdjustmen
     /// </summary>
     public interface IProductAdjustmentJournalProvider
     {
-        Task<PaginatedResponse<ProductAdjustmentJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<ProductAdjustmentJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<ProductAdjustmentJournal> GetAsync(string id);
         Task<ProductAdjustmentJournal> PostAsync(ProductAdjustmentJournal journal);
         Task<ProductAdjustmentJournal> PutAsync(string id, ProductAdjustmentJournal journal);

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJournals.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJournals.Interfaces
 {
@@ -9,7 +10,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTake
     /// </summary>
     public interface IProductStockTakeJournalLineProvider
     {
-        Task<PaginatedResponse<ProductStockTakeJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<ProductStockTakeJournalLine>> GetListAsync(string journalId, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<ProductStockTakeJournalLine> GetAsync(string journalId, string lineId);
         Task<ProductStockTakeJournalLine> PostAsync(string journalId, ProductStockTakeJournalLine line);
         Task<ProductStockTakeJournalLine> PutAsync(string journalId, string lineId, ProductStockTakeJournalLine line);

@@ -3,6 +3,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Cache.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.JournalCommons.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJournals.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTakeJournals.Interfaces
 {
@@ -11,7 +12,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductStockTake
     /// </summary>
     public interface IProductStockTakeJournalProvider
     {
-        Task<PaginatedResponse<ProductStockTakeJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<ProductStockTakeJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<ProductStockTakeJournal> GetAsync(string id);
         Task<ProductStockTakeJournal> PostAsync(ProductStockTakeJournal journal);
         Task<ProductStockTakeJournal> PutAsync(string id, ProductStockTakeJournal journal);

@@ -3,6 +3,7 @@ using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Cache.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.JournalCommons.Models;
 using Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductTransferJournals.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductTransferJournals.Interfaces
 {
@@ -11,7 +12,7 @@ namespace Belnolio.Figurator.Libs.Shared.Features.Journal.Stock.ProductTransferJ
     /// </summary>
     public interface IProductTransferJournalProvider
     {
-        Task<PaginatedResponse<ProductTransferJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = 50);
+        Task<PaginatedResponse<ProductTransferJournalListItem>> GetListAsync(ProductJournalListQuery query, int pageNumber = 1, int pageSize = UrlConstants.DEFAULT_PAGE_SIZE);
         Task<ProductTransferJournal> GetAsync(string id);
         Task<ProductTransferJournal> PostAsync(ProductTransferJournal journal);
         Task<ProductTransferJournal> PutAsync(string id, ProductTransferJournal journal);

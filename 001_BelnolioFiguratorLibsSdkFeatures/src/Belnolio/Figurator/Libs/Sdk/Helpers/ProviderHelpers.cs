@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Belnolio.Figurator.Libs.Shared.Features.Api.Pagination.Models;
+using Belnolio.Figurator.Libs.Shared.Features.Application.Constants;
 
 namespace Belnolio.Figurator.Libs.Sdk.Helpers;
 
@@ -13,7 +14,7 @@ public static class ProviderHelpers
     public static async Task<List<T>> GetAllEntitiesAsync<T, TQuery>(
             System.Func<TQuery, int, int, Task<PaginatedResponse<T>>> fetchFunction,
             TQuery query,
-            int pageSize = 50)
+            int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             List<T> entities = new List<T>();
             int currentPageNumber = 1;
@@ -42,7 +43,7 @@ public static class ProviderHelpers
             System.Func<string, TQuery, int, int, Task<PaginatedResponse<T>>> fetchFunction,
             string entityId,
             TQuery query,
-            int pageSize = 50)
+            int pageSize = UrlConstants.DEFAULT_PAGE_SIZE)
         {
             List<T> entities = new List<T>();
             int currentPageNumber = 1;
