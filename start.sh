@@ -5,8 +5,8 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-[ -f 003_DraneRen/bin/Release/net48/DraneRen.exe ] || dotnet build DraneRen.sln -c Release -nologo -v q
-out=003_DraneRen/bin/Release/net48
+[ -f DraneRen/bin/Release/net48/DraneRen.exe ] || dotnet build DraneRen.sln -c Release -nologo -v q
+out=DraneRen/bin/Release/net48
 run=$PWD/run
 data=/tmp/DraneRen   # DataPath in DraneRen.exe.config
 mkdir -p "$run/ftp/in/Medlemsfil" "$run/ftp/in/Fakturafil" "$run/ftp/out" "$data"
@@ -14,7 +14,7 @@ mkdir -p "$run/ftp/in/Medlemsfil" "$run/ftp/in/Fakturafil" "$run/ftp/out" "$data
 # The stand-in ERP database, made from its schema when missing.
 [ -f "$out/vbs.db" ] || python3 -c "import sqlite3,sys; sqlite3.connect(sys.argv[1]).executescript(open(sys.argv[2]).read())" "$out/vbs.db" stubs/vbs-schema.sql
 # The settings file points the program at the stand-ins below.
-[ -f "$data/DraneRen.config" ] || cp 003_DraneRen/DraneRen.config.sample "$data/DraneRen.config"
+[ -f "$data/DraneRen.config" ] || cp DraneRen/DraneRen.config.sample "$data/DraneRen.config"
 
 (exec 3<>/dev/tcp/127.0.0.1/5080) 2>/dev/null || { (cd stubs/RestApiStub/bin/Release/net48 && exec mono RestApiStub.exe 5080 "$run/../examples/seed.json") > "$run/restapi.log" 2>&1 & }
 (exec 3<>/dev/tcp/127.0.0.1/2121) 2>/dev/null || { /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -w -d "$run/ftp" -u drane -P drane > "$run/ftp.log" 2>&1 & }

@@ -1,5 +1,5 @@
 -- Stand-in for the Visma Business SQL Server database that VBSEntities reads: the tables and columns mapped by
--- 003_DraneRen/src/DraneRen/VBSEntities.ssdl, created in a SQLite file (sqlite3 vbs.db < stubs/vbs-schema.sql).
+-- DraneRen/src/DraneRen/VBSEntities.ssdl, created in a SQLite file (sqlite3 vbs.db < stubs/vbs-schema.sql).
 -- Numbers and amounts default to 0 and texts to '' (the model's texts are nullable).
 
 CREATE TABLE Actor (
