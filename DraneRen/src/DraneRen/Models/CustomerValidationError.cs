@@ -11,7 +11,7 @@ namespace DraneRen.Models
         /// Indexes ErrorList by the enum value, so ErrorList holds one text per CustomerErrors code
         /// in the enum's order.
         /// </summary>
-        public static string GerErrorFor(CustomerErrors error)
+        public static string GetErrorFor(CustomerErrors error)
         {
             return ErrorList[(int)error];
         }
@@ -76,7 +76,7 @@ namespace DraneRen.Models
         /// <summary>
         /// The base message comes from ErrorList, not from the customer-specific dictionary.
         /// </summary>
-        public ValidationException(CustomerErrors errorcode) : base(CustomerValidationError.GerErrorFor(errorcode))
+        public ValidationException(CustomerErrors errorcode) : base(CustomerValidationError.GetErrorFor(errorcode))
         {
             error = errorcode;
         }
